@@ -1,0 +1,52 @@
+namespace dllWorkPort
+{
+    class PortEnabled
+    {
+        // порт
+        public string _namePort { get; set; }
+        // есть ошибка
+        public bool _isError { get; set; }
+        /// <summary>
+        /// Flags are stored exactly as passed; the constructor does no validation on the name or
+        /// flags.
+        /// </summary>
+        public bool _isDel { get; set; }
+        public PortEnabled(string namePort, bool isError, bool isDel)
+        {
+            _namePort = namePort;
+            _isError = isError;
+            _isDel = isDel;
+        }
+    }
+
+    /// <summary>
+    /// Типы приборов
+    /// </summary>
+    public enum enumTypePribor
+    {
+        /// <summary>
+        /// First member, so value 0 and the default for unset fields; values are implicit, so
+        /// reordering renumbers them.
+        /// </summary>
+        NoPribor,
+
+        GranitNewAuto,
+
+        GranitNewLav,
+
+		GranitAuto,
+
+		GranitLav,
+
+		Galactika,
+
+		ExpressPowerPro,
+
+		Cobalt,
+
+		BIU,
+
+		ModemGTIPMassStorage,
+	}
+
+}

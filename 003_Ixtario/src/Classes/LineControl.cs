@@ -1,0 +1,116 @@
+using System;
+using System.Data;
+using Ixtario.DataBase;
+using Ixtario.Classes.Interfaces;
+
+namespace Ixtario.Classes
+{
+	/// <summary>
+	/// Контроль напряжения в устройстве
+	/// </summary>
+	public sealed class LineControl : LineInput
+	{		
+		
+		
+		/// <summary>
+		/// Конструктор,используемый при создании нового модуля
+		/// </summary>
+		public LineControl () : base()
+		{	
+		}
+
+		
+		/// <summary>
+		/// Конструктор,используемый при редактировании шлейфа
+		/// </summary>
+		/// <param name="id">ID</param>
+		/// <param name="connectdb">База данных, к которой осуществляется подключение</param>
+		public LineControl (Int32 id, SqlServerDatabase connectdb) : base()
+		{
+			// Only the parameterless base constructor runs, so this class loads every column
+			// itself from its own view.
+			db = connectdb;
+
+			// The row is read from the qLineControl view. Its columns must match the names and
+			// casts below.
+			DataTable tab = db.SelectTableQuery("Select * from [qLineControl] where ID ="+id);
+			
+			// If no row matches, nothing is assigned and this.row is not set here. If several rows
+			// match, the last one wins.
+			foreach (DataRow row in tab.Rows)
+			{
+				this.row = row;
+
+				// A NULL column leaves the field at its default. Each cast must match the column
+				// type exactly.
+				if (row["ID"] != DBNull.Value) ID = (Int32)row["ID"];
+				if (row["IDClass"] != DBNull.Value) IDClass = (Int32)row["IDClass"];
+				if (row["Caption"] != DBNull.Value) Caption = (String)row["Caption"];
+				if (row["State"] != DBNull.Value) State = (Byte)row["State"];
+				if (row["ChangeDate"] != DBNull.Value) ChangeDate = (DateTime)row["ChangeDate"];
+				if (row["CreateDate"] != DBNull.Value) CreateDate = (DateTime)row["CreateDate"];
+				if (row["Condition"] != DBNull.Value) Condition = (Int32)row["Condition"];
+				if (row["ConditionTime"] != DBNull.Value) ConditionTime = (DateTime)row["ConditionTime"];
+				if (row["Number"] != DBNull.Value) Number = (Int16)row["Number"];
+				if (row["IDModule"] != DBNull.Value) IDModule = (Int32)row["IDModule"];
+			}
+		}
+
+		
+		/// <summary>
+		/// Изменить значение IDModule в строке таблицы
+		/// </summary>
+		public override Int32 _IDModule
+		{
+		    // Returns the loaded value. The setter changes only the IDModule field.
+		    get { return (Int32)row["IDModule"]; }
+		    set
+            {
+                String param = ID + ", " + value;
+                // This uses the LineControl check function. A result of zero or less leaves
+                // IDModule unchanged.
+                Int32 result = db.ExecuteProcedure("Select " + "[dbo].[CheckLineControlIDModule](" + param + ")");
+                if (result > 0)
+                    IDModule = value;
+            }
+		}
+
+		
+		/// <summary>
+		/// Запись в базу
+		/// </summary>
+		public override Int32 WriteToDatabase ()
+		{
+			Int32 result = 0;
+			
+			String procedure = "LineControl";
+			String param =
+				"@ID = " + ID +
+				", @IDClass = " + IDClass +
+				", @State = " + State +
+				", @ChangeDate = " + ChangeDate +
+				", @CreateDate = " + CreateDate +
+				", @Condition = " + Condition +
+				", @ConditionTime = " + ConditionTime +
+				", @Number = " + Number +
+				", @IDModule = " + IDModule;
+			
+			// ID 0 marks an unsaved record: InsertLineControl is called, otherwise
+			// UpdateLineControl.
+			if (ID == 0)
+			{
+				procedure = "Insert" + procedure;
+			}
+			else
+			{
+				procedure = "Update" + procedure;
+			}
+			// The procedure's return value is selected and returned to the caller.
+			result = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + procedure + "] " + param + "; Select @id");
+			
+			return result;
+		}
+
+		
+	}
+}

@@ -1,0 +1,67 @@
+using Ixtario.DataBase;
+using System;
+using System.Data;
+
+
+namespace Ixtario.Classes
+{
+    public sealed class Relay : LineOutput
+    {
+        public Relay() : base() { }
+        public Relay(int id, SqlServerDatabase connectdb)
+            : base()
+        {
+            db=connectdb;
+            DataTable tb = db.SelectTableQuery("Select * from [qRelay] where ID ="+id);
+            foreach (DataRow dr in tb.Rows)
+            {
+                row=dr;
+                if (row["ID"] != System.DBNull.Value)
+                    ID = (int)row["ID"];
+                if (row["IDClass"] != System.DBNull.Value)
+                    IDClass = (int)row["IDClass"];
+                if (row["Caption"] != System.DBNull.Value)
+                    Caption = (string)row["Caption"];
+                if (row["State"] != System.DBNull.Value)
+                    State = (byte)row["State"];
+                if (row["ChangeDate"] != System.DBNull.Value)
+                    ChangeDate = (DateTime)row["ChangeDate"];
+                if (row["CreateDate"] != System.DBNull.Value)
+                    CreateDate = (DateTime)row["CreateDate"];
+                if (row["Condition"] != System.DBNull.Value)
+                    Condition = (int)row["Condition"];
+                if (row["ConditionTime"] != System.DBNull.Value)
+                    ConditionTime = (DateTime)row["ConditionTime"];
+                if (row["Number"] != System.DBNull.Value)
+                    Number = (short)row["Number"];
+                if (row["IDModule"] != System.DBNull.Value)
+                    IDModule = (int)row["IDModule"];          
+            }
+        }
+        public override int _IDModule
+        {
+            get { return (int)row["IDModule"]; }
+            set { 
+                string s = ID+", "+value;
+                int r = db.ExecuteProcedure("Select [dbo].[CheckRelayIDModule](" + s + ")");
+                if (r>0) IDModule = value;   
+            }
+        }
+        public override int WriteToDatabase()
+        {
+            int rt = 0;
+            string proc = "Relay";
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@Number = " + Number + ", " + "@IDModule = " + IDModule;
+            if (ID == 0)
+            {
+                proc = "Insert" + proc;
+            }
+            else
+            {
+                proc = "Update" + proc;
+            }
+            rt = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + s + "; Select @id");
+            return rt;
+        }
+    }
+}
