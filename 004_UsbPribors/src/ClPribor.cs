@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using System.IO.Ports;
 using System.Net.Sockets;
 
-using writeLogFile;
+using writeLogFileDll;
 using dllWorkPort;
 using dllWorkHDD;
 

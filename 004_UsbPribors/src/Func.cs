@@ -20,7 +20,7 @@ namespace UsbPribors
     /// <summary>
     /// Класс для вспомогательных (общих) функций
     /// </summary>
-    public static class Func
+    public static partial class Func
     {
         #region Методы
 
@@ -233,7 +233,7 @@ namespace UsbPribors
        /// <param name="query"></param>
        /// <param name="fack"></param>
        /// <returns></returns>
-        public static int SelectDbInt(OleDbConnection conn, string query, ref int fack)
+        public static int SelectDbInt(OleDbConnection conn, string query, out int fack)
         {
             int n = 0;
             DataView dv = new DataView();
@@ -274,7 +274,7 @@ namespace UsbPribors
         /// <param name="query"></param>
         /// <param name="fack"></param>
         /// <returns></returns>
-        public static string SelectDbString(OleDbConnection conn, string query, ref int fack)
+        public static string SelectDbString(OleDbConnection conn, string query, out int fack)
         {
             string n = "";
             DataView dv = new DataView();
@@ -1760,7 +1760,7 @@ namespace UsbPribors
         /// </summary>
         /// <param name="bt"></param>
         /// <returns></returns>
-        public static int calcCheckSumm(byte[] bt)
+        public static byte calcCheckSumm(byte[] bt)
         {
             int checkSum = 0;
             for (int i = 0; i < bt.Length - 1; i++)
@@ -1771,7 +1771,7 @@ namespace UsbPribors
             // The last byte of the array is the checksum slot and is left out of the sum. Example:
             // data 0x10, 0x20 followed by the slot gives a sum of 0x30, so the result is 255 - 48
             // = 207.
-            return 255 - (checkSum & 0xFF);
+            return (byte)(255 - (checkSum & 0xFF));
         }
 
         /// <summary>
@@ -2584,7 +2584,7 @@ namespace UsbPribors
         /// <param name="phone"></param>
         /// <param name="ipa"></param>
         /// <returns></returns>
-        public static bool IPStringSeparate(string phone, ref byte[] ipa)
+        public static bool IPStringSeparate(string phone, out byte[] ipa)
         {
             // Each part must be a number from 0 to 255, or Convert.ToByte throws. The part count
             // is not checked, so the result is not always 4 bytes.

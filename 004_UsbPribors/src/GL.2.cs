@@ -3,8 +3,7 @@ namespace UsbPribors
     using System;
     using System.Collections.Generic;
 
-    [Serializable]
-    public class GL : PriborAuto
+    public partial class GL : PriborAuto
     {
         /// <summary>
         /// Every call replaces each field list with a new List, so fields added to the old lists

@@ -6,8 +6,6 @@ namespace UsbPribors
     using System.Data.SqlClient;
     using System.IO.Ports;
     using System.Windows.Forms;
-    using DLLWork;
-    using UsbWork;
 
     public partial class GL : PriborAuto
     {

@@ -138,7 +138,7 @@ namespace UsbPribors
                             buttGroupRazdel.Visible = true;
                             buttKommGT.Visible = false;
                             buttKommGE.Visible = false;
-                            foreach (NV nv in base._listKomm)
+                            foreach (NN nv in base._listKomm)
                             {
                                 switch (nv.name)
                                 {

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 
 namespace UsbPribors
 {
-    [Serializable()]
-    public class GL : PriborAuto  
+    public partial class GL : PriborAuto  
     {
         /// <summary>
         /// Builds and queues the read packets for one settings view; an unknown viewAction,

@@ -7,7 +7,7 @@ using dllWorkPort;
 using dllWorkHDD;
 using System.Collections.Generic;
 
-using writeLogFile;
+using writeLogFileDll;
 
 using System.IO.Ports;
 

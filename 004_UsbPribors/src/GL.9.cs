@@ -11,8 +11,7 @@ namespace UsbPribors
     /// Panel model that maps a fixed memory image into zones, partitions, keys, phone users,
     /// schedules and holidays, and builds the image back with a checksum in its last byte.
     /// </summary>
-    [Serializable]
-    public class GL : PriborAuto
+    public partial class GL : PriborAuto
     {
         /// <summary>
         /// Конвертировать массив байт прибора в структуру

@@ -21,6 +21,8 @@ namespace UsbPribors
         private int countRR = 32;
         private int countUser = 16;
         private int countSchedule = 10;
+        // номер добавляемого/удаляемого радиоустройства
+        public int _numDevice { get; set; }
         #endregion
 
         #region Конструкторы

@@ -13,8 +13,7 @@ namespace UsbPribors
     /// [Serializable] is not inherited by derived classes, so it has to stay on this class for its
     /// instances to be serialized. Any field added to this class must be serializable as well.
     /// </summary>
-    [Serializable]
-    public class GL : PriborAuto
+    public partial class GL : PriborAuto
     {
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using dllWorkPort;
 
 
 // версия метода для прибора с GT коммуникаторм

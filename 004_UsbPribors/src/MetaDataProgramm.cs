@@ -41,6 +41,10 @@ namespace UsbPribors
         public static int versHW1 = 0;
         public static int versHW2 = 0;
         public static int versProtokolModem = 0;
+        // тип добавляемого радиоустройства
+        public static int currTyperDevice = 0;
+        // индекс строки таблицы основных параметров
+        public enum TypeParammAdress { pGeneral }
 
         /// <summary>
         /// Database role; it starts as Admin.

@@ -4,11 +4,9 @@ using System.IO;           // Для записи и чтения файлов �
 using System.Reflection;   // Получение информации о видимости методов из основного протокола
 using System.Collections.Generic;
 using System.Collections;   // Для битового массива
-using dllPort;
-using USBClassLibrary;
 using VIBlend.WinForms.DataGridView;
 using dllWorkHDD;
-using writeLogFile;
+using writeLogFileDll;
 
 namespace UsbPribors
 {

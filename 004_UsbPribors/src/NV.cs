@@ -31,7 +31,7 @@ namespace UsbPribors
 
     public static class NVFabric
     {
-        public static NV CreateInt(string name, int value, int select)
+        public static NV CreateInt(string name, int value, int select = 0)
         {
             return new NV(name, value, select);
         }

@@ -405,7 +405,7 @@ namespace UsbPribors
 
                     // The section is matched by the line's section number; both lookups return the
                     // same object, so objPart and thisPart are the same value.
-                    Partition objPart = _arrPartition.Find(p => p._numPartition == line._partition);
+                    Partition objPart = _arrPartition.Find(p => p._nummPart == line._partition);
 
                     // An existing panel takes the object code from its section; a new panel takes
                     // it from the panel itself, with -1 stored as 0. An existing panel with no
@@ -426,7 +426,7 @@ namespace UsbPribors
 
                     }
 
-                    Partition thisPart = _arrPartition.Find(p => p._numPartition == line._partition);
+                    Partition thisPart = _arrPartition.Find(p => p._nummPart == line._partition);
 
                     DataView dvPart = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_РАЗДЕЛА from РАЗДЕЛ where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_РАЗДЕЛА = " + line._partition +
 
@@ -604,7 +604,7 @@ namespace UsbPribors
 
                     // Sensors are matched to a zone by its position in _arrLineIN, counted from 1,
                     // the same number that is written as НОМЕР_ЗОНЫ.
-                    List<RR> arrRR = _arrRR.FindAll(r => r._line == indexZonav);
+                    List<RR> arrRR = _arrRR.FindAll(r => r._nummLine == indexZonav);
 
                     foreach (RR rr in arrRR)
 

@@ -4,11 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using System.Net.Sockets;
-using dllWork;
 using VIBlend.WinForms.DataGridView;
 using System.Data.OleDb;
 using System.Xml.Linq;
-using writeLogFile;
+using writeLogFileDll;
 
 namespace UsbPribors
 {

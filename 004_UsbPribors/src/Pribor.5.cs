@@ -177,7 +177,7 @@ namespace UsbPribors
                 _arrLineIN[index]._nameZone = dataRowView["ХАРАКТЕРИСТИКА"].ToString();
                 // The partition's remote mode is updated only if that partition number already
                 // exists in _arrPartition.
-                Partition partition = _arrPartition.Find((Predicate<Partition>)(x => x._nummPartition == this._arrLineIN[index]._partition));
+                Partition partition = _arrPartition.Find((Predicate<Partition>)(x => x._nummPart == this._arrLineIN[index]._partition));
                 if (partition != null)
                     partition._modeRemotePart = Convert.ToInt32(dataView5[0]["OnAllow"]);
                 DataView dataView6 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ТИПА_ДАТЧИКА, КОД_ЗОНЫ, НОМЕР_ДАТЧИКА from ДАТЧИК where КОД_ЗОНЫ = " + dataRowView["КОД_ЗОНЫ"].ToString());
@@ -190,7 +190,7 @@ namespace UsbPribors
                     _arrRR[num]._typeDevice = Convert.ToInt32(dataRowView2["КОД_ТИПА_ДАТЧИКА"]);
                     // The sensor type must be present in _arrTypeDevice. Otherwise Find returns
                     // null and reading _nameDevice throws.
-                    TypeDevice typeDevice = _arrTypeDevice.Find((Predicate<TypeDevice>)(x => x._codeDB == _arrRR[num]._typeDevice));
+                    TypeDevice typeDevice = _arrTypeDevice.Find((Predicate<TypeDevice>)(x => x._typeDevice == _arrRR[num]._typeDevice));
                     _arrRR[num]._nameDevice = typeDevice._nameDevice;
                     DataView dataView7 = Func.SelectDb(DBConnectionManager.connIntegr, "select НОМЕР_ЗОНЫ from ЗОНА where КОД_ЗОНЫ = " + dataRowView2["КОД_ЗОНЫ"].ToString());
                     _arrRR[num]._nummLine = Convert.ToInt32(dataView7[0]["НОМЕР_ЗОНЫ"]);

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using writeLogFile;
+using writeLogFileDll;
 using System.Data;
 using System.Windows.Forms;
-using UsbPribors.Properties;
 
 namespace UsbPribors
 {
@@ -13,16 +12,8 @@ namespace UsbPribors
     /// The class is marked Serializable so a whole device, with its modems and dial rules, can be
     /// serialized as one object graph.
     /// </summary>
-    [Serializable]
-    public class Pribor
+    public partial class Pribor
     {
-        public int _idPribor { get; set; }
-        public List<ruleDial> _arrRuleDial { get; set; }
-        public List<Modem> _arrModem { get; set; }
-        // байт состояния прибора
-        public int _idState { get; set; }
-        public string _nummSim1 { get; set; }
-        public string _nummSim2 { get; set; }
 
         /// <summary>
         /// nummKomm is a zero-based slot in _arrModem, while НОМЕР_МОДЕМА in the table is
@@ -357,7 +348,7 @@ namespace UsbPribors
             // from the channel types and the SIM number. Newer schemas read it directly.
             if (MetaDataProgramm.verDB < 636)
             {
-                DataView _command = Func.SelectDb(DBConnectionManager.connIntegr, "Select PChannel.КОД_КАНАЛА as IDPChannel, DChannel.КОД_КАНАЛА as IDDChannel, " +
+                _command = Func.SelectDb(DBConnectionManager.connIntegr, "Select PChannel.КОД_КАНАЛА as IDPChannel, DChannel.КОД_КАНАЛА as IDDChannel, " +
                                               "DChannel.ТЕЛЕФОН as DAddress, PChannel.КОД_ТИПА_КАНАЛА as PType, DChannel.КОД_ТИПА_КАНАЛА as DType, DChannel.НОМЕР as DNumber, PChannel.ТЕЛЕФОН as PAddress, " +
                                               "КАНАЛЫ_МОДЕМА.ПРИОРИТЕТ, КАНАЛЫ_МОДЕМА.ВРЕМЯ  from (КАНАЛЫ_МОДЕМА inner join КАНАЛ as DChannel on КАНАЛЫ_МОДЕМА.КОД_КАНАЛА_ИСТОЧНИКА=DChannel.КОД_КАНАЛА) " +
                                               " inner join КАНАЛ as PChannel on КАНАЛЫ_МОДЕМА.КОД_КАНАЛА_ПОЛУЧАТЕЛЯ=PChannel.КОД_КАНАЛА where DChannel.КОД_МОДЕМА=" + _commP[0]["КОД_МОДЕМА"].ToString() + " order by КАНАЛЫ_МОДЕМА.ПРИОРИТЕТ");
@@ -402,7 +393,7 @@ namespace UsbPribors
             }
             else
             {
-                DataView _command = Func.SelectDb(DBConnectionManager.connIntegr, "Select PChannel.КОД_КАНАЛА as IDPChannel, DChannel.КОД_КАНАЛА as IDDChannel, " +
+                _command = Func.SelectDb(DBConnectionManager.connIntegr, "Select PChannel.КОД_КАНАЛА as IDPChannel, DChannel.КОД_КАНАЛА as IDDChannel, " +
                               "DChannel.ТЕЛЕФОН as DAddress, PChannel.КОД_ТИПА_КАНАЛА as PType, DChannel.КОД_ТИПА_КАНАЛА as DType, DChannel.НОМЕР as DNumber, PChannel.ТЕЛЕФОН as PAddress,ProtocolType, " +
                               "КАНАЛЫ_МОДЕМА.ПРИОРИТЕТ, КАНАЛЫ_МОДЕМА.ВРЕМЯ  from (КАНАЛЫ_МОДЕМА inner join КАНАЛ as DChannel on КАНАЛЫ_МОДЕМА.КОД_КАНАЛА_ИСТОЧНИКА=DChannel.КОД_КАНАЛА) " +
                               " inner join КАНАЛ as PChannel on КАНАЛЫ_МОДЕМА.КОД_КАНАЛА_ПОЛУЧАТЕЛЯ=PChannel.КОД_КАНАЛА where DChannel.КОД_МОДЕМА=" + _commP[0]["КОД_МОДЕМА"].ToString() + " order by КАНАЛЫ_МОДЕМА.ПРИОРИТЕТ");

@@ -5,7 +5,7 @@ using System.Text;
 using System.Data.OleDb;
 using System.Data;
 using System.Security.Cryptography;
-using writeLogFile;
+using writeLogFileDll;
 using VIBlend.WinForms.DataGridView;
 using System.Windows.Forms;
 
@@ -165,10 +165,10 @@ namespace UsbPribors
 
 
                             }
-                            inGPRSModem[174] = ((ModemGSMLav)_arrModem[nummKomm])._timeSwitchSIM;
-                            inGPRSModem[176] = ((ModemGSMLav)_arrModem[nummKomm])._intervalTestMessage;
-                            inGPRSModem[177] = ((ModemGSMLav)_arrModem[nummKomm])._periodRepeatMessage;
-                            inGPRSModem[147] = ((ModemGSMLav)_arrModem[nummKomm])._nummKeyCrypt;
+                            inGPRSModem[174] = (byte)((ModemGSMLav)_arrModem[nummKomm])._timeSwitchSIM;
+                            inGPRSModem[176] = (byte)((ModemGSMLav)_arrModem[nummKomm])._intervalTestMessage;
+                            inGPRSModem[177] = (byte)((ModemGSMLav)_arrModem[nummKomm])._periodRepeatMessage;
+                            inGPRSModem[147] = (byte)((ModemGSMLav)_arrModem[nummKomm])._nummKeyCrypt;
                             inGPRSModem[146] = (byte)_idState;
 
                             temp = new byte[15];
@@ -272,13 +272,13 @@ namespace UsbPribors
                             // Offset 174, which is written earlier, lies 9 bytes further on.
                             temp = Func.ToAsciiArray(((ModemGSMLav)_arrModem[nummKomm])._nummATS);
                             System.Array.Copy(temp, 0, inGPRSModem, 165, temp.Length);
-                            inGPRSModem[1] = ((ModemGSMLav)_arrModem[nummKomm])._isGTS;
+                            inGPRSModem[1] = (byte)((ModemGSMLav)_arrModem[nummKomm])._isGTS;
                             inGPRSModem[98] = (byte)((ModemGSMLav)_arrModem[nummKomm])._dialNumm;
-                            inGPRSModem[96] = ((ModemGSMLav)_arrModem[nummKomm])._waitAnswer;
+                            inGPRSModem[96] = (byte)((ModemGSMLav)_arrModem[nummKomm])._waitAnswer;
 
                             // Offset 2 holds the SIM count. The same value also limits the channel
                             // loop below to SIM 1 and SIM 2.
-                            inGPRSModem[2] = ((ModemGSMLav)_arrModem[nummKomm])._countSIM;
+                            inGPRSModem[2] = (byte)((ModemGSMLav)_arrModem[nummKomm])._countSIM;
 
                             // All routing links of this device's type-4 modems are deleted before
                             // the save, not only those of this modem number. The links of this
@@ -636,9 +636,9 @@ namespace UsbPribors
                             // LocalPort and RemotePort in the row.
                             System.Array.Copy(temp, 0, inETHModem, 94, 2);
                             inETHModem[97] = (byte)((ModemIP)_arrModem[nummKomm])._modePribor;
-                            inETHModem[129] = ((ModemIP)_arrModem[nummKomm])._intervalTestMessage;
-                            inETHModem[130] = ((ModemIP)_arrModem[nummKomm])._countRepeatMessage;
-                            inETHModem[147] = ((ModemIP)_arrModem[nummKomm])._nummKeyCrypt;
+                            inETHModem[129] = (byte)((ModemIP)_arrModem[nummKomm])._intervalTestMessage;
+                            inETHModem[130] = (byte)((ModemIP)_arrModem[nummKomm])._countRepeatMessage;
+                            inETHModem[147] = (byte)((ModemIP)_arrModem[nummKomm])._nummKeyCrypt;
 
 
                             // Links of every type-3 modem of this device are removed before they

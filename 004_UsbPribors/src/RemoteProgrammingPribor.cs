@@ -51,12 +51,12 @@ namespace UsbPribors
             refItem._Modem_ID = ModemID;
             // The concentrator is the device that owns the modem of the chosen channel, not the
             // target device itself.
-            int ConID = Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КОД_ПРИБОРА FROM МОДЕМ WHERE КОД_МОДЕМА IN (SELECT КОД_МОДЕМА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID + ");", ref Value);
+            int ConID = Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КОД_ПРИБОРА FROM МОДЕМ WHERE КОД_МОДЕМА IN (SELECT КОД_МОДЕМА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID + ");", out Value);
             writeLogFileDll.writeLogFile.write("КОД ПРИБОРА " + ChannelID, true);
             if (ConID == 0) return -3;
             refItem._Con_ID = ConID;
             //Если устройства нет, то выходим
-            if (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT COUNT(КОД_ТП) FROM ПРИБОР WHERE КОД_ПРИБОРА=" + Dev_ID, ref Value) <= 0) return -4;
+            if (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT COUNT(КОД_ТП) FROM ПРИБОР WHERE КОД_ПРИБОРА=" + Dev_ID, out Value) <= 0) return -4;
             // ЗАВОДСКОЙ_НОМЕР is parsed with Convert.ToInt32. A value that is not numeric throws
             // here.
             string SerialNumber = Func.SelectDbInt<string>(DBConnectionManager.connIntegr, "SELECT ЗАВОДСКОЙ_НОМЕР FROM ПРИБОР WHERE КОД_ПРИБОРА=" + Dev_ID, null, null);
@@ -132,8 +132,8 @@ namespace UsbPribors
             int ID_M = 0;
             int Value = 0;
            // считываем, что передается модему
-            if (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT COUNT(*) FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, ref Value) > 0)
-                ID_M = Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КАНАЛ.КОД_МОДЕМА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, ref Value);
+            if (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT COUNT(*) FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, out Value) > 0)
+                ID_M = Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КАНАЛ.КОД_МОДЕМА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, out Value);
             // запись в лог байты для передачи
             writeLogFileDll.writeLogFile.write("В передать:", true);
             writeLogFileDll.writeLogFile.write(BitConverter.ToString(Arr, 0, Arr.Length).Replace("-", " "), true);
@@ -158,7 +158,7 @@ namespace UsbPribors
                 // other insert happened in the meantime.
                 if (cmd.ExecuteNonQuery() > 0)
                 {
-                    ID_C = Func.SelectDbInt(DBConnectionManager.connArchiv, "SELECT MAX(ПЕРЕДАТЬ.КОД_ЗАПИСИ) FROM ПЕРЕДАТЬ;", ref Value);
+                    ID_C = Func.SelectDbInt(DBConnectionManager.connArchiv, "SELECT MAX(ПЕРЕДАТЬ.КОД_ЗАПИСИ) FROM ПЕРЕДАТЬ;", out Value);
                 }
                 // The device's upload time is set even when the insert changed no rows.
                 Func.UpdatеDb(IntegrityDBConnection, "update ПРИБОР set ВРЕМЯ_ВЫГРУЗКИ = Now where КОД_ПРИБОРА = " + Dev_ID);
@@ -185,7 +185,7 @@ namespace UsbPribors
             string SQLQuery=string.Empty;
             // The channel type decides the modem query. Types other than 1 and 3 use the same
             // query as type 1.
-            switch (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КОД_ТИПА_КАНАЛА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, ref Value))
+            switch (Func.SelectDbInt(DBConnectionManager.connIntegr, "SELECT КОД_ТИПА_КАНАЛА FROM КАНАЛ WHERE КОД_КАНАЛА = " + ChannelID, out Value))
             {
                 case 1://Гражданские
                     {
@@ -236,7 +236,7 @@ namespace UsbPribors
             }
             // The first row in КОД_ТИПА_МОДЕМА order is taken. The result is the return value of
             // Func.SelectDbInt whether or not a row was found.
-            RetID = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, ref Value);
+            RetID = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, out Value);
             return RetID;
         }
 
@@ -266,7 +266,7 @@ namespace UsbPribors
                         " AND КАНАЛ.СОСТОЯНИЕ=206" +
                         " AND КАНАЛ_ПРИБОРА.СОСТОЯНИЕ=206";
 
-            int ret = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, ref Value);
+            int ret = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, out Value);
             if (ret > 0){
                 return ret;
             }
@@ -282,7 +282,7 @@ namespace UsbPribors
                         " AND КАНАЛ_ПРИБОРА.КОД_ТИПА_КАНАЛА=2" + // Ethernet канал modem
                         " AND КАНАЛ.СОСТОЯНИЕ = 206" + // в работе
                         " AND КАНАЛ_ПРИБОРА.GPRS_Status = 206;"; //  канал Модуля в работе GPS-Status, но не Status
-            ret = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, ref Value);
+            ret = Func.SelectDbInt(DBConnectionManager.connIntegr, SQLQuery, out Value);
             if (ret > 0)
             {
                 return ret;

@@ -66,7 +66,19 @@ namespace UsbPribors
         /// <summary>
         /// температурная
         /// </summary>
-        TemperatureZone = 5
+        TemperatureZone = 5,
+        /// <summary>
+        /// системный параметр (не зона)
+        /// </summary>
+        system,
+        /// <summary>
+        /// без типа
+        /// </summary>
+        NotTypeZone,
+        /// <summary>
+        /// тихая тревога
+        /// </summary>
+        TihZone
     }
     #endregion
 }

@@ -93,25 +93,6 @@ namespace UsbPribors
         None
     }
 
-    /// <summary>
-    /// Поле для разных типов приборов
-    /// </summary>
-    public enum typeZonePribor
-    {
-        /// <summary>
-        /// Order matters: NVFabric.CreateZone stores these as integers.
-        /// </summary>
-        None, 
-        CLT,
-        PU_G,
-        PU_GP,
-        PU_CLT,
-        PU_GM,
-        PU_Gk,
-        enil,//только ЕПП
-        enilCLT //только ЕПП
-    }
-
 
     /// <summary>
     /// В каком часовом поясе находится терминал

@@ -16,7 +16,7 @@ namespace UsbPribors
         /// <summary>
         /// The parameter order is row then column, the reverse of the property order.
         /// </summary>
-        public errorParamm(int nummParamm, string nameGrid, string nameParamm, string fieldParamm, int indexR, int indexC)
+        public errorParamm(int nummParamm, string nameGrid, string nameParamm, string fieldParamm, int indexR = 0, int indexC = 0)
         {
             _nummParamm = nummParamm;
             _nameGrid = nameGrid;

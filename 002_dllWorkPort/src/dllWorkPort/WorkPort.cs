@@ -8,6 +8,7 @@ namespace dllWorkPort {
     using Test;
     using System.Collections;
     using writeLogFileDll;
+    using SettingPribors = UsbPribors;
 
     /// <summary>
     /// Polls serial ports on its own thread, sends the handshake packets from _arrConnect, and once

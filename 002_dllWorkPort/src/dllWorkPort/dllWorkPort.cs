@@ -47,6 +47,13 @@ namespace dllWorkPort
 		BIU,
 
 		ModemGTIPMassStorage,
+
+		// типы, которые различает программатор UsbPribors
+		GL, EPP, COBALT, GranitRele, property,
+		IP, GE, GT, IR, US,
+		EppPro, Galaktika, GranitPro1, KobaltSpb, Komfort, ProLine, ProRab, Raldador, None, Priziv7, Mobile,
+		TypePriborLav, TypePriborGE, TypePriborObject, TypePriborHSSD,
+		_TEZ_s24_v3, _TEZ_s24_v3_alternat, _TEZ_sGSM_v1, _TEZ_s24_v1_GSM, _TEZ_s24_v4_m, _null,
 	}
 
 }
