@@ -220,7 +220,7 @@ namespace UsbPribors
         /// <summary>
         /// Создает список расписан
         /// </summary>
-        public void createArrSchedule(int countSchedule1)
+        public override void createArrSchedule(int countSchedule1)
         {
             base.createArrSchedule(countSchedule) ;
         }

@@ -220,7 +220,7 @@ namespace UsbPribors
         /// Создание массива расписаний
         /// </summary>
         /// <param name="countSchedule1"></param>
-        public void createArrSchedule(int countSchedule1)
+        public override void createArrSchedule(int countSchedule1)
         {
             // The argument is ignored. countSchedule (10) is always used.
             base.createArrSchedule(countSchedule);

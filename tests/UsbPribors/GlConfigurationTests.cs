@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using UsbPribors;
+using Xunit;
+
+namespace Tests
+{
+    // U2/U3: прибор GL, собранный как в RemoteProgramming.connectPribor, разбирает образ
+    // конфигурации в поля и собирает его обратно
+    public class GlConfigurationTests
+    {
+        [Fact]
+        public void GlFillsFieldCatalogueAndConvertsImageBothWays()
+        {
+            Pribor pr = new GL(0, 40, -1);
+            pr._arrRaznoe();
+            pr._listKomm.Add(new NN("no", "no"));
+            pr._listKomm.Add(new NN("no", "no"));
+            pr.createButtons();
+            pr._arrByteTemp = new byte[5];
+            pr._waitNumberDevice = 0;
+            pr.createArrTypeDevice();
+            pr.getArrField();
+            pr.createArrLine();
+            pr.createArrKey(0);
+            pr.createArrPartition();
+            pr.createArrRR(0);
+            pr.createArrModem();
+            pr.createArrUsers(0);
+            pr.createArrJournal();
+            pr.createArrSchedule(0);
+            pr.createArrTypeEvent();
+            pr.createWizardSchedule();
+            pr.createArrHoliday();
+            pr.createStructuteLine();
+            pr.createStructuteRefDevEvent();
+            pr.createArrTypeKey();
+            pr.createArrObj();
+            Assert.Contains(pr._arrFieldGen, f => f._nameField == "autoSet");
+            Assert.NotEmpty(pr._arrFieldLine);
+            Assert.NotEmpty(pr._arrFieldKey);
+
+            byte[] image = new byte[1256 * 16];
+            image[4032] = 0x09;                                  // ПЦН1 = 1, ПЦН2 = 2
+            image[4033] = 0x22;                                  // сирена при неисправности, автовозврат
+            image[3072 + 2 * 4] = 0x30;                          // зона 3: тактика 3
+            image[3072 + 2 * 4 + 3] = 2;                         // зона 3 в разделе 2
+            Func.ToAsciiArray("Склад").CopyTo(image, 16384 + 2 * 16);
+            image[18944] = 25; image[18945] = 12; image[18946] = 23;   // праздник 25.12.2023
+
+            pr.convertArrInField(image);
+            Assert.Equal(1, pr._pcn1mode);
+            Assert.Equal(2, pr._pcn2mode);
+            Assert.Equal(1, pr._autoSet);
+            Assert.Equal(3, pr._arrLineIN[2]._mode);
+            Assert.Equal(2, pr._arrLineIN[2]._partition);
+            Assert.Equal("Склад", pr._arrLineIN[2]._nameZone);
+            Assert.Equal(new DateTime(2023, 12, 25), pr._arrHoliday[0]._dt);
+
+            pr._arrLineIN[2]._partition = 3;
+            byte[] back = pr.convertFieldInByte(new byte[image.Length]);
+            Assert.Equal(image.Skip(4032).Take(4), back.Skip(4032).Take(4));
+            Assert.Equal(new byte[] { 0x30, 0, 0, 3 }, back.Skip(3072 + 2 * 4).Take(4));
+            Assert.Equal(image.Skip(16384 + 2 * 16).Take(16), back.Skip(16384 + 2 * 16).Take(16));
+            Assert.Equal(3, back[726 + 2]);
+            Assert.Equal(new byte[] { 25, 12, 23, 0xFF }, back.Skip(18944).Take(4));
+            Assert.Equal(Func.calcCheckSumm(back), back[back.Length - 1]);
+        }
+    }
+}
