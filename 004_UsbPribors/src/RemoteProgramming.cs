@@ -550,28 +550,8 @@ namespace UsbPribors
                 {
                     pribor = new Cobalt(0, 5, idPribor);
                     pribor._countZone = 6;
-                    pribor._arrRaznoe();
                     pribor._listKomm.Add(new NN("GE", "GE"));
-                    pribor.createButtons();
-                    pribor._arrByteTemp = new byte[5];
-                    pribor._waitNumberDevice = 0;
-                    pribor.createArrTypeDevice();
-                    pribor.getArrField();
-                    pribor.createArrLine();
-                    pribor.createArrKey(0);
-                    pribor.createArrPartition();
-                    pribor.createArrRR(0);
-                    pribor.createArrModem();
-                    pribor.createArrUsers(0);
-                    pribor.createArrJournal();
-                    pribor.createArrSchedule(0);
-                    pribor.createArrTypeEvent();
-                    pribor.createWizardSchedule();
-                    pribor.createArrHoliday();
-                    pribor.createStructuteLine();
-                    pribor.createStructuteRefDevEvent();
-                    pribor.createArrTypeKey();
-                    pribor.createArrObj();
+                    pribor.initPribor();
                 }
             }
             return pribor;

@@ -1,0 +1,184 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using writeLogFileDll;
+
+namespace UsbPribors
+{
+    /// <summary>
+    /// Разделы настроек: таблица на раздел с именем, которого ждет controlField. Колонки - поля
+    /// каталога раздела (_arrField*), строки - списки прибора; у основных параметров и
+    /// коммуникаторов поля идут строками. Редактор ячейки и ее текст дает controlField
+    /// (_typeControl, _arrNV, getTextParamm), новое значение принимает changeValueControl.
+    /// </summary>
+    public partial class FormMain
+    {
+        bool isFillGrid;
+
+        void initSettings()
+        {
+            sections["FormPribor"] = afterRead(() => createGrid("DGVGenParamm", joinFields(pribor._arrFieldGen, pribor._arrFieldGenPCN), new object[] { pribor }, true, false));
+            sections["Zone"] = afterRead(() => createGrid("DGVSHParamm", pribor._arrFieldLine, pribor._arrLineIN, false, false));
+            sections["Key"] = afterRead(() => createGrid("DGVKey", pribor._arrFieldKey, pribor._arrKey, false, false));
+            sections["Partition"] = afterRead(() => createGrid("DGVPartition", new List<arrFieldObj> {
+                new arrFieldObj(null, 0, "nummPart", "№ раздела", "100"), new arrFieldObj(null, 0, "def", "Название", "200") }, pribor._arrPartition, false, true));
+            sections["Komm"] = afterRead(() =>
+            {
+                SplitContainer split = new SplitContainer { Orientation = Orientation.Horizontal };
+                split.Panel1.Controls.Add(createGrid("DGVKomm", joinFields(pribor._arrFieldModemGen, pribor._arrFieldModemIP, pribor._arrFieldModemWIFI, pribor._arrFieldModemLav,
+                    pribor._arrFieldModemAuto, pribor._arrFieldModemPhone, pribor._arrFieldModemBalans, pribor._arrFieldModemTemper), pribor._arrModem, true, false));
+                split.Panel2.Controls.Add(createGrid("DGVUsers", pribor._arrFieldUsers, pribor._arrUsers, false, false));
+                return split;
+            });
+        }
+
+        /// <summary> Раздел настроек показывается после чтения конфигурации </summary>
+        static Func<Control> afterRead(Func<Control> view)
+        {
+            return () => MetaDataProgramm.isReadConf ? view() : null;
+        }
+
+        static List<arrFieldObj> joinFields(params List<arrFieldObj>[] lists)
+        {
+            List<arrFieldObj> all = new List<arrFieldObj>();
+            foreach (List<arrFieldObj> l in lists)
+                if (l != null)
+                    all.AddRange(l);
+            return all;
+        }
+
+        /// <summary> Таблица раздела; ячейки значений помечены NV(поле, индекс элемента) </summary>
+        DataGridView createGrid(string name, List<arrFieldObj> fields, IList items, bool fieldsInRows, bool readOnly)
+        {
+            if (fields == null)
+                fields = new List<arrFieldObj>();
+            if (items == null)
+                items = new object[0];
+            DataGridView g = new DataGridView { Name = name, Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, ReadOnly = readOnly };
+            isFillGrid = true;
+            g.Columns.Add("name", fieldsInRows ? "Параметр" : "№");
+            g.Columns[0].ReadOnly = true;
+            g.Columns[0].Width = fieldsInRows ? 350 : 40;
+            int cols = fieldsInRows ? items.Count : fields.Count;
+            for (int c = 0; c < cols; c++)
+            {
+                int width;
+                arrFieldObj f = fieldsInRows ? null : fields[c];
+                int i = g.Columns.Add("c" + c, f != null ? f._name : items.Count == 1 ? "Значение" : (c + 1).ToString());
+                g.Columns[i].Width = f != null && int.TryParse(f._Value, out width) ? width : 200;
+                g.Columns[i].ToolTipText = f != null ? f._def : "";
+            }
+            for (int r = 0; r < (fieldsInRows ? fields.Count : items.Count); r++)
+            {
+                DataGridViewRow row = g.Rows[g.Rows.Add()];
+                row.Cells[0].Value = fieldsInRows ? fields[r]._name : (r + 1).ToString();
+                for (int c = 0; c < cols; c++)
+                {
+                    int index = fieldsInRows ? c : r;
+                    bool isEdit;
+                    row.Cells[c + 1] = createCell(g.Name, fields[fieldsInRows ? r : c], items[index], index, !readOnly, out isEdit);
+                    row.Cells[c + 1].ReadOnly = !isEdit;
+                }
+            }
+            isFillGrid = false;
+            markErrors(g);
+            g.CellValueChanged += grid_CellValueChanged;
+            g.CurrentCellDirtyStateChanged += (s, e) => { if (g.CurrentCell is DataGridViewComboBoxCell) g.CommitEdit(DataGridViewDataErrorContexts.Commit); };
+            g.DataError += (s, e) => writeLogFile.write("Таблица " + g.Name + ": " + e.Exception.Message);
+            return g;
+        }
+
+        /// <summary>
+        /// Ячейка поля: по controlField - список ("ComboBox") или текст ("TextBox"), прочее только
+        /// показывается. Текст поля без списка - одноименное свойство элемента ("_" + поле).
+        /// </summary>
+        DataGridViewCell createCell(string nameGrid, arrFieldObj f, object item, int index, bool isEditGrid, out bool isEdit)
+        {
+            DataGridViewCell cell = new DataGridViewTextBoxCell();
+            PropertyInfo prop = item.GetType().GetProperty("_" + f._nameField, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            object text = prop != null ? prop.GetValue(item, null) : null;
+            isEdit = false;
+            if (isEditGrid)
+            {
+                try
+                {
+                    pribor._typeControl = "";
+                    pribor.controlField(0, index, nameGrid, f._nameField);
+                    isEdit = pribor._typeControl == "ComboBox" || pribor._typeControl == "TextBox";
+                    if (pribor._typeControl == "ComboBox")
+                    {
+                        DataGridViewComboBoxCell cb = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                        foreach (NV nv in pribor._arrNV)
+                            if (!cb.Items.Contains(nv.name))
+                                cb.Items.Add(nv.name);
+                        cell = cb;
+                    }
+                    if (pribor._typeControl == "ComboBox" || (pribor._typeControl != "TextBox" && pribor._arrNV.Count != 0))
+                        text = pribor.getTextParamm() == "" ? null : pribor.getTextParamm();
+                }
+                catch (Exception ex)
+                {
+                    writeLogFile.writeException(ex);
+                    isEdit = false;
+                }
+            }
+            cell.Value = text == null ? null : text.ToString();
+            cell.Tag = NVFabric.CreateInt(f._nameField, index);
+            cell.ToolTipText = f._def;
+            return cell;
+        }
+
+        /// <summary> Новое значение ячейки - в прибор; таблица строится заново (от поля зависят другие) </summary>
+        void grid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView g = (DataGridView)sender;
+            if (isFillGrid || pribor == null || e.RowIndex < 0 || e.ColumnIndex < 1)
+                return;
+            DataGridViewCell cell = g.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            NV tag = (NV)cell.Tag;
+            string text = Convert.ToString(cell.Value);
+            if (cell is DataGridViewComboBoxCell)
+            {
+                pribor.controlField(0, tag.value, g.Name, tag.name);
+                NV nv = pribor._arrNV.Find(n => n.name == text);
+                if (nv == null)
+                    return;
+                pribor.changeValueControl(tag.name, nv.value, tag.value);
+            }
+            else
+                pribor.changeValueControl(tag.name, 0, tag.value, text);
+            errors.RemoveAll(er => er._fieldParamm == tag.name && er._indexC == tag.value);
+            BeginInvoke((Action)(() =>
+            {
+                int top = g.FirstDisplayedScrollingRowIndex;
+                showSection();
+                DataGridView grid = panelSection.Controls.Find(g.Name, true).Length != 0 ? (DataGridView)panelSection.Controls.Find(g.Name, true)[0] : null;
+                if (grid != null && top >= 0 && top < grid.RowCount)
+                    grid.FirstDisplayedScrollingRowIndex = top;
+            }));
+        }
+
+        /// <summary> Ячейки, которые назвал getErrorControlField (имя таблицы, поле, индекс элемента) </summary>
+        void markErrors(DataGridView g)
+        {
+            foreach (errorParamm er in errors)
+            {
+                if (!g.Name.StartsWith(er._nameGrid, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                foreach (DataGridViewRow row in g.Rows)
+                    foreach (DataGridViewCell cell in row.Cells)
+                    {
+                        NV tag = cell.Tag as NV;
+                        if (tag != null && tag.name == er._fieldParamm && tag.value == er._indexC)
+                        {
+                            cell.Style.BackColor = Color.LightCoral;
+                            cell.ErrorText = "Неверное значение: " + er._nameParamm;
+                        }
+                    }
+            }
+        }
+    }
+}
