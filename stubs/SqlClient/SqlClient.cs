@@ -1,0 +1,215 @@
+// Заглушка System.Data.SqlClient (SQL Server): SqlConnection, SqlCommand и SqlDataAdapter
+// только с теми членами, которые вызывает Ixtario. Запросы уходят в PostgreSQL через Npgsql;
+// формы T-SQL, которые посылает код, переписываются в PostgreSQL (TSql ниже). Схема базы:
+// 003_Ixtario/sql/ixtario.sql.
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Text;
+using System.Text.RegularExpressions;
+using Npgsql;
+
+namespace System.Data.SqlClient
+{
+    public sealed class SqlConnection
+    {
+        internal NpgsqlConnection Connection;
+
+        /// <summary>
+        /// Строка подключения SQL Server: Data Source, Initial Catalog, User ID, Password,
+        /// Connect Timeout, Encrypt. Без Initial Catalog - база postgres (как master).
+        /// </summary>
+        public SqlConnection(string connectionString)
+        {
+            DbConnectionStringBuilder sql = new DbConnectionStringBuilder { ConnectionString = connectionString };
+            NpgsqlConnectionStringBuilder pg = new NpgsqlConnectionStringBuilder { Database = "postgres" };
+            object v;
+            if (sql.TryGetValue("Data Source", out v))
+            {
+                string[] hp = v.ToString().Trim().Split(',');
+                pg.Host = (hp[0] == "(local)" || hp[0] == ".") ? "localhost" : hp[0];
+                if (hp.Length > 1) pg.Port = int.Parse(hp[1]);
+            }
+            if (sql.TryGetValue("Initial Catalog", out v)) pg.Database = v.ToString().Trim();
+            if (sql.TryGetValue("User ID", out v)) pg.Username = v.ToString().Trim();
+            if (sql.TryGetValue("Password", out v)) pg.Password = v.ToString();
+            if (sql.TryGetValue("Connect Timeout", out v)) pg.Timeout = int.Parse(v.ToString());
+            if (sql.TryGetValue("Encrypt", out v) && !bool.Parse(v.ToString().Trim())) pg.SslMode = SslMode.Disable;
+            Connection = new NpgsqlConnection(pg.ConnectionString);
+        }
+
+        public ConnectionState State { get { return Connection.State; } }
+
+        public void Open() { Connection.Open(); }
+
+        public void ChangeDatabase(string database) { Connection.ChangeDatabase(database); }
+    }
+
+    public sealed class SqlCommand : IDisposable
+    {
+        readonly NpgsqlCommand command;
+
+        public SqlCommand(string cmdText, SqlConnection connection)
+        {
+            command = new NpgsqlCommand(TSql.Rewrite(cmdText, connection.Connection), connection.Connection);
+        }
+
+        public int ExecuteNonQuery() { return command.ExecuteNonQuery(); }
+
+        /// <summary>
+        /// Первое значение первой строки (null, если строк нет), в типах SQL Server.
+        /// </summary>
+        public object ExecuteScalar()
+        {
+            using (NpgsqlDataReader r = command.ExecuteReader())
+                return r.Read() ? TSql.Value(r, 0) : null;
+        }
+
+        public void Dispose() { command.Dispose(); }
+    }
+
+    public sealed class SqlDataAdapter
+    {
+        readonly SqlConnection connection;
+        readonly string text;
+
+        public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
+        {
+            text = selectCommandText;
+            connection = selectConnection;
+        }
+
+        /// <summary>
+        /// Заполняет таблицу строками выборки; повторные имена столбцов получают номер (ID1), как в ADO.NET.
+        /// </summary>
+        public int Fill(DataTable dataTable)
+        {
+            using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text, connection.Connection), connection.Connection))
+            using (NpgsqlDataReader r = cmd.ExecuteReader())
+            {
+                for (int i = 0; i < r.FieldCount; i++)
+                {
+                    string name = r.GetName(i);
+                    for (int k = 1; dataTable.Columns.Contains(name); k++) name = r.GetName(i) + k;
+                    dataTable.Columns.Add(name, TSql.FieldType(r, i));
+                }
+                int n = 0;
+                object[] values = new object[r.FieldCount];
+                for (; r.Read(); n++)
+                {
+                    for (int i = 0; i < values.Length; i++) values[i] = TSql.Value(r, i);
+                    dataTable.Rows.Add(values);
+                }
+                return n;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Перевод T-SQL кода в PostgreSQL. Имена SQL Server не различают регистр: каждое имя из
+    /// запроса ([Имя] или Имя) заменяется именем базы в кавычках ("Имя"), [dbo]. и N перед
+    /// строкой опускаются, TOP n становится LIMIT n, а вызов процедуры
+    /// Declare @id int; Execute @id = [dbo].[P] @A = 1, ...; Select @id - вызовом функции
+    /// SELECT "P"("A" => 1, ...), которая возвращает значение процедуры.
+    /// </summary>
+    static class TSql
+    {
+        static readonly Dictionary<string, Dictionary<string, string>> names = new Dictionary<string, Dictionary<string, string>>();
+        static readonly Regex execute = new Regex(@"^\s*Declare\s+@(\w+)\s+int\s*;\s*Execute\s+@\1\s*=\s*((?:\[?dbo\]?\.)?\[?\w+\]?)(.*?);\s*Select\s+@\1\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex top = new Regex(@"^(\s*Select\s+)Top\s+(\d+)\s+(.*?)\s*(;?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        public static string Rewrite(string sql, NpgsqlConnection connection)
+        {
+            Match m = execute.Match(sql);
+            if (m.Success) sql = "Select " + m.Groups[2].Value + "(" + m.Groups[3].Value + ")";
+            m = top.Match(sql);
+            if (m.Success) sql = m.Groups[1].Value + m.Groups[3].Value + " LIMIT " + m.Groups[2].Value + m.Groups[4].Value;
+
+            Dictionary<string, string> known = Names(connection);
+            StringBuilder pg = new StringBuilder();
+            for (int i = 0; i < sql.Length; )
+            {
+                char c = sql[i];
+                if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < sql.Length && sql[i + 1] == '\'' && !Word(sql, i - 1)))
+                {
+                    int start = sql.IndexOf('\'', i);
+                    int end = start + 1;
+                    while (end < sql.Length && (sql[end] != '\'' || (end + 1 < sql.Length && sql[end + 1] == '\''))) end += sql[end] == '\'' ? 2 : 1;
+                    pg.Append(sql, start, Math.Min(end + 1, sql.Length) - start);
+                    i = end + 1;
+                }
+                else if (c == '[' || c == '@' || (Char.IsLetter(c) || c == '_') && !Word(sql, i - 1))
+                {
+                    int start = c == '[' || c == '@' ? i + 1 : i;
+                    int end = c == '[' ? sql.IndexOf(']', start) : start;
+                    if (c != '[') while (end < sql.Length && Word(sql, end)) end++;
+                    string name = sql.Substring(start, end - start);
+                    i = c == '[' ? end + 1 : end;
+                    string pgname;
+                    if (name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i < sql.Length && sql[i] == '.') { i++; continue; }
+                    if (known.TryGetValue(name, out pgname)) pg.Append('"').Append(pgname).Append('"');
+                    else if (c == '[') pg.Append('"').Append(name).Append('"');
+                    else pg.Append(name);
+                    if (c == '@')
+                    {
+                        // именованный параметр процедуры: @A = 1 -> "A" => 1
+                        int eq = i;
+                        while (eq < sql.Length && sql[eq] == ' ') eq++;
+                        if (eq < sql.Length && sql[eq] == '=') { pg.Append(" =>"); i = eq + 1; }
+                    }
+                }
+                else
+                {
+                    pg.Append(c);
+                    i++;
+                }
+            }
+            return pg.ToString();
+        }
+
+        static bool Word(string s, int i)
+        {
+            return i >= 0 && i < s.Length && (Char.IsLetterOrDigit(s[i]) || s[i] == '_');
+        }
+
+        /// <summary>
+        /// Имена таблиц, представлений, столбцов, функций и их параметров в базе (без зарезервированных слов), по имени без учёта регистра.
+        /// </summary>
+        static Dictionary<string, string> Names(NpgsqlConnection connection)
+        {
+            string key = connection.Host + ":" + connection.Port + "/" + connection.Database;
+            lock (names)
+            {
+                Dictionary<string, string> known;
+                if (names.TryGetValue(key, out known)) return known;
+                known = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                using (NpgsqlCommand cmd = new NpgsqlCommand(
+                    "SELECT n FROM (SELECT relname::text FROM pg_class WHERE relnamespace = 'public'::regnamespace" +
+                    " UNION SELECT attname::text FROM pg_attribute JOIN pg_class ON pg_class.oid = attrelid WHERE relnamespace = 'public'::regnamespace AND attnum > 0" +
+                    " UNION SELECT proname::text FROM pg_proc WHERE pronamespace = 'public'::regnamespace" +
+                    " UNION SELECT unnest(proargnames) FROM pg_proc WHERE pronamespace = 'public'::regnamespace) AS x(n)" +
+                    " WHERE lower(n) NOT IN (SELECT word FROM pg_get_keywords() WHERE catcode IN ('R', 'T'))", connection))
+                using (NpgsqlDataReader r = cmd.ExecuteReader())
+                    while (r.Read()) known[r.GetString(0)] = r.GetString(0);
+                names[key] = known;
+                return known;
+            }
+        }
+
+        /// <summary>
+        /// Тип столбца, как его вернул бы SQL Server: tinyint (в схеме numeric(3)) - byte, а bigint
+        /// (в PostgreSQL так считают count и sum) - int.
+        /// </summary>
+        public static Type FieldType(NpgsqlDataReader r, int i)
+        {
+            if (r.GetDataTypeName(i) == "numeric(3)") return typeof(byte);
+            Type t = r.GetFieldType(i);
+            return t == typeof(long) ? typeof(int) : t;
+        }
+
+        public static object Value(NpgsqlDataReader r, int i)
+        {
+            object v = r.GetValue(i);
+            return v == DBNull.Value ? v : Convert.ChangeType(v, FieldType(r, i));
+        }
+    }
+}
