@@ -157,10 +157,10 @@ namespace Ixtario.Classes
 				"@ID = " + ID +
 				", @IDClass = " + IDClass +
 				", @State = " + State +
-				", @ChangeDate = " + ChangeDate +
-				", @CreateDate = " + CreateDate +
+				", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+				", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 				", @Condition = " + Condition +
-				", @ConditionTime = " + ConditionTime +
+				", @ConditionTime = '" + ConditionTime.ToString("s") + "'" +
 				", @Number = " + Number +
 				", @IDModule = " + IDModule +
 				", @Address = " + QuoteString(Address) +

@@ -53,10 +53,10 @@ namespace Ixtario.Classes
                 "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
                 ", @Condition = " + Condition +
-                ", @ConditionTime = " + ConditionTime +
+                ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" +
                 ", @Number = " + Number +
                 ", @IDDevice = " + IDDevice +
                 ", @Address = " + Address +

@@ -54,7 +54,7 @@ namespace Ixtario.Classes
         {
             int rt = 0;
             string proc = "ConComputer";
-            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@Number = " + Number + ", " + "@IDDevice = " + IDDevice + ", " + "@Address = " + Address + ", " + "@DeviceNumber = " + DeviceNumber + ", " + "@CommCount = " + CommCount + ", " + "@DeviceDescription = " + (DeviceDescription == null ? "NULL" : "N'" + DeviceDescription.Replace("'", "''") + "'") + ", " + "@SerialNumber = " + SerialNumber + ", " + "@ProductionDate = " + ProductionDate;
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", " + "@CreateDate = '" + CreateDate.ToString("s") + "'" + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", " + "@Number = " + Number + ", " + "@IDDevice = " + IDDevice + ", " + "@Address = " + Address + ", " + "@DeviceNumber = " + DeviceNumber + ", " + "@CommCount = " + CommCount + ", " + "@DeviceDescription = " + (DeviceDescription == null ? "NULL" : "N'" + DeviceDescription.Replace("'", "''") + "'") + ", " + "@SerialNumber = " + SerialNumber + ", " + "@ProductionDate = '" + ProductionDate.ToString("s") + "'";
             if (ID == 0)
             {
                 proc = "Insert" + proc;

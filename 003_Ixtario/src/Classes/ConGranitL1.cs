@@ -74,7 +74,7 @@ namespace Ixtario.Classes
         {
             int rt = 0;
             string proc = "ConGranitL1";
-            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@Number = " + Number + ", " + "@IDDevice = " + IDDevice + ", " + "@Address = " + Address + ", " + "@DeviceNumber = " + DeviceNumber + ", " + "@CommCount = " + CommCount + ", " + "@DeviceDescription = " + (DeviceDescription == null ? "NULL" : "N'" + DeviceDescription.Replace("'", "''") + "'") + ", " + "@SerialNumber = " + SerialNumber + ", " + "@ProductionDate = " + ProductionDate + ", " + "@ComPort = " + ComPort;
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", " + "@CreateDate = '" + CreateDate.ToString("s") + "'" + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", " + "@Number = " + Number + ", " + "@IDDevice = " + IDDevice + ", " + "@Address = " + Address + ", " + "@DeviceNumber = " + DeviceNumber + ", " + "@CommCount = " + CommCount + ", " + "@DeviceDescription = " + (DeviceDescription == null ? "NULL" : "N'" + DeviceDescription.Replace("'", "''") + "'") + ", " + "@SerialNumber = " + SerialNumber + ", " + "@ProductionDate = '" + ProductionDate.ToString("s") + "'" + ", " + "@ComPort = " + ComPort;
             if (ID == 0)
             {
                 proc = "Insert" + proc;

@@ -64,8 +64,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Name = '" + (Name ?? "").Replace("'", "''") + "'";
 

@@ -60,10 +60,10 @@ namespace Ixtario.Classes
                 @"@ID = " + this.ID
               + @", @IDClass = " + this.IDClass
               + @", @State = " + this.State
-              + @", @ChangeDate = " + this.ChangeDate
-              + @", @CreateDate = " + this.CreateDate
+              + @", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'"
+              + @", @CreateDate = '" + this.CreateDate.ToString("s") + "'"
               + @", @Condition = " + this.Condition
-              + @", @ConditionTime = " + this.ConditionTime
+              + @", @ConditionTime = '" + this.ConditionTime.ToString("s") + "'"
               + @", @DescName = " + ToSqlString(this.DescName);
     
 		

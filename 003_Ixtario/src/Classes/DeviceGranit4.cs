@@ -108,13 +108,13 @@ namespace Ixtario.Classes
             // the description, a null becomes empty and apostrophes are doubled, e.g. O'Neil
             // becomes N'O''Neil'. The N prefix keeps Cyrillic text. Caption is not sent.
             string parameters = "@ID = " + ID + 
-            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + 
-            ", @CreateDate = " + CreateDate + ", @Condition = " + Condition + 
-            ", @ConditionTime = " + ConditionTime + ", @Number = " + Number + 
+            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + 
+            ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition + 
+            ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number + 
             ", @IDDevice = " + IDDevice + ", @Address = " + Address + 
             ", @DeviceNumber = " + DeviceNumber + ", @CommCount = " + CommCount + 
             ", @DeviceDescription = N'" + (DeviceDescription ?? "").Replace("'", "''") + "', @SerialNumber = " + SerialNumber + 
-            ", @ProductionDate = " + ProductionDate + ", @EventAuding = " + EventAuding + 
+            ", @ProductionDate = '" + ProductionDate.ToString("s") + "'" + ", @EventAuding = " + EventAuding + 
             ", @TestInterval = " + TestInterval + ", @ProgramSession = " + ProgramSession + ", @EnableButton = " + EnableButton;
 
             // An ID of 0 means the object has never been saved, so a new record is inserted. Any

@@ -87,13 +87,13 @@ namespace Ixtario.Classes
             // The parameter list is the same as in the other Karat models. In the description, a
             // null becomes empty and apostrophes are doubled.
             string parameters = "@ID = " + ID +
-            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate +
-            ", @CreateDate = " + CreateDate + ", @Condition = " + Condition +
-            ", @ConditionTime = " + ConditionTime + ", @Number = " + Number +
+            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+            ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition +
+            ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number +
             ", @IDDevice = " + IDDevice + ", @Address = " + Address +
             ", @DeviceNumber = " + DeviceNumber + ", @CommCount = " + CommCount +
             ", @DeviceDescription = N'" + (DeviceDescription ?? "").Replace("'", "''") + "', @SerialNumber = " + SerialNumber +
-            ", @ProductionDate = " + ProductionDate + ", @EventAuding = " + EventAuding +
+            ", @ProductionDate = '" + ProductionDate.ToString("s") + "'" + ", @EventAuding = " + EventAuding +
             ", @TestInterval = " + TestInterval + ", @ProgramSession = " + ProgramSession +
             ", @FireSirenStopping = " + FireSirenStopping + ", @FailOutput = " + FailOutput +
             ", @FailAuding = " + FailAuding + ", @AutoReonset = " + AutoReonset +

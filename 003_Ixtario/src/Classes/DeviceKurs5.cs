@@ -74,10 +74,10 @@ namespace Ixtario.Classes
                 "@ID = " + this.ID +
                 ", @IDClass = " + this.IDClass +
                 ", @State = " + this.State +
-                ", @ChangeDate = " + this.ChangeDate +
-                ", @CreateDate = " + this.CreateDate +
+                ", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + this.CreateDate.ToString("s") + "'" +
                 ", @Condition = " + this.Condition +
-                ", @ConditionTime = " + this.ConditionTime +
+                ", @ConditionTime = '" + this.ConditionTime.ToString("s") + "'" +
                 ", @Number = " + this.Number +
                 ", @IDDevice = " + this.IDDevice +
                 ", @Address = " + this.Address +
@@ -85,7 +85,7 @@ namespace Ixtario.Classes
                 ", @CommCount = " + this.CommCount +
                 ", @DeviceDescription = " + (this.DeviceDescription == null ? "NULL" : "N'" + this.DeviceDescription.Replace("'", "''") + "'") +
                 ", @SerialNumber = " + this.SerialNumber +
-                ", @ProductionDate = " + this.ProductionDate +
+                ", @ProductionDate = '" + this.ProductionDate.ToString("s") + "'" +
                 ", @EventAuding = " + this.EventAuding;
             // An ID of 0 marks a record that has never been saved, so it is inserted instead of
             // updated.

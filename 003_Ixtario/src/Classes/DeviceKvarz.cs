@@ -119,10 +119,10 @@ namespace Ixtario.Classes
                 "@ID = " + this.ID +
                 ", @IDClass = " + this.IDClass +
                 ", @State = " + this.State +
-                ", @ChangeDate = " + this.ChangeDate +
-                ", @CreateDate = " + this.CreateDate +
+                ", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + this.CreateDate.ToString("s") + "'" +
                 ", @Condition = " + this.Condition +
-                ", @ConditionTime = " + this.ConditionTime +
+                ", @ConditionTime = '" + this.ConditionTime.ToString("s") + "'" +
                 ", @Number = " + this.Number +
                 ", @IDDevice = " + this.IDDevice +
                 ", @Address = " + this.Address +
@@ -130,7 +130,7 @@ namespace Ixtario.Classes
                 ", @CommCount = " + this.CommCount +
                 ", @DeviceDescription = " + (this.DeviceDescription == null ? "NULL" : "N'" + this.DeviceDescription.Replace("'", "''") + "'") +
                 ", @SerialNumber = " + this.SerialNumber +
-                ", @ProductionDate = " + this.ProductionDate +
+                ", @ProductionDate = '" + this.ProductionDate.ToString("s") + "'" +
                 ", @EventAuding = " + this.EventAuding +
                 ", @TestInterval = " + this.TestInterval +
                 ", @ProgramSession = " + this.ProgramSession +

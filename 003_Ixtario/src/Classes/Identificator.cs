@@ -179,8 +179,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Descriptor = '" + (Descriptor ?? "").Replace("'", "''") + "'" +
                 ", @IDPersona = " + IDPersona +
@@ -243,8 +243,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Descriptor = '" + (Descriptor ?? "").Replace("'", "''") + "'" +
                 ", @IDPersona = " + IDPersona +

@@ -226,8 +226,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Number = " + Number +
                 ", @IDIdentificator = " + IDIdentificator +
@@ -292,8 +292,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Number = " + Number +
                 ", @IDIdentificator = " + IDIdentificator +
@@ -463,8 +463,8 @@ namespace Ixtario.Classes
             string info = "@ID = " + ID +
                 ", @IDClass = " + IDClass +
                 ", @State = " + State +
-                ", @ChangeDate = " + ChangeDate +
-                ", @CreateDate = " + CreateDate +
+                ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Number = " + Number +
                 ", @IDIdentificator = " + IDIdentificator +

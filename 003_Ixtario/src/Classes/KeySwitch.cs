@@ -93,8 +93,8 @@ namespace Ixtario.Classes
                 @"@ID = " + this.ID
               + @", @IDClass = " + this.IDClass
               + @", @State = " + this.State
-              + @", @ChangeDate = " + this.ChangeDate
-              + @", @CreateDate = " + this.CreateDate
+              + @", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'"
+              + @", @CreateDate = '" + this.CreateDate.ToString("s") + "'"
               + @", @Number = " + this.Number
               + @", @IDIdentificator = " + this.IDIdentificator
               + @", @IDDevice = " + this.IDDevice

@@ -101,7 +101,7 @@ namespace Ixtario.Classes
         {
             int rt = 0;
             string proc = "Link";
-            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@Number = " + Number + ", " + "@IDCommunicator = " + IDCommunicator + ", " + "@IDReceiver = " + IDReceiver;
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", " + "@CreateDate = '" + CreateDate.ToString("s") + "'" + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", " + "@Number = " + Number + ", " + "@IDCommunicator = " + IDCommunicator + ", " + "@IDReceiver = " + IDReceiver;
             if (ID == 0)
             {
                 proc = "Insert" + proc;

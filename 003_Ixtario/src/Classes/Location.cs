@@ -135,8 +135,8 @@ namespace Ixtario.Classes
                 @"@ID = " + this.ID
               + @", @IDClass = " + this.IDClass
               + @", @State = " + this.State
-              + @", @ChangeDate = " + this.ChangeDate
-              + @", @CreateDate = " + this.CreateDate
+              + @", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'"
+              + @", @CreateDate = '" + this.CreateDate.ToString("s") + "'"
               + @", @IDCity = " + this.IDCity
               + @", @Street = " + ToSqlString(this.Street)
               + @", @House = " + ToSqlString(this.House)

@@ -82,8 +82,8 @@ namespace Ixtario.Classes
               + @", @IDClass = " + this.IDClass
               + @", @Caption = " + ToSqlString(this.Caption)
               + @", @State = " + this.State
-              + @", @ChangeDate = " + this.ChangeDate
-              + @", @CreateDate = " + this.CreateDate
+              + @", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'"
+              + @", @CreateDate = '" + this.CreateDate.ToString("s") + "'"
               + @", @Data = " + this.Data
               + @", @Name = " + ToSqlString(this.Name);
     

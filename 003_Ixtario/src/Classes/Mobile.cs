@@ -87,7 +87,7 @@ namespace Ixtario.Classes
         {
             int rt = 0;
             string proc = "Mobile";
-            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@SenderType = " + SenderType + ", " + "@IMEI = " + (IMEI == null ? "NULL" : "N'" + IMEI.Replace("'", "''") + "'") + ", " + "@Longitude = " + Longitude + ", " + "@Latitude = " + Latitude;
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", " + "@CreateDate = '" + CreateDate.ToString("s") + "'" + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", " + "@SenderType = " + SenderType + ", " + "@IMEI = " + (IMEI == null ? "NULL" : "N'" + IMEI.Replace("'", "''") + "'") + ", " + "@Longitude = " + Longitude + ", " + "@Latitude = " + Latitude;
             if (ID == 0)
             {
                 proc = "Insert" + proc;

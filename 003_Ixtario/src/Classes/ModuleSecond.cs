@@ -172,10 +172,10 @@ namespace Ixtario.Classes
 			@"@ID = " + ID 
 			+@", @IDClass = " + IDClass
 			+@", @State = " + State 
-			+@", @ChangeDate = " + ChangeDate 
-			+@", @CreateDate = " + CreateDate 
+			+@", @ChangeDate = '" + ChangeDate.ToString("s") + "'" 
+			+@", @CreateDate = '" + CreateDate.ToString("s") + "'" 
 			+@", @Condition = " + Condition 
-			+@", @ConditionTime = " + ConditionTime 
+			+@", @ConditionTime = '" + ConditionTime.ToString("s") + "'" 
 			+@", @Number = " + Number 
 			+@", @IDDevice = " + IDDevice;
 			// An ID of 0 selects InsertModuleBR4. Any other ID selects UpdateModuleBR4.
@@ -267,10 +267,10 @@ namespace Ixtario.Classes
 			@"@ID = " + ID 
 			+@", @IDClass = " + IDClass
 			+@", @State = " + State 
-			+@", @ChangeDate = " + ChangeDate 
-			+@", @CreateDate = " + CreateDate 
+			+@", @ChangeDate = '" + ChangeDate.ToString("s") + "'" 
+			+@", @CreateDate = '" + CreateDate.ToString("s") + "'" 
 			+@", @Condition = " + Condition 
-			+@", @ConditionTime = " + ConditionTime 
+			+@", @ConditionTime = '" + ConditionTime.ToString("s") + "'" 
 			+@", @Number = " + Number 
 			+@", @IDDevice = " + IDDevice;
 			// An ID of 0 selects InsertModuleBS4. Any other ID selects UpdateModuleBS4.

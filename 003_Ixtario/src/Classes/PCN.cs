@@ -68,7 +68,7 @@ namespace Ixtario.Classes
         {
             int rt = 0;
             string proc = "PCN";
-            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = " + ChangeDate + ", " + "@CreateDate = " + CreateDate + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = " + ConditionTime + ", " + "@Number = " + Number + ", " + "@IDModule = " + IDModule + ", " + "@Regime = " + Regime;
+            string s = "@ID = " + ID + ", " + "@IDClass = " + IDClass + ", " + "@State = " + State + ", " + "@ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", " + "@CreateDate = '" + CreateDate.ToString("s") + "'" + ", " + "@Condition = " + Condition + ", " + "@ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", " + "@Number = " + Number + ", " + "@IDModule = " + IDModule + ", " + "@Regime = " + Regime;
             if (ID == 0)
             {
                 proc = "Insert" + proc;

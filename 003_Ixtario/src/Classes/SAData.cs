@@ -59,7 +59,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "AccessPoint";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Condition = " + Condition + ", @ConditionTime = " + ConditionTime + ", @Number = " + Number + ", @IDDevice = " + IDDevice;
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition + ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number + ", @IDDevice = " + IDDevice;
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -125,7 +125,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "PartStub";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Condition = " + Condition + ", @ConditionTime = " + ConditionTime + ", @Number = " + Number + ", @IDDevice = " + IDDevice + ", @IDObject = " + IDObject;
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition + ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number + ", @IDDevice = " + IDDevice + ", @IDObject = " + IDObject;
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -172,7 +172,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "ReactionAria";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Condition = " + Condition + ", @ConditionTime = " + ConditionTime + ", @Number = " + Number + ", @IDDevice = " + IDDevice;
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition + ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number + ", @IDDevice = " + IDDevice;
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -251,7 +251,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Thermometer";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = " + SqlText.Quote(Caption) + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Condition = " + Condition + ", @ConditionTime = " + ConditionTime + ", @IDLine = " + IDLine;
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = " + SqlText.Quote(Caption) + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition + ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @IDLine = " + IDLine;
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -379,7 +379,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Client";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -453,7 +453,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Administrator";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -498,7 +498,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Engineer";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -543,7 +543,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Operator";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Login = " + SqlText.Quote(Login) + ", @IDDepartment = " + IDDepartment + ", @IDPost = " + IDPost + ", @Lastname = " + SqlText.Quote(Lastname) + ", @Name = " + SqlText.Quote(Name) + ", @Patronymic = " + SqlText.Quote(Patronymic) + ", @Password = " + SqlText.Quote(Password);
             if (ID == 0)
             {
                 proc = "Insert" + proc;
@@ -602,7 +602,7 @@ namespace Ixtario.Classes
         {
             int id = 0;
             string proc = "Post";
-            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate + ", @CreateDate = " + CreateDate + ", @IDDepartment = " + IDDepartment + ", @Name = " + SqlText.Quote(Name);
+            string param = "@ID = " + ID + ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" + ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @IDDepartment = " + IDDepartment + ", @Name = " + SqlText.Quote(Name);
             if (ID == 0)
             {
                 proc = "Insert" + proc;

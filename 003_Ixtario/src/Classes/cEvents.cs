@@ -80,7 +80,7 @@ namespace Ixtario.Classes
             // Null captions are sent as an empty string, and each single quote is doubled so a
             // caption such as O'Brien stays inside the N'...' literal. The N prefix keeps
             // non-Latin text such as Cyrillic as Unicode.
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // A zero ID marks an event that has not been stored yet, so it goes to the Insert
@@ -164,7 +164,7 @@ namespace Ixtario.Classes
 
             // Null captions become empty, and quotes are doubled to stay inside the N'...'
             // literal.
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -239,7 +239,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevFault";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -310,7 +310,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevNorm";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -382,7 +382,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevOffLine";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -455,7 +455,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevOnLine";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -527,7 +527,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevProgrammed";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -598,7 +598,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevProgramming";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -669,7 +669,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevReset";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -741,7 +741,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevStart";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -813,7 +813,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevStubReset";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -889,7 +889,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevUnprogrammed";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
