@@ -23,12 +23,7 @@ namespace System.Data.SqlClient
             DbConnectionStringBuilder sql = new DbConnectionStringBuilder { ConnectionString = connectionString };
             NpgsqlConnectionStringBuilder pg = new NpgsqlConnectionStringBuilder { Database = "postgres" };
             object v;
-            if (sql.TryGetValue("Data Source", out v))
-            {
-                string[] hp = v.ToString().Trim().Split(',');
-                pg.Host = (hp[0] == "(local)" || hp[0] == ".") ? "localhost" : hp[0];
-                if (hp.Length > 1) pg.Port = int.Parse(hp[1]);
-            }
+            if (sql.TryGetValue("Data Source", out v)) pg.Host = v.ToString().Trim() == "(local)" ? "localhost" : v.ToString().Trim();
             if (sql.TryGetValue("Initial Catalog", out v)) pg.Database = v.ToString().Trim();
             if (sql.TryGetValue("User ID", out v)) pg.Username = v.ToString().Trim();
             if (sql.TryGetValue("Password", out v)) pg.Password = v.ToString();
@@ -46,36 +41,45 @@ namespace System.Data.SqlClient
 
     public sealed class SqlCommand : IDisposable
     {
-        readonly NpgsqlCommand command;
+        readonly string text;
+        readonly SqlConnection connection;
 
         public SqlCommand(string cmdText, SqlConnection connection)
         {
-            command = new NpgsqlCommand(TSql.Rewrite(cmdText, connection.Connection), connection.Connection);
+            text = cmdText;
+            this.connection = connection;
         }
 
-        public int ExecuteNonQuery() { return command.ExecuteNonQuery(); }
+        internal NpgsqlCommand Command()
+        {
+            return new NpgsqlCommand(TSql.Rewrite(text, connection.Connection), connection.Connection);
+        }
+
+        public int ExecuteNonQuery()
+        {
+            using (NpgsqlCommand cmd = Command()) return cmd.ExecuteNonQuery();
+        }
 
         /// <summary>
         /// Первое значение первой строки (null, если строк нет), в типах SQL Server.
         /// </summary>
         public object ExecuteScalar()
         {
-            using (NpgsqlDataReader r = command.ExecuteReader())
+            using (NpgsqlCommand cmd = Command())
+            using (NpgsqlDataReader r = cmd.ExecuteReader())
                 return r.Read() ? TSql.Value(r, 0) : null;
         }
 
-        public void Dispose() { command.Dispose(); }
+        public void Dispose() { }
     }
 
     public sealed class SqlDataAdapter
     {
-        readonly SqlConnection connection;
-        readonly string text;
+        readonly SqlCommand command;
 
         public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
         {
-            text = selectCommandText;
-            connection = selectConnection;
+            command = new SqlCommand(selectCommandText, selectConnection);
         }
 
         /// <summary>
@@ -83,7 +87,7 @@ namespace System.Data.SqlClient
         /// </summary>
         public int Fill(DataTable dataTable)
         {
-            using (NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text, connection.Connection), connection.Connection))
+            using (NpgsqlCommand cmd = command.Command())
             using (NpgsqlDataReader r = cmd.ExecuteReader())
             {
                 for (int i = 0; i < r.FieldCount; i++)
