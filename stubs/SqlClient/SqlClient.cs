@@ -1,5 +1,5 @@
-// Заглушка System.Data.SqlClient (SQL Server): SqlConnection, SqlCommand и SqlDataAdapter
-// только с теми членами, которые вызывает Ixtario. Запросы уходят в PostgreSQL через Npgsql;
+// Заглушка System.Data.SqlClient (SQL Server): SqlConnection, SqlCommand, SqlParameter и
+// SqlDataAdapter только с теми членами, которые вызывает Ixtario. Запросы уходят в PostgreSQL через Npgsql;
 // формы T-SQL, которые посылает код, переписываются в PostgreSQL (TSql ниже). Схема базы:
 // 003_Ixtario/sql/ixtario.sql.
 using System.Collections.Generic;
@@ -44,6 +44,8 @@ namespace System.Data.SqlClient
         readonly string text;
         readonly SqlConnection connection;
 
+        public SqlParameterCollection Parameters { get; } = new SqlParameterCollection();
+
         public SqlCommand(string cmdText, SqlConnection connection)
         {
             text = cmdText;
@@ -52,7 +54,9 @@ namespace System.Data.SqlClient
 
         internal NpgsqlCommand Command()
         {
-            return new NpgsqlCommand(TSql.Rewrite(text, connection.Connection), connection.Connection);
+            NpgsqlCommand cmd = new NpgsqlCommand(TSql.Rewrite(text, connection.Connection), connection.Connection);
+            foreach (SqlParameter p in Parameters.Items) cmd.Parameters.AddWithValue(p.Name, p.Value);
+            return cmd;
         }
 
         public int ExecuteNonQuery()
@@ -73,6 +77,25 @@ namespace System.Data.SqlClient
         public void Dispose() { }
     }
 
+    public sealed class SqlParameter
+    {
+        internal readonly string Name;
+        internal readonly object Value;
+
+        public SqlParameter(string parameterName, object value)
+        {
+            Name = parameterName;
+            Value = value;
+        }
+    }
+
+    public sealed class SqlParameterCollection
+    {
+        internal readonly List<SqlParameter> Items = new List<SqlParameter>();
+
+        public void AddRange(SqlParameter[] values) { Items.AddRange(values); }
+    }
+
     public sealed class SqlDataAdapter
     {
         readonly SqlCommand command;
@@ -80,6 +103,11 @@ namespace System.Data.SqlClient
         public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
         {
             command = new SqlCommand(selectCommandText, selectConnection);
+        }
+
+        public SqlDataAdapter(SqlCommand selectCommand)
+        {
+            command = selectCommand;
         }
 
         /// <summary>
@@ -111,7 +139,7 @@ namespace System.Data.SqlClient
     /// <summary>
     /// Перевод T-SQL кода в PostgreSQL. Имена SQL Server не различают регистр: каждое имя из
     /// запроса ([Имя] или Имя) заменяется именем базы в кавычках ("Имя"), [dbo]. и N перед
-    /// строкой опускаются, TOP n становится LIMIT n, а вызов процедуры
+    /// строкой опускаются, @Имя остаётся параметром запроса, TOP n становится LIMIT n, а вызов процедуры
     /// Declare @id int; Execute @id = [dbo].[P] @A = 1, ...; Select @id - вызовом функции
     /// SELECT "P"("A" => 1, ...), которая возвращает значение процедуры.
     /// </summary>
@@ -124,7 +152,8 @@ namespace System.Data.SqlClient
         public static string Rewrite(string sql, NpgsqlConnection connection)
         {
             Match m = execute.Match(sql);
-            if (m.Success) sql = "Select " + m.Groups[2].Value + "(" + m.Groups[3].Value + ")";
+            bool call = m.Success;
+            if (call) sql = "Select " + m.Groups[2].Value + "(" + m.Groups[3].Value + ")";
             m = top.Match(sql);
             if (m.Success) sql = m.Groups[1].Value + m.Groups[3].Value + " LIMIT " + m.Groups[2].Value + m.Groups[4].Value;
 
@@ -150,16 +179,15 @@ namespace System.Data.SqlClient
                     i = c == '[' ? end + 1 : end;
                     string pgname;
                     if (name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i < sql.Length && sql[i] == '.') { i++; continue; }
-                    if (known.TryGetValue(name, out pgname)) pg.Append('"').Append(pgname).Append('"');
+                    int eq = i;
+                    while (eq < sql.Length && sql[eq] == ' ') eq++;
+                    bool argument = c == '@' && call && eq < sql.Length && sql[eq] == '=';
+                    if (c == '@' && !argument) pg.Append('@').Append(name);   // параметр запроса (SqlParameter)
+                    else if (known.TryGetValue(name, out pgname)) pg.Append('"').Append(pgname).Append('"');
                     else if (c == '[') pg.Append('"').Append(name).Append('"');
                     else pg.Append(name);
-                    if (c == '@')
-                    {
-                        // именованный параметр процедуры: @A = 1 -> "A" => 1
-                        int eq = i;
-                        while (eq < sql.Length && sql[eq] == ' ') eq++;
-                        if (eq < sql.Length && sql[eq] == '=') { pg.Append(" =>"); i = eq + 1; }
-                    }
+                    // именованный параметр процедуры: @A = 1 -> "A" => 1
+                    if (argument) { pg.Append(" =>"); i = eq + 1; }
                 }
                 else
                 {
