@@ -33,15 +33,22 @@ namespace System.Data.OleDb
 
         public OleDbConnection(string connectionString)
         {
-            string file = "";
+            // как Jet: файла нет - ошибка при открытии, новый файл не создаётся
+            sqlite = new SqliteConnection("Data Source=" + DataFile(connectionString) + ";FailIfMissing=True");
+        }
+
+        /// <summary>
+        /// Файл базы из части "Data Source=" строки подключения Jet
+        /// </summary>
+        internal static string DataFile(string connectionString)
+        {
             foreach (string part in connectionString.Split(';'))
             {
                 int eq = part.IndexOf('=');
                 if (eq > 0 && part.Substring(0, eq).Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase))
-                    file = part.Substring(eq + 1).Trim().Replace('\\', Path.DirectorySeparatorChar);
+                    return part.Substring(eq + 1).Trim().Replace('\\', Path.DirectorySeparatorChar);
             }
-            // как Jet: файла нет - ошибка при открытии, новый файл не создаётся
-            sqlite = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True");
+            return "";
         }
 
         public ConnectionState State { get { return sqlite.State; } }
@@ -115,38 +122,46 @@ namespace System.Data.OleDb
                 using (SqliteCommand c = ToSqlite())
                 using (SqliteDataReader r = c.ExecuteReader())
                 {
+                    // имена полей; повтор имени получает номер, как в DataAdapter
                     string[] names = new string[r.FieldCount];
-                    int n = 0;
-                    while (r.Read())
+                    for (int i = 0; i < names.Length; i++)
                     {
-                        DataRow row = null;
-                        for (int i = 0; i < r.FieldCount; i++)
+                        string name = String.IsNullOrEmpty(r.GetName(i)) ? "Expr" + (1000 + i) : r.GetName(i), n = name;
+                        for (int k = 1; Array.IndexOf(names, n) >= 0; k++) n = name + k;
+                        names[i] = n;
+                    }
+                    int rows = 0;
+                    for (; r.Read(); rows++)
+                    {
+                        object[] v = new object[names.Length];
+                        for (int i = 0; i < names.Length; i++)
                         {
-                            object v = r.IsDBNull(i) ? DBNull.Value
+                            v[i] = r.IsDBNull(i) ? DBNull.Value
                                 : r.GetFieldType(i) == typeof(DateTime) ? JetDate(r.GetString(i))
                                 : r.GetValue(i);
-                            if (v is long && (long)v >= int.MinValue && (long)v <= int.MaxValue) v = (int)(long)v;
-                            if (names[i] == null) names[i] = Column(dt, r.GetName(i), v is DBNull ? JetType(r.GetFieldType(i)) : v.GetType());
-                            if (row == null) row = dt.NewRow();
-                            row[names[i]] = v;
+                            if (v[i] is long && (long)v[i] >= int.MinValue && (long)v[i] <= int.MaxValue) v[i] = (int)(long)v[i];
                         }
-                        if (row != null) dt.Rows.Add(row);
-                        n++;
+                        if (rows == 0) Columns(dt, names, r, v);
+                        DataRow row = dt.NewRow();
+                        for (int i = 0; i < names.Length; i++) row[names[i]] = v[i];
+                        dt.Rows.Add(row);
                     }
-                    for (int i = 0; i < r.FieldCount; i++)
-                        if (names[i] == null) Column(dt, r.GetName(i), JetType(r.GetFieldType(i)));
-                    return n;
+                    if (rows == 0) Columns(dt, names, r, null);
+                    return rows;
                 }
             });
         }
 
-        static Type JetType(Type t) { return t == typeof(long) ? typeof(int) : t; }
-
-        static string Column(DataTable dt, string name, Type type)
+        /// <summary>
+        /// Поля результата по порядку; тип - по первой строке, Long Jet - Int32
+        /// </summary>
+        static void Columns(DataTable dt, string[] names, SqliteDataReader r, object[] first)
         {
-            if (String.IsNullOrEmpty(name)) name = "Expr" + dt.Columns.Count;
-            if (!dt.Columns.Contains(name)) dt.Columns.Add(name, type);
-            return name;
+            for (int i = 0; i < names.Length; i++)
+            {
+                Type t = first != null && !(first[i] is DBNull) ? first[i].GetType() : r.GetFieldType(i);
+                if (!dt.Columns.Contains(names[i])) dt.Columns.Add(names[i], t == typeof(long) ? typeof(int) : t);
+            }
         }
 
         /// <summary>
