@@ -9,7 +9,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public enum OleDbType { VarBinary, VarWChar }
+    public enum OleDbType { Integer, VarBinary, VarWChar }
 
     /// <summary>
     /// Ошибка базы данных (синтаксис, неизвестное поле, нет файла)
@@ -139,7 +139,6 @@ namespace System.Data.OleDb
                             v[i] = r.IsDBNull(i) ? DBNull.Value
                                 : r.GetFieldType(i) == typeof(DateTime) ? JetDate(r.GetString(i))
                                 : r.GetValue(i);
-                            if (v[i] is long && (long)v[i] >= int.MinValue && (long)v[i] <= int.MaxValue) v[i] = (int)(long)v[i];
                         }
                         if (rows == 0) Columns(dt, names, r, v);
                         DataRow row = dt.NewRow();
