@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 
-using cspsp;
 
 namespace AHash
 {

@@ -164,7 +164,7 @@ namespace Ixtario.ANet
                     if (allowRemoteIp) stream.BeginRead(buffer, 0, buffer.Length,
                         new AsyncCallback(ReadCallBack), new ReadWriteState(stream, buffer, remoteSock, true));
                     //Иначе посылаем пакет с сообщением невалидности, и закрываем соединение
-                    else { SendData(CreatePocket(TypeOfPocket.Acknowledge, TypeOfAcknowledge.NotValidIP)); remoteSock.Close(); remoteSock = null; }
+                    else { this.remoteSock = remoteSock; WorkingStream = stream; SendData(CreatePocket(TypeOfPocket.Acknowledge, TypeOfAcknowledge.NotValidIP)); remoteSock.Close(); remoteSock = null; }
                 }
                 catch(Exception ex) { Console.WriteLine("Ошибка в AcceptTcpClientCallback:" + ex.Message); }
                 // If the listener was not found in the list (removed meanwhile), accepting on it

@@ -820,6 +820,7 @@ namespace Ixtario.ANet
                             Array.Copy(tempBuf, 0, byteBuf, 9, tempBuf.Length);
                            
                             // Хэш
+                            BitConverter.GetBytes(byteBuf.Length).CopyTo(byteBuf, 0);
                             byte[] hashBuf = AHash.AHasher.GetHash(byteBuf, 0, byteBuf.Length - AHash.AHasher.HashLength(hash), hash);
                             if(hashBuf.Length == 0)
                             {

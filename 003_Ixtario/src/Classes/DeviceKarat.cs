@@ -1,6 +1,5 @@
 using System.Data;
 using Ixtario.DataBase;
-using DraraDex;
 
 namespace Ixtario.Classes
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using Ixtario.DataBase;
-using Ixtario.DataBase.ADO;
-using Ixtario.Interface;
 
 namespace Ixtario.Classes
 {

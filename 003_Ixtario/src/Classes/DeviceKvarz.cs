@@ -1,10 +1,6 @@
 using System;
 using System.Data;
 using Ixtario.DataBase;
-using Ixtario.DataBase.ADO;
-using Ixtario.Interface;
-using Ixtario.Events;
-using Ixtario.Services;
 
 namespace Ixtario.Classes
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using Ixtario.DataBase;
-using Ixtario.DataBase.ADO;
-using Ixtario.Interface;
 
 namespace Ixtario.Classes
 {

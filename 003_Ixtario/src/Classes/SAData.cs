@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Runtime;
 using Ixtario;
 using Ixtario.Classes;
-using Ixtario.Controls.CommonDialog;
 using Ixtario.DataBase;
 
 namespace Ixtario.Classes

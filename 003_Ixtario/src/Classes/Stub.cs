@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Ixtario.DataBase;
-using Ixtario.Classes.Interfaces;
 
 namespace Ixtario.Classes
 {

@@ -1,4 +1,3 @@
-using Ixtario.Devices;
 using System;
 using System.Data;
 using System.Linq;

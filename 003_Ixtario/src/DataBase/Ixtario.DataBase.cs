@@ -466,6 +466,33 @@ namespace Ixtario.DataBase
             return DataTable;
         }
 
+        /// <summary>
+        /// Выборка таблицы из базы данных с параметрами запроса
+        /// </summary>
+        /// <param name="SqlQuery">Sql-запрос на выборку (SELECT ...) с параметрами @Имя</param>
+        /// <param name="queryParameters">Значения параметров</param>
+        /// <returns></returns>
+        public DataTable SelectTableQuery(string SqlQuery, params SqlParameter[] queryParameters)
+        {
+            if (DBConnection.State == ConnectionState.Closed) DBConnection.Open();
+            DataTable DataTable = new DataTable();
+
+            try
+            {
+                using (SqlCommand command = new SqlCommand(SqlQuery, this.DBConnection))
+                {
+                    command.Parameters.AddRange(queryParameters);
+
+                    SqlDataAdapter da = new SqlDataAdapter(command);
+
+                    da.Fill(DataTable);
+                }
+            }
+            catch (Exception ex) { Console.WriteLine("Ошибка в SelectTableQuery:" + ex.Message); }
+
+            return DataTable;
+        }
+
         public bool SelectScalarValues(string SqlQuery, out int res1, out int res2)
         {
             DataTable dt = SelectTableQuery(SqlQuery);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Ixtario.DataBase;
-using Metadata;
+using ClassData = Ixtario.MetaData.Metadata.ClassData;
 using Ixtario.Tasks;
 using Ixtario.Logging;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using Ixtario.DataBase;
 using System.Runtime.Serialization.Formatters.Binary;
-using Ixtario.Logging.LogSystems;
 using Ixtario.Logging.LogRecordClasses;
 using System.Windows.Forms;
 

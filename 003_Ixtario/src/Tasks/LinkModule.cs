@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 
 using Ixtario.DataBase;
-using Ixtario.DataBase.Tables;
 using Ixtario.Classes;
 
 namespace Ixtario.Tasks
