@@ -13,10 +13,14 @@ namespace Tests
     // база создаётся командой README из 003_Ixtario/sql/Local.sql
     public class IxtarioDatabaseTests
     {
+        static string LocalPath()
+        {
+            return Path.Combine(UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Local.sql", "Monitoring.ldb"), "Monitoring.ldb");
+        }
+
         static AccessDatabase LocalDatabase()
         {
-            string dir = UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Local.sql", "Monitoring.ldb");
-            return new AccessDatabase(Path.Combine(dir, "Monitoring.ldb"), "DB_PASSWORD");
+            return new AccessDatabase(LocalPath(), "DB_PASSWORD");
         }
 
         [Fact]
@@ -49,7 +53,8 @@ namespace Tests
         [Fact]
         public void GuardedObjectSavesAndReloadsThroughJetQueries()
         {
-            AccessDatabase ldb = LocalDatabase();
+            string path = LocalPath();
+            AccessDatabase ldb = new AccessDatabase(path, "DB_PASSWORD");
             // номер - IIF(IsNull(Max(Number))...), время тревоги - дата строкой, ChangeTime - now
             GuardedObject go = new GuardedObject(1, "Автомобиль 1", "Легковой", "", "356938035643809", 77);
             go.AlarmTime = new DateTime(2024, 3, 12, 10, 11, 12);
@@ -61,6 +66,11 @@ namespace Tests
             Assert.Equal("Автомобиль 1", back.Name);
             Assert.Equal(go.AlarmTime, back.AlarmTime);
             Assert.Equal(2, new GuardedObject(ldb, 2).Number);
+
+            // сжатие базы (JRO): копия переписывает файл, объекты на месте
+            Assert.True(AccessDatabase.CompactDatabase(path, path + ".new", "DB_PASSWORD"));
+            Assert.Equal("Автомобиль 2", new GuardedObject(new AccessDatabase(path, "DB_PASSWORD"), 2).Name);
+            Assert.False(AccessDatabase.CompactDatabase(path + ".нет", path + ".new", "DB_PASSWORD"));
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Ixtario.DataBase
                 string srcConnStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + ";Jet OLEDB:Engine Type=5;Jet OLEDB:Database Password='" + password + "'";
                 string destConnStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + newpath + ";Jet OLEDB:Engine Type=5;Jet OLEDB:Database Password='" + password + "'";
 
-                JRO.JetEngine jro = (JRO.JetEngine)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("DE88C160-FF2C-11D1-BB6F-00C04FAE22DA")));
+                JRO.JetEngine jro = new JRO.JetEngine();
 
                 // Invoke the CompactDatabase method.
                 jro.CompactDatabase(srcConnStr, destConnStr);
