@@ -18,7 +18,7 @@ namespace Tests
             catch (Exception e) { writeLogFile.writeException(e); }
             writeLogFile.sw.Close();
             string[] lines = File.ReadAllLines(path);
-            Assert.Matches(@"^\d\d/\d\d/\d\d \d\d:\d\d:\d\d:\d{3} \| первая строка$", lines[0]);
+            Assert.Matches(@"^\d\d[./]\d\d[./]\d\d \d\d:\d\d:\d\d:\d{3} \| первая строка$", lines[0]);
             string all = string.Join("\n", lines);
             Assert.Contains("---Exception Data---", all);
             Assert.Contains("сбой теста", all);
