@@ -5,7 +5,7 @@ using Ixtario.DataBase;
 
 namespace Tests
 {
-    // X7: сущности двух видов (реле, место установки) записываются WriteToDatabase,
+    // X7: сущности двух видов (реле, объект охраны) записываются WriteToDatabase,
     // читаются new X(id, db) из q-представлений и проверяются функциями Check
     public class EntityModelTests
     {
@@ -15,7 +15,7 @@ namespace Tests
         static readonly DateTime Created = new DateTime(2024, 12, 25, 10, 11, 12), Changed = new DateTime(2025, 1, 2, 3, 4, 5);
 
         [Fact]
-        public void SavesLoadsAndUpdatesRelayAndLocation()
+        public void SavesLoadsAndUpdatesRelayAndObject()
         {
             SqlServerDatabase db = Db();
             int module = new ModuleBR4 { db = db, Number = 1 }.WriteToDatabase();
@@ -33,15 +33,14 @@ namespace Tests
             Assert.Equal((short)4, relay.Number);
             Assert.Equal(Created, relay.ConditionTime);
 
-            int city = new City { db = db, Name = "Самара", Code = "63" }.WriteToDatabase();
-            Location place = new Location { db = db, IDCity = city, Street = "Ленинградская", House = "1'А", Latitude = 53, Longitude = 50, CreateDate = Created, ChangeDate = Changed };
-            id = place.WriteToDatabase();
-            place = new Location(id, db);
-            Assert.Equal(new object[] { (int)EntityEnum.Location, city, "Ленинградская", "1'А", 53f, 50f, Created, Changed },
-                new object[] { place.IDClass, place.IDCity, place.Street, place.House, place.Latitude, place.Longitude, place.CreateDate, place.ChangeDate });
-            place.House = "2";
-            Assert.Equal(id, place.WriteToDatabase());
-            Assert.Equal("2", new Location(id, db).House);
+            Ixtario.Classes.Object site = new Ixtario.Classes.Object { db = db, Number = 7, ObjectName = "Склад", Address = "ул. Ленинградская, 1'А", CreateDate = Created, ChangeDate = Changed, ConditionTime = Changed };
+            id = site.WriteToDatabase();
+            site = new Ixtario.Classes.Object(id, db);
+            Assert.Equal(new object[] { (int)EntityEnum.Object, (short)7, "Склад", "ул. Ленинградская, 1'А", Created, Changed },
+                new object[] { site.IDClass, site.Number, site.ObjectName, site._Address, site.CreateDate, site.ChangeDate });
+            site.Address = "пр. Кирова, 2";
+            Assert.Equal(id, site.WriteToDatabase());
+            Assert.Equal("пр. Кирова, 2", new Ixtario.Classes.Object(id, db)._Address);
         }
 
         [Fact]

@@ -40,8 +40,8 @@ namespace Ixtario.Classes
                     Address = (int)row["Address"];          
                 if (row["DeviceNumber"] != System.DBNull.Value)
                     DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != System.DBNull.Value)
-                    CommCount = (int)row[""];          
+                if (row["CommCount"] != System.DBNull.Value)
+                    CommCount = (int)row["CommCount"];          
                 if (row["DeviceDescription"] != System.DBNull.Value)
                     DeviceDescription = (string)row["DeviceDescription"];          
                 if (row["SerialNumber"] != System.DBNull.Value)

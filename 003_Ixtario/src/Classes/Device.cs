@@ -51,8 +51,8 @@ namespace Ixtario.Classes
                     Address = (int)row["Address"];          
                 if (row["DeviceNumber"] != System.DBNull.Value)
                     DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != System.DBNull.Value)
-                    CommCount = (int)row[""];          
+                if (row["CommCount"] != System.DBNull.Value)
+                    CommCount = (int)row["CommCount"];          
                 if (row["DeviceDescription"] != System.DBNull.Value)
                     DeviceDescription = (string)row["DeviceDescription"];          
                 if (row["SerialNumber"] != System.DBNull.Value)
@@ -91,7 +91,7 @@ namespace Ixtario.Classes
         }
         public int _CommCount
         {
-            get { return (int)row[""]; }
+            get { return (int)row["CommCount"]; }
         }
         public string _DeviceDescription
         {

@@ -50,7 +50,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != System.DBNull.Value) IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != System.DBNull.Value) Address = (int)row["Address"];
                 if (row["DeviceNumber"] != System.DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != System.DBNull.Value) CommCount = (int)row[""];
+                if (row["CommCount"] != System.DBNull.Value) CommCount = (int)row["CommCount"];
                 if (row["DeviceDescription"] != System.DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
                 if (row["SerialNumber"] != System.DBNull.Value) SerialNumber = (int)row["SerialNumber"];
                 if (row["ProductionDate"] != System.DBNull.Value) ProductionDate = (System.DateTime)row["ProductionDate"];

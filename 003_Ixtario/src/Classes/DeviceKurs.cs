@@ -47,7 +47,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != DBNull.Value) this.IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != DBNull.Value) this.Address = (int)row["Address"];
                 if (row["DeviceNumber"] != DBNull.Value) this.DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != DBNull.Value) this.CommCount = (int)row[""];
+                if (row["CommCount"] != DBNull.Value) this.CommCount = (int)row["CommCount"];
                 // The fields from here on are the common Kurs fields that every Kurs model loads
                 // too.
                 if (row["DeviceDescription"] != DBNull.Value) this.DeviceDescription = ((string)row["DeviceDescription"]);

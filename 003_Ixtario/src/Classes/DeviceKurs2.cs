@@ -47,7 +47,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != DBNull.Value) this.IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != DBNull.Value) this.Address = (int)row["Address"];
                 if (row["DeviceNumber"] != DBNull.Value) this.DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != DBNull.Value) this.CommCount = (int)row[""];
+                if (row["CommCount"] != DBNull.Value) this.CommCount = (int)row["CommCount"];
                 if (row["DeviceDescription"] != DBNull.Value) this.DeviceDescription = ((string)row["DeviceDescription"]);
                 if (row["SerialNumber"] != DBNull.Value) this.SerialNumber = ((int)row["SerialNumber"]);
                 if (row["ProductionDate"] != DBNull.Value) this.ProductionDate = (((DateTime)row["ProductionDate"]));

@@ -109,7 +109,7 @@ namespace Ixtario.Classes
 				if (!(row["Number"] == DBNull.Value)) Number = (short)row["Number"];
 				if (!(row["IDLocation"] == DBNull.Value)) IDLocation = (int)row["IDLocation"];
 				if (!(row["IDParent"] == DBNull.Value)) IDParent = (int)row["IDParent"];
-				if (!(row[""] == DBNull.Value)) Address = (string)row[""];
+				if (!(row["Address"] == DBNull.Value)) Address = (string)row["Address"];
 				if (!(row["Acronym"] == DBNull.Value)) Acronym = (string)row["Acronym"];
 				if (!(row["ObjectName"] == DBNull.Value)) ObjectName = (string)row["ObjectName"];
 				if (!(row["Place"] == DBNull.Value)) Place = (string)row["Place"];
@@ -212,7 +212,7 @@ namespace Ixtario.Classes
 		[Description("Адрес")]
 		public string _Address
 		{
-			get { return (string)row[""]; }
+			get { return (string)row["Address"]; }
 		}
 		
 		/// <summary>

@@ -70,7 +70,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -154,7 +154,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -251,7 +251,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -324,7 +324,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -415,7 +415,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -509,7 +509,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -601,7 +601,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
@@ -694,7 +694,7 @@ namespace Ixtario.Classes
 				if (row["IDDevice"] != DBNull.Value) IDDevice = (int)row["IDDevice"];
 				if (row["Address"] != DBNull.Value) Address = (int)row["Address"];
 				if (row["DeviceNumber"] != DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-				if (row[""] != DBNull.Value) CommCount = (int)row[""];
+				if (row["CommCount"] != DBNull.Value) CommCount = (int)row["CommCount"];
 				if (row["DeviceDescription"] != DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
 				if (row["SerialNumber"] != DBNull.Value) SerialNumber = (int)row["SerialNumber"];
 				if (row["ProductionDate"] != DBNull.Value) ProductionDate = (DateTime)row["ProductionDate"];
