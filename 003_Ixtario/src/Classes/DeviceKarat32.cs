@@ -1,6 +1,5 @@
 using System.Data;
 using Ixtario.DataBase;
-using DraraDex;
 
 namespace Ixtario.Classes
 {
@@ -51,7 +50,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != System.DBNull.Value) IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != System.DBNull.Value) Address = (int)row["Address"];
                 if (row["DeviceNumber"] != System.DBNull.Value) DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != System.DBNull.Value) CommCount = (int)row[""];
+                if (row["CommCount"] != System.DBNull.Value) CommCount = (int)row["CommCount"];
                 if (row["DeviceDescription"] != System.DBNull.Value) DeviceDescription = (string)row["DeviceDescription"];
                 if (row["SerialNumber"] != System.DBNull.Value) SerialNumber = (int)row["SerialNumber"];
                 if (row["ProductionDate"] != System.DBNull.Value) ProductionDate = (System.DateTime)row["ProductionDate"];
@@ -87,13 +86,13 @@ namespace Ixtario.Classes
             // The parameter list is the same as in the other Karat models. In the description, a
             // null becomes empty and apostrophes are doubled.
             string parameters = "@ID = " + ID +
-            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = " + ChangeDate +
-            ", @CreateDate = " + CreateDate + ", @Condition = " + Condition +
-            ", @ConditionTime = " + ConditionTime + ", @Number = " + Number +
+            ", @IDClass = " + IDClass + ", @State = " + State + ", @ChangeDate = '" + ChangeDate.ToString("s") + "'" +
+            ", @CreateDate = '" + CreateDate.ToString("s") + "'" + ", @Condition = " + Condition +
+            ", @ConditionTime = '" + ConditionTime.ToString("s") + "'" + ", @Number = " + Number +
             ", @IDDevice = " + IDDevice + ", @Address = " + Address +
             ", @DeviceNumber = " + DeviceNumber + ", @CommCount = " + CommCount +
             ", @DeviceDescription = N'" + (DeviceDescription ?? "").Replace("'", "''") + "', @SerialNumber = " + SerialNumber +
-            ", @ProductionDate = " + ProductionDate + ", @EventAuding = " + EventAuding +
+            ", @ProductionDate = '" + ProductionDate.ToString("s") + "'" + ", @EventAuding = " + EventAuding +
             ", @TestInterval = " + TestInterval + ", @ProgramSession = " + ProgramSession +
             ", @FireSirenStopping = " + FireSirenStopping + ", @FailOutput = " + FailOutput +
             ", @FailAuding = " + FailAuding + ", @AutoReonset = " + AutoReonset +

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using Ixtario.DataBase;
-using Ixtario.DataBase.ADO;
-using Ixtario.Interface;
 
 namespace Ixtario.Classes
 {
@@ -49,7 +47,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != DBNull.Value) this.IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != DBNull.Value) this.Address = (int)row["Address"];
                 if (row["DeviceNumber"] != DBNull.Value) this.DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != DBNull.Value) this.CommCount = (int)row[""];
+                if (row["CommCount"] != DBNull.Value) this.CommCount = (int)row["CommCount"];
                 if (row["DeviceDescription"] != DBNull.Value) this.DeviceDescription = ((string)row["DeviceDescription"]);
                 if (row["SerialNumber"] != DBNull.Value) this.SerialNumber = ((int)row["SerialNumber"]);
                 if (row["ProductionDate"] != DBNull.Value) this.ProductionDate = (((DateTime)row["ProductionDate"]));
@@ -74,10 +72,10 @@ namespace Ixtario.Classes
                 "@ID = " + this.ID +
                 ", @IDClass = " + this.IDClass +
                 ", @State = " + this.State +
-                ", @ChangeDate = " + this.ChangeDate +
-                ", @CreateDate = " + this.CreateDate +
+                ", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + this.CreateDate.ToString("s") + "'" +
                 ", @Condition = " + this.Condition +
-                ", @ConditionTime = " + this.ConditionTime +
+                ", @ConditionTime = '" + this.ConditionTime.ToString("s") + "'" +
                 ", @Number = " + this.Number +
                 ", @IDDevice = " + this.IDDevice +
                 ", @Address = " + this.Address +
@@ -85,7 +83,7 @@ namespace Ixtario.Classes
                 ", @CommCount = " + this.CommCount +
                 ", @DeviceDescription = " + (this.DeviceDescription == null ? "NULL" : "N'" + this.DeviceDescription.Replace("'", "''") + "'") +
                 ", @SerialNumber = " + this.SerialNumber +
-                ", @ProductionDate = " + this.ProductionDate +
+                ", @ProductionDate = '" + this.ProductionDate.ToString("s") + "'" +
                 ", @EventAuding = " + this.EventAuding;
             // An ID of 0 marks a record that has never been saved, so it is inserted instead of
             // updated.

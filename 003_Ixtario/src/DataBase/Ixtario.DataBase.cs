@@ -45,7 +45,7 @@ namespace Ixtario.DataBase
                 string srcConnStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + ";Jet OLEDB:Engine Type=5;Jet OLEDB:Database Password='" + password + "'";
                 string destConnStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + newpath + ";Jet OLEDB:Engine Type=5;Jet OLEDB:Database Password='" + password + "'";
 
-                JRO.JetEngine jro = (JRO.JetEngine)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("DE88C160-FF2C-11D1-BB6F-00C04FAE22DA")));
+                JRO.JetEngine jro = new JRO.JetEngine();
 
                 // Invoke the CompactDatabase method.
                 jro.CompactDatabase(srcConnStr, destConnStr);
@@ -460,6 +460,33 @@ namespace Ixtario.DataBase
                 SqlDataAdapter da = new SqlDataAdapter(SqlQuery, this.DBConnection);
 
                 da.Fill(DataTable);
+            }
+            catch (Exception ex) { Console.WriteLine("Ошибка в SelectTableQuery:" + ex.Message); }
+
+            return DataTable;
+        }
+
+        /// <summary>
+        /// Выборка таблицы из базы данных с параметрами запроса
+        /// </summary>
+        /// <param name="SqlQuery">Sql-запрос на выборку (SELECT ...) с параметрами @Имя</param>
+        /// <param name="queryParameters">Значения параметров</param>
+        /// <returns></returns>
+        public DataTable SelectTableQuery(string SqlQuery, params SqlParameter[] queryParameters)
+        {
+            if (DBConnection.State == ConnectionState.Closed) DBConnection.Open();
+            DataTable DataTable = new DataTable();
+
+            try
+            {
+                using (SqlCommand command = new SqlCommand(SqlQuery, this.DBConnection))
+                {
+                    command.Parameters.AddRange(queryParameters);
+
+                    SqlDataAdapter da = new SqlDataAdapter(command);
+
+                    da.Fill(DataTable);
+                }
             }
             catch (Exception ex) { Console.WriteLine("Ошибка в SelectTableQuery:" + ex.Message); }
 
