@@ -51,8 +51,10 @@ namespace PanelStub
                 vers1 = Convert.ToInt32(v.Split('.')[0]);
                 vers2 = Convert.ToInt32(v.Split('.')[1]);
             }
-            if (opt.TryGetValue("komm", out v))
-                komm = v == "GT" ? 1 : v == "GE" ? 2 : 0;
+            // Кобальт - с коммуникатором GE, как его собирает RemoteProgramming
+            if (!opt.TryGetValue("komm", out v))
+                v = type == "Cobalt" ? "GE" : "";
+            komm = v == "GT" ? 1 : v == "GE" ? 2 : 0;
             if (type == "GL")
             {
                 deviceBlock = 0x91; deviceCount = 40;
