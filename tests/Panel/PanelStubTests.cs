@@ -62,6 +62,8 @@ namespace Tests
                 wp.GetPocket += (s, res, isConnect) =>
                 {
                     lock (received) received.Add(res);
+                    if (res[2] == 0x64)
+                        return;                                         // тестовый покет прибора
                     if (res[2] == 0x3D && image != null)
                     {
                         int pos = ((res[4] << 8 | res[5]) - 1) * 16;
