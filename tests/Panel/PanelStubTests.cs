@@ -124,6 +124,7 @@ namespace Tests
             public void Dispose()
             {
                 wp.StopThread();
+                MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = 0;
             }
         }
 
