@@ -45,7 +45,14 @@ namespace PanelStub
                 if (frame[length - 1] == CheckSumm(frame))
                 {
                     Console.WriteLine("<< " + BitConverter.ToString(frame));
-                    Handle(frame);
+                    try
+                    {
+                        Handle(frame);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.Error.WriteLine(ex.Message);
+                    }
                 }
                 else
                     Console.WriteLine("bad " + BitConverter.ToString(frame));
@@ -121,7 +128,8 @@ namespace PanelStub
                 byte[] data = new byte[512];
                 int n;
                 while ((n = input.Read(data, 0, data.Length)) > 0)
-                    device.Receive(data, n);
+                    lock (device)
+                        device.Receive(data, n);
             });
             reader.IsBackground = true;
             reader.Start();
@@ -139,7 +147,8 @@ namespace PanelStub
                     else if (words[0] == "frame")
                         device.Send(device.Frame(Device.Hex(words[1])));
                     else
-                        device.Command(words);
+                        lock (device)
+                            device.Command(words);
                 }
                 catch (Exception ex)
                 {
