@@ -55,7 +55,7 @@ namespace Ixtario.Classes
                 if (row["IDDevice"] != DBNull.Value) this.IDDevice = (int)row["IDDevice"];
                 if (row["Address"] != DBNull.Value) this.Address = (int)row["Address"];
                 if (row["DeviceNumber"] != DBNull.Value) this.DeviceNumber = (short)row["DeviceNumber"];
-                if (row[""] != DBNull.Value) this.CommCount = (int)row[""];
+                if (row["CommCount"] != DBNull.Value) this.CommCount = (int)row["CommCount"];
                 if (row["DeviceDescription"] != DBNull.Value) this.DeviceDescription = ((string)row["DeviceDescription"]);
                 if (row["SerialNumber"] != DBNull.Value) this.SerialNumber = ((int)row["SerialNumber"]);
                 if (row["ProductionDate"] != DBNull.Value) this.ProductionDate = (((DateTime)row["ProductionDate"]));
@@ -115,10 +115,10 @@ namespace Ixtario.Classes
                 "@ID = " + this.ID +
                 ", @IDClass = " + this.IDClass +
                 ", @State = " + this.State +
-                ", @ChangeDate = " + this.ChangeDate +
-                ", @CreateDate = " + this.CreateDate +
+                ", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'" +
+                ", @CreateDate = '" + this.CreateDate.ToString("s") + "'" +
                 ", @Condition = " + this.Condition +
-                ", @ConditionTime = " + this.ConditionTime +
+                ", @ConditionTime = '" + this.ConditionTime.ToString("s") + "'" +
                 ", @Number = " + this.Number +
                 ", @IDDevice = " + this.IDDevice +
                 ", @Address = " + this.Address +
@@ -126,7 +126,7 @@ namespace Ixtario.Classes
                 ", @CommCount = " + this.CommCount +
                 ", @DeviceDescription = " + (this.DeviceDescription == null ? "NULL" : "N'" + this.DeviceDescription.Replace("'", "''") + "'") +
                 ", @SerialNumber = " + this.SerialNumber +
-                ", @ProductionDate = " + this.ProductionDate +
+                ", @ProductionDate = '" + this.ProductionDate.ToString("s") + "'" +
                 ", @EventAuding = " + this.EventAuding +
                 ", @TestInterval = " + this.TestInterval +
                 ", @ProgramSession = " + this.ProgramSession +
