@@ -13,7 +13,7 @@ namespace Test
         public SerialPortIo(SerialPortConfig config)
         {
             port = new SerialPort(config.PortName, config.BaudRate, config.Parity, config.DataBits, (StopBits)config.StopBits);
-            port.ParityReplace = (byte)config.ParityReplace;
+            // ParityReplace 0x3F ('?') - значение SerialPort по умолчанию; в Mono его сеттер бросает NotImplementedException
             port.DtrEnable = config.DtrEnable;
             port.RtsEnable = config.RtsEnable;
             port.Open();
