@@ -99,7 +99,7 @@ namespace UsbPribors
         {
             DataGridViewCell cell = new DataGridViewTextBoxCell();
             PropertyInfo prop = item.GetType().GetProperty("_" + f._nameField, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            object text = prop != null ? prop.GetValue(item, null) : null;
+            object text = prop != null && (prop.PropertyType.IsValueType || prop.PropertyType == typeof(string)) ? prop.GetValue(item, null) : null;
             isEdit = false;
             if (isEditGrid)
             {

@@ -197,9 +197,9 @@ namespace UsbPribors
                 if (link.Text == "")
                 {
                     link.Text = captions.ContainsKey(nn.name) ? captions[nn.name] : nn.name;
-                    link.AutoSize = true;
-                    link.ImageAlign = ContentAlignment.MiddleLeft;
-                    link.TextAlign = ContentAlignment.MiddleRight;
+                    link.Width = panelMenu.Width - 10;
+                    link.ImageAlign = ContentAlignment.MiddleRight;
+                    link.TextAlign = ContentAlignment.MiddleLeft;
                     link.LinkClicked += (s, e) => selectMenu(((NN)((LinkLabel)s).Tag).name);
                 }
                 if (nn.name2 != "" && !imagesMenu.Images.ContainsKey(nn.name2))
