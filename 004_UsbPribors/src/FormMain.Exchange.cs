@@ -59,9 +59,7 @@ namespace UsbPribors
         {
             readBuffer = new byte[0x10008 * 16];
             readLength = 0;
-            holdLink(true);
-            pribor.fillQueue("read", pocketNull, dataSettings, pribor.createListPartArray());
-            startExchange("read");
+            startExchange("read", () => pribor.fillQueue("read", pocketNull, dataSettings, pribor.createListPartArray()));
         }
 
         /// <summary> Запись: при неверных значениях они отмечаются, и ничего не пишется </summary>
@@ -77,15 +75,16 @@ namespace UsbPribors
                 showSection();
                 return;
             }
-            // образ из полей; короче прочитанного (Кобальт собирает только его начало) - поверх прочитанного
-            byte[] image = pribor.convertFieldInByte(dataSettings);
-            if (image.Length < dataSettings.Length)
-                Array.Copy(image, dataSettings, image.Length);
-            else
-                dataSettings = image;
-            holdLink(true);
-            pribor.fillQueue("write", pocketNull, dataSettings, pribor.createListPartArray());
-            startExchange("write");
+            startExchange("write", () =>
+            {
+                // образ из полей; короче прочитанного (Кобальт собирает только его начало) - поверх прочитанного
+                byte[] image = pribor.convertFieldInByte(dataSettings);
+                if (image.Length < dataSettings.Length)
+                    Array.Copy(image, dataSettings, image.Length);
+                else
+                    dataSettings = image;
+                pribor.fillQueue("write", pocketNull, dataSettings, pribor.createListPartArray());
+            });
         }
 
         /// <summary>
@@ -101,16 +100,33 @@ namespace UsbPribors
                 wp.onTestPockets();
         }
 
-        void startExchange(string action)
+        /// <summary> Покеты обмена - в очередь; ошибка прибора при их сборке - в журнал, очередь пуста </summary>
+        void startExchange(string action, Action fill)
         {
+            holdLink(true);
+            try
+            {
+                fill();
+            }
+            catch (Exception ex)
+            {
+                writeLogFile.writeException(ex);
+                wp._queue.Clear();
+                holdLink(false);
+                readBuffer = null;
+                labelState.Text = "Ошибка: " + ex.Message;
+                return;
+            }
             countQueueStart = Math.Max(1, wp._countQueue);
             progressBar.Maximum = countQueueStart;
             progressBar.Value = 0;
             labelState.Text = action == "read" ? "Чтение конфигурации" : "Запись конфигурации";
-            // после постановки покетов: LastPocket до них обмен не завершит
+            // после постановки покетов: LastPocket до них обмен не завершит; очередь уже пуста - конец
             actionRW = action;
             timerQueue.Start();
             showButtonsRW();
+            if (wp._countQueue == 0)
+                endExchange(action);
         }
 
         /// <summary> Поток порта: ответ на покет из головы очереди </summary>

@@ -63,14 +63,6 @@ namespace UsbPribors
             Controls.Add(panelMenu);
             Controls.Add(toolRW);
             Controls.Add(status);
-            initExchange();
-            initSettings();
-            initState();
-            initJournal();
-            initSchedule();
-            initDevices();
-            initDatabase();
-            initSoft();
 
             // порт: опознание прибора - чтение блока 0, прибор отвечает покетом 0x23
             MetaDataProgramm.wp = wp = new WorkPort();
@@ -81,6 +73,15 @@ namespace UsbPribors
             wp.LastPocket += wp_LastPocket;
             Shown += (s, e) => wp.StartThread();
             FormClosing += (s, e) => wp.StopThread();
+
+            initExchange();
+            initSettings();
+            initState();
+            initJournal();
+            initSchedule();
+            initDevices();
+            initDatabase();
+            initSoft();
         }
 
         // части окна в своих файлах: состояние, журнал, расписания, радиоустройства и ключи, база, ПО

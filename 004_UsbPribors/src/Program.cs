@@ -27,6 +27,7 @@ namespace UsbPribors
             // шесть аргументов удаленного программирования: действие, папка баз, файл, код прибора, заводской номер, тип
             if (args.Length == 6)
             {
+                openDB(args[1]);
                 Application.Run(new RemoteProgramming(args[0], args[1], args[2], Convert.ToInt32(args[3]), args[4], Convert.ToInt32(args[5])));
                 return;
             }
