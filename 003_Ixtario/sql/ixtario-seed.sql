@@ -17,4 +17,5 @@ INSERT INTO "Entity" ("ID", "IDClass", "Caption", "State", "CreateDate", "Condit
 INSERT INTO "Desc" ("ID", "DescName") VALUES (100, 'Пульт 1');
 INSERT INTO "Object" ("ID", "Number", "Address", "ObjectName") VALUES (101, 1, 'ул. Мира, 1', 'Магазин'), (102, 2, 'ул. Мира, 3', 'Склад');
 INSERT INTO "Mandat" ("ID", "IDDesc", "IDObject") VALUES (103, 100, 101), (104, 100, 102);
-SELECT setval(pg_get_serial_sequence('"Entity"', 'ID'), (SELECT max("ID") FROM "Entity"));
+-- следующие записи Entity - после этих
+DO $$ BEGIN PERFORM setval(pg_get_serial_sequence('"Entity"', 'ID'), (SELECT max("ID") FROM "Entity")); END $$;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -37,6 +38,8 @@ namespace Ixtario
 
         static int Main(string[] args)
         {
+            // программа рассчитана на русскую культуру: имена файлов журнала, даты в запросах
+            Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ru-RU");
             List<string> a = new List<string>(args);
             bool client = a.Remove("client");
             string path = Path.GetFullPath(a.Count > 0 ? a[0] : Path.Combine(Application.StartupPath, "Ixtario.ini"));

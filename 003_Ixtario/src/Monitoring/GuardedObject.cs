@@ -78,6 +78,7 @@ namespace Ixtario.Monitoring
             Location = new PointF(0, 0);
         }
         //============================================================================================================
+        [Serializable]
         public class ObjectStatus
         {
             public enumStatusExist Exist = enumStatusExist.Off;
@@ -698,6 +699,7 @@ namespace Ixtario.Monitoring
             return Saved;
         }
 
+        [Serializable]
         public class Motion
         {
             public int IDMotion;
@@ -791,6 +793,7 @@ namespace Ixtario.Monitoring
             }
         }
 
+        [Serializable]
         public class Sensor
         {
             public int IDSensor;
