@@ -305,6 +305,7 @@ namespace dllWorkPort {
                             }
                             Thread.Sleep(1000);
                             foreach(string y in ts) {
+                                if(isConnect) { break; }
                                 writeLogFile.write("Поиск порта " + y);
                                 try {
                                     iteratopPorts(y);

@@ -79,7 +79,7 @@ namespace Ixtario.Classes
             // Null captions are sent as an empty string, and each single quote is doubled so a
             // caption such as O'Brien stays inside the N'...' literal. The N prefix keeps
             // non-Latin text such as Cyrillic as Unicode.
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // A zero ID marks an event that has not been stored yet, so it goes to the Insert
@@ -163,7 +163,7 @@ namespace Ixtario.Classes
 
             // Null captions become empty, and quotes are doubled to stay inside the N'...'
             // literal.
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -238,7 +238,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevFault";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -309,7 +309,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevNorm";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -381,7 +381,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevOffLine";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -454,7 +454,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevOnLine";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -526,7 +526,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevProgrammed";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -597,7 +597,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevProgramming";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -668,7 +668,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevReset";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -740,7 +740,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevStart";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -812,7 +812,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevStubReset";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
@@ -888,7 +888,7 @@ namespace Ixtario.Classes
 
             string action = "EvDevUnprogrammed";
 
-            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = " + EventTime + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
+            string par = @"@ID = " + ID + ", @IDClass = " + IDClass + ", @Caption = N'" + (Caption ?? "").Replace("'", "''") + "', @State = " + State + ", @EventTime = '" + EventTime.ToString("s") + "'" + ", @IDConcentrator = " + IDConcentrator + ", @IDConCom = " + IDConCom + ", @IDConChannel = " + IDConChannel
                 + ", @IDDevice = " + IDDevice + ", @IDCommunicator = " + IDCommunicator + ", @IDChannel = " + IDChannel + ", @IDObject = " + IDObject;
 
             // ID 0 means not yet stored, so the record is inserted. Otherwise it is updated.
