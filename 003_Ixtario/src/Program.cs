@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
@@ -154,7 +155,6 @@ namespace Ixtario
         {
             Monitoring.Monitoring.ldb = new AccessDatabase(FilePath("Local"));
             int desc = int.Parse(settings["Desc"]), idserver = int.Parse(settings["ServerID"]);
-            Monitoring.Monitoring.ObjectCreatedEvent += ShowObject;
             CreateKeyContainer("ATCPClient" + desc + " " + idserver);
             ATCPClient client = new ATCPClient { RemoteHost = settings["ListenHost"], RemotePort = int.Parse(settings["ListenPort"]), SUID = desc, CUID = idserver,
                 IsZip = bool.Parse(settings["Zip"]), IsCrypto = bool.Parse(settings["Crypto"]), Hash = (AlgoritmHash)Enum.Parse(typeof(AlgoritmHash), settings["Hash"]) };
@@ -188,17 +188,14 @@ namespace Ixtario
             client.TransferData(Encoding.UTF8.GetBytes(requests[0]));
             bool received = done.WaitOne(30000);
             client.Finish();
+            // охраняемые объекты этого сервера в локальной базе
+            foreach (DataRow row in Monitoring.Monitoring.ldb.SelectTableQuery("SELECT Caption, Data FROM [Object] WHERE IDServer = ?", new OleDbParameter("@IDServer", idserver)).Rows)
+            {
+                GuardedObject go = row["Data"] == DBNull.Value ? null : Monitoring.Monitoring.DeserializeInstance((byte[])row["Data"]) as GuardedObject;
+                if (go != null)
+                    Console.WriteLine("Объект {0} «{1}»: {2}, {3}, {4}", go.Number, row["Caption"], go.Status.GetExistCaption, go.Status.GetActionCaption, go.Status.GetExpressionCaption);
+            }
             return received ? 0 : 1;
-        }
-
-        /// <summary>
-        /// Новый объект локальной базы; охраняемый объект - с его состоянием
-        /// </summary>
-        static void ShowObject(Monitoring.Object obj)
-        {
-            GuardedObject go = obj.Data == null ? null : Monitoring.Monitoring.DeserializeInstance(obj.Data) as GuardedObject;
-            if (go != null)
-                Console.WriteLine("Объект {0} «{1}»: {2}, {3}, {4}", go.Number, obj.Caption, go.Status.GetExistCaption, go.Status.GetActionCaption, go.Status.GetExpressionCaption);
         }
 
         /// <summary>
