@@ -120,7 +120,7 @@ namespace Tests
             listen.OnConnectionRequest += (s, e) => requested = true;
             Assert.True(listen.Start());
             for (int i = 0; i < 2; i++)
-                using (TcpClient c = new TcpClient("127.0.0.1", port))
+                using (TcpClient c = Connect(port))
                 {
                     NetworkStream st = c.GetStream();
                     st.ReadTimeout = 10000;
@@ -134,6 +134,14 @@ namespace Tests
             Assert.False(requested);
             Assert.True(listen.IsListen);
             listen.Finish();
+        }
+
+        // слушатель на время разбора подключения остановлен (ATCPListenServer) - повтор подключения
+        static TcpClient Connect(int port)
+        {
+            for (int i = 0; ; i++)
+                try { return new TcpClient("127.0.0.1", port); }
+                catch (SocketException) when (i < 50) { Thread.Sleep(100); }
         }
     }
 }
