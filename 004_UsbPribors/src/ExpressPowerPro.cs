@@ -1766,9 +1766,9 @@ namespace UsbPribors
             createWizardSchedule();    //  создание массива массивов для вкладки расписания
             createArrHoliday();   // создание массива временных интервалов
            
-            // Only the first 2000 bytes are decoded. A shorter input makes Array.Copy throw.
+            // At most the first 2000 bytes are decoded; the panel's blocks 1..92 give 1472 of them.
             byte[] b = new byte[2000];
-            Array.Copy(dataPriborSett, 0, b, 0, b.Length);
+            Array.Copy(dataPriborSett, 0, b, 0, Math.Min(b.Length, dataPriborSett.Length));
             
             arrPriborInByteGen(b);     
 
@@ -2059,7 +2059,7 @@ namespace UsbPribors
         public override byte[] convertFieldInByte(byte[] dataPriborSett)
         {
             // создание массива байт настроек прибора;
-            Array.Copy(arrByteInPriborGen(),0, dataPriborSett,0, 2000 );
+            Array.Copy(arrByteInPriborGen(),0, dataPriborSett,0, Math.Min(2000, dataPriborSett.Length));
            
             // Four bytes from the base class overlay offset 592 after the general image is built.
             // The last byte of the image is then replaced by the checksum, so it must be computed

@@ -199,10 +199,11 @@ namespace UsbPribors
           {
                _arrModem = new List<Modem>();
 
-               // Index 0 is the IP modem. `convertArrInField` and `convertFieldInByte` use only
-               // `_arrModem[0]`.
-               _arrModem.Add(new ModemIP(2));
+               // Index 0 is the GSM modem (GAuto's fields and KommGSMParamm1 are GSM, its 1024-byte
+               // image holds users at 0x78 and zone names at 0x278 as ModemGSM builds them).
+               // `convertArrInField` and `convertFieldInByte` use only `_arrModem[0]`.
                _arrModem.Add(new ModemGSM(1));
+               _arrModem.Add(new ModemIP(2));
           }
           public override void createArrUsers(int countUser1)
           {
@@ -642,6 +643,7 @@ namespace UsbPribors
                          {
                               fillQueueReadEntity("stateKommGSMParamm");
                               fillQueueReadEntity("KommGSMParamm1");
+                              _arrModem[0]._isRead = true;
                          }
                          fillQueueReadEntity("stateLineParamm");
                          // Radio device state and training are read only if the section is

@@ -401,6 +401,10 @@ this._arrFieldLine.Add(new arrFieldObj(new typeZonePribor[] { typeZonePribor.Sec
 
         public override void createArrModem()
         {
+            // модемы, как у GranitNewAuto: convertArrInField и convertFieldInByte берут _arrModem[0]
+            _arrModem = new List<Modem>();
+            _arrModem.Add(new ModemGSM(1));
+            _arrModem.Add(new ModemGSM(3));
         }
 
         public override void createArrUsers(int countUser1)

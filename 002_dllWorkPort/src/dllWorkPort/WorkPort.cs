@@ -642,7 +642,7 @@ namespace dllWorkPort {
         /// <returns></returns>
         private Byte[] AddPockInBuffer(Byte[] pock) {
             Byte[] _p = new Byte[] { };
-            if((pock.Length != 0) && (pock.Length + bufferPock.Length != 0)) {
+            if((pock.Length != 0) || (pock.Length + bufferPock.Length != 0)) {
                 int s1 = bufferPock.Length;
                 Byte[] buf1 = new Byte[s1];
                 Array.Copy(bufferPock, 0, buf1, 0, buf1.Length);
