@@ -1586,7 +1586,7 @@ namespace UsbPribors
                     }
                 }
                 else
-                    if (ar._nameField == "pass" || ar._nameField == "postsnatZoneTime" || ar._nameField == "timeVklRele" || ar._nameField == "timeViklRele") { }
+                    if (ar._nameField == "passPowerPro" || ar._nameField == "postsnatZoneTime" || ar._nameField == "timeVklRele" || ar._nameField == "timeViklRele") { }
                     else
                     {
                         controlField(0, 0, "dgvGen", ar._nameField);

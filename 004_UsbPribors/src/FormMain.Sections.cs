@@ -23,15 +23,29 @@ namespace UsbPribors
             sections["FormPribor"] = afterRead(() => createGrid("DGVGenParamm", joinFields(pribor._arrFieldGen, pribor._arrFieldGenPCN), new object[] { pribor }, true, false));
             sections["Zone"] = afterRead(() => createGrid("DGVSHParamm", pribor._arrFieldLine, pribor._arrLineIN, false, false));
             sections["Key"] = afterRead(() => createGrid("DGVKey", pribor._arrFieldKey, pribor._arrKey, false, false));
-            sections["Partition"] = afterRead(() => createGrid("DGVPartition", new List<arrFieldObj> {
-                new arrFieldObj(null, 0, "nummPart", "№ раздела", "100"), new arrFieldObj(null, 0, "def", "Название", "200") }, pribor._arrPartition, false, true));
+            // у разделов нет каталога полей, а "def" у setParamm - название ключа: название раздела
+            // правится в самом разделе (grid_CellValueChanged)
+            sections["Partition"] = afterRead(() =>
+            {
+                DataGridView g = createGrid("DGVPartition", new List<arrFieldObj> {
+                    new arrFieldObj(null, 0, "nummPart", "№ раздела", "100"), new arrFieldObj(null, 0, "def", "Название", "200") }, pribor._arrPartition, false, true);
+                g.ReadOnly = false;
+                foreach (DataGridViewRow row in g.Rows)
+                    row.Cells[2].ReadOnly = false;
+                return g;
+            });
+            // таблицы коммуникатора - под именами, которые различает controlField (GL): модем, балансы, температура, пользователи
             sections["Komm"] = afterRead(() =>
             {
-                SplitContainer split = new SplitContainer { Orientation = Orientation.Horizontal };
-                split.Panel1.Controls.Add(createGrid("DGVKomm", joinFields(pribor._arrFieldModemGen, pribor._arrFieldModemIP, pribor._arrFieldModemWIFI, pribor._arrFieldModemLav,
-                    pribor._arrFieldModemAuto, pribor._arrFieldModemPhone, pribor._arrFieldModemBalans, pribor._arrFieldModemTemper), pribor._arrModem, true, false));
-                split.Panel2.Controls.Add(createGrid("DGVUsers", pribor._arrFieldUsers, pribor._arrUsers, false, false));
-                return split;
+                TableLayoutPanel table = new TableLayoutPanel { ColumnCount = 1, RowCount = 4 };
+                table.Controls.Add(createGrid("dgvGenParamm", joinFields(pribor._arrFieldModemGen, pribor._arrFieldModemIP, pribor._arrFieldModemWIFI, pribor._arrFieldModemLav,
+                    pribor._arrFieldModemAuto, pribor._arrFieldModemPhone), pribor._arrModem, true, false));
+                table.Controls.Add(createGrid("dgvBalansParamm", pribor._arrFieldModemBalans, pribor._arrModem, true, false));
+                table.Controls.Add(createGrid("dgvTemperatureParamm", pribor._arrFieldModemTemper, pribor._arrModem, true, false));
+                table.Controls.Add(createGrid("dgvUsers", pribor._arrFieldUsers, pribor._arrUsers, false, false));
+                foreach (Control grid in table.Controls)
+                    table.RowStyles.Add(new RowStyle(SizeType.Percent, 25));
+                return table;
             });
         }
 
@@ -140,7 +154,9 @@ namespace UsbPribors
             DataGridViewCell cell = g.Rows[e.RowIndex].Cells[e.ColumnIndex];
             NV tag = (NV)cell.Tag;
             string text = Convert.ToString(cell.Value);
-            if (cell is DataGridViewComboBoxCell)
+            if (g.Name == "DGVPartition")
+                pribor._arrPartition[tag.value]._def = text;
+            else if (cell is DataGridViewComboBoxCell)
             {
                 pribor.controlField(0, tag.value, g.Name, tag.name);
                 NV nv = pribor._arrNV.Find(n => n.name == text);

@@ -156,6 +156,8 @@ namespace UsbPribors
             string k = res[16] < komm.Length ? komm[res[16]] : "no";
             pr._listKomm.Add(new NN(k, k));
             pr._listKomm.Add(new NN("no", "no"));
+            // коммуникатор, что опознан у прибора: GL читает его настройки, только пока он тот же
+            pr._oldTypeModem = k;
             pr.initPribor();
             pr._arrButtonRW();
             pribor = pr;

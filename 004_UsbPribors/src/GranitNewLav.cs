@@ -13,14 +13,15 @@ namespace UsbPribors
         }
 
         /// <summary>
-        /// По модему на каждый коммуникатор из _listKomm: для "IP" - ModemIP, иначе GSM-модем
-        /// (типы 2 и 1, как их различают getErrKomm и kommWriteDB)
+        /// По модему на каждый коммуникатор из _listKomm: для "IP" - ModemIP, для "GT" - GSM-модем
+        /// Лавины (типы 2 и 1, как их различают getErrKomm и kommWriteDB); без коммуникатора - модем
+        /// GranitNew (его байты в прибор не пишутся, а ключа шифрования из базы он не требует)
         /// </summary>
         public override void createArrModem()
         {
             _arrModem = new List<Modem>();
             foreach (NN komm in _listKomm)
-                _arrModem.Add(komm.name == "IP" ? (Modem)new ModemIP(2) : new ModemGSMLav(1));
+                _arrModem.Add(komm.name == "IP" ? new ModemIP(2) : komm.name == "GT" ? new ModemGSMLav(1) : (Modem)new ModemGSM(1));
         }
     }
 }

@@ -74,8 +74,9 @@ namespace PanelStub
                     while (true)
                     {
                         Thread.Sleep(300);
+                        // после quit вывод закрыт: поток кончается, а не роняет заглушку раньше socat
                         if (DateTime.Now - lastReceived < TimeSpan.FromSeconds(3))
-                            Send(testData);
+                            try { Send(testData); } catch (ObjectDisposedException) { return; }
                     }
                 }) { IsBackground = true }.Start();
         }
