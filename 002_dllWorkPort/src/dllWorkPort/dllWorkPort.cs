@@ -52,8 +52,9 @@ namespace dllWorkPort
 		GL, EPP, COBALT, GranitRele, property,
 		IP, GE, GT, IR, US,
 		EppPro, Galaktika, GranitPro1, KobaltSpb, Komfort, ProLine, ProRab, Raldador, None, Priziv7, Mobile,
-		TypePriborLav, TypePriborGE, TypePriborObject, TypePriborHSSD,
-		_TEZ_s24_v3, _TEZ_s24_v3_alternat, _TEZ_sGSM_v1, _TEZ_s24_v1_GSM, _TEZ_s24_v4_m, _null,
+		TypePriborLav, TypePriborGE, TypePriborObject, TypePriborHSSD, _null,
+		// те же приборы под именами кодов базы (ПРИБОР.КОД_ТП 24-30, Pribor.getTypePribor)
+		_TEZ_s24_v3 = GranitRele, _TEZ_s24_v3_alternat = GranitNewLav, _TEZ_sGSM_v1 = GL, _TEZ_s24_v1_GSM = EPP, _TEZ_s24_v4_m = COBALT,
 	}
 
 }

@@ -1,0 +1,141 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using UsbPribors;
+using Xunit;
+
+namespace Tests
+{
+    // U10 и U11 через главное окно с базами (запуск "add/edit" из системы Лавина) рядом с заглушкой
+    // прибора: прочитанный Кобальт сохраняется в таблицы базы, загруженный по коду без прибора
+    // показывает те же значения
+    public partial class StartWindowTests
+    {
+        // окна тестов хранят sett.xml (FormMain.Database.cs) в своей папке
+        static StartWindowTests()
+        {
+            MetaDataProgramm.dirAppData = Path.Combine(Path.GetTempPath(), "usbpribors-" + Guid.NewGuid());
+            Directory.CreateDirectory(MetaDataProgramm.dirAppData);
+        }
+
+        /// <summary> Базы со схемой и начальными данными, открытые как в Program.Main (Program.openDB) </summary>
+        static string Databases()
+        {
+            string dir = UsbPriborsDatabaseTests.CreateDatabases("004_UsbPribors/sql/Integrity.sql", "Integrity.sar", "004_UsbPribors/sql/Integrity-seed.sql", "Integrity.sar",
+                "004_UsbPribors/sql/Archive.sql", "Archive.sar", "004_UsbPribors/sql/Graphical.sql", "Graphical.sar");
+            File.Copy(Path.Combine(Root(), "004_UsbPribors/sql/install.xml"), Path.Combine(dir, "install.xml"));
+            typeof(FormMain).Assembly.GetType("UsbPribors.Program").GetMethod("openDB").Invoke(null, new object[] { dir });
+            return dir;
+        }
+
+        /// <summary> Запуск из системы Лавина: "папка action номер" </summary>
+        static void OpenDatabases(string action, string numm)
+        {
+            Databases();
+            MetaDataProgramm.action = action;
+            MetaDataProgramm.nummObj = numm;
+            MetaDataProgramm.isDBRaldador = true;
+        }
+
+        static string Root()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Pribors.sln"))) root = Path.GetDirectoryName(root);
+            return root;
+        }
+
+        static void CloseDatabases()
+        {
+            MetaDataProgramm.action = MetaDataProgramm.nummObj = "";
+            MetaDataProgramm.isDBRaldador = false;
+        }
+
+        static int Count(string sql)
+        {
+            return Convert.ToInt32(Func.SelectDb(DBConnectionManager.connIntegr, sql)[0][0]);
+        }
+
+        /// <summary> Кобальт с ключом 11-22-...-77 (тип 1), автовозвратом и интервалом тестовых сообщений 2 </summary>
+        static string CobaltImage()
+        {
+            string file = Path.GetTempFileName();
+            byte[] image = new byte[67 * 16];
+            image[17] = 0x20;
+            image[18] = 2;
+            new byte[] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 1, 1 }.CopyTo(image, 28);
+            File.WriteAllBytes(file, image);
+            return file;
+        }
+
+        /// <summary> Окно с прибором на связи: чтение и "Сохранить в базу"; код прибора в базе </summary>
+        int SaveFromWindow(string link)
+        {
+            Start("Cobalt", link, CobaltImage());
+            Read();
+            form.buttonSaveDB.PerformClick();
+            Assert.StartsWith("Прибор сохранен в базу", form.labelState.Text);
+            return form.pribor._idPribor;
+        }
+
+        string[] GeneralValues()
+        {
+            DataGridView g = (DataGridView)form.panelSection.Controls.Find("DGVGenParamm", true).Single();
+            return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void PanelSavedFromWindowIsInDatabaseTables()
+        {
+            OpenDatabases("add", "1");
+            try
+            {
+                int id = SaveFromWindow("/dev/ttyUSB110");
+                DataView pr = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ТП, ЗАВОДСКОЙ_НОМЕР, ИНТЕРВАЛ_ТЕСТОВЫХ_СООБЩЕНИЙ from ПРИБОР where КОД_ПРИБОРА = " + id);
+                Assert.Equal(30, Convert.ToInt32(pr[0]["КОД_ТП"]));
+                Assert.Equal(0x12345, Convert.ToInt32(pr[0]["ЗАВОДСКОЙ_НОМЕР"]));
+                Assert.Equal(12, Convert.ToInt32(pr[0]["ИНТЕРВАЛ_ТЕСТОВЫХ_СООБЩЕНИЙ"]));
+                Assert.Equal(1, Count("select Count(*) from БЛОК where КОД_ОБЪЕКТА = 1 and КОД_ПРИБОРА = " + id));
+                Assert.Equal(6, Count("select Count(*) from ЗОНА where КОД_ПРИБОРА = " + id));
+                Assert.Equal(1, Count("select Count(*) from КЛЮЧИ where КОД_ПРИБОРА = " + id));
+                Assert.Equal(1, Count("select Count(*) from МОДЕМ where КОД_ТИПА_МОДЕМА = 6 and КОД_ПРИБОРА = " + id));
+                // журнал администратора и событие постановки на обслуживание объекта 1, статус объекта
+                Assert.Equal(1, Convert.ToInt32(Func.SelectDb(DBConnectionManager.connArchiv, "select Count(*) from Journal where B = 6 and C = " + id)[0][0]));
+                Assert.Equal(1, Convert.ToInt32(Func.SelectDb(DBConnectionManager.connArchiv, "select Count(*) from СОБЫТИЯ where КОД_СОБЫТИЯ = 94 and КОД_ОБЪЕКТА = 1 and КОД_ПРИБОРА = " + id)[0][0]));
+                Assert.NotEqual("", Func.SelectDb(DBConnectionManager.connIntegr, "select ObjectState from ОБЪЕКТ where КОД_ОБЪЕКТА = 1")[0][0].ToString());
+            }
+            finally
+            {
+                CloseDatabases();
+            }
+        }
+
+        [Fact]
+        public void PanelLoadedByItsCodeShowsSavedValuesWithoutDevice()
+        {
+            OpenDatabases("add", "1");
+            try
+            {
+                int id = SaveFromWindow("/dev/ttyUSB111");
+                string[] saved = GeneralValues();
+                Assert.Contains("Автовозврат для охранных зон=Да", saved);
+                Assert.Contains("Номер объекта=101", saved);
+                Dispose();
+                stand = null;
+                // запуск "edit <код прибора>" без прибора на связи
+                MetaDataProgramm.action = "edit";
+                MetaDataProgramm.nummObj = id.ToString();
+                form = new FormMain();
+                form.Show();
+                Assert.IsType<Cobalt>(form.pribor);
+                Assert.Equal("Кобальт № 00-01-23-45 (из базы, код " + id + ")", form.labelPribor.Text);
+                Assert.Equal(saved, GeneralValues());
+            }
+            finally
+            {
+                CloseDatabases();
+            }
+        }
+    }
+}
