@@ -25,6 +25,8 @@ namespace UsbPribors
         int readLength;
         int countQueueStart;
         Timer timerQueue = new Timer { Interval = 200 };
+        /// <summary> Конец обмена (имя действия): части окна в своих файлах пишут свой итог </summary>
+        public event Action<string> exchangeEnd;
 
         void initExchange()
         {
@@ -184,6 +186,8 @@ namespace UsbPribors
                     labelState.Text = "Ошибка разбора конфигурации";
                 }
             }
+            if (exchangeEnd != null)
+                exchangeEnd(action);
             showButtonsRW();
             showMenu();
             showSection();

@@ -8,7 +8,7 @@
 //   2C запись блоков: данные в образ, ответ 2C без данных; блок 0 - начало/конец записи
 //      (байт 6 = 3 - перезапуск прибора, без ответа), блок 0x37 - команды радиоустройствам (байт 8:
 //      0 добавить, 3 удалить по зоне в байте 9, 4 сброс, прочие - режимы).
-//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы, 15 запись журнала
+//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы (время - BCD), 15 запись журнала
 //      по индексу (байты 6-9), 26 число записей журнала, 16 очистить журнал, 38 пароль,
 //      2D/2E/2F ключ у считывателя: прочитать / найти в ключах образа / очистить буфер.
 // Образ в файле (image=) лежит как образ настроек в программе: блок n с (n-1)*16.
@@ -209,12 +209,15 @@ namespace PanelStub
             switch (sub)
             {
                 case 0x11:
-                case 0x12:
                     clock = new DateTime(2000 + f[11], f[10], f[9], f[8], f[7], f[6]) - DateTime.Now;
+                    break;
+                case 0x12:
+                    // Кобальт, Экспресс: секунды от 01.01.2001, старший байт первым
+                    clock = new DateTime(2001, 1, 1).AddSeconds((uint)(f[6] << 24 | f[7] << 16 | f[8] << 8 | f[9])) - DateTime.Now;
                     break;
                 case 0x34:
                 case 0x44:
-                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100,
+                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, Time(t),
                         t.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)t.DayOfWeek)));
                     return;
                 case 0x15:
@@ -256,7 +259,14 @@ namespace PanelStub
         void Event(int code, int numm, int attr)
         {
             DateTime t = DateTime.Now + clock;
-            journal.Add(Body(code, numm, attr, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100));
+            journal.Add(Body(code, numm, attr, Time(t)));
+        }
+
+        /// <summary> Время прибора: сек, мин, час, день, месяц, год - двоично-десятичные </summary>
+        static byte[] Time(DateTime t)
+        {
+            int[] v = { t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100 };
+            return Array.ConvertAll(v, x => (byte)(x / 10 * 16 + x % 10));
         }
 
         public override void Command(string[] w)
@@ -270,6 +280,9 @@ namespace PanelStub
                     byte[] k = Hex(w[1]);
                     keyBuffer = new byte[7];
                     Array.Copy(k, keyBuffer, Math.Min(7, k.Length));
+                    break;
+                case "clock":
+                    clock = DateTime.Parse(w[1] + " " + w[2]) - DateTime.Now;
                     break;
                 case "block":
                     byte[] d = Hex(w[2]);

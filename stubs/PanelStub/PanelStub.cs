@@ -7,8 +7,8 @@
 // Mono открывает порт только с libptymodem.so в LD_PRELOAD (линии модема для pty, см. ptymodem.c).
 // Строки на stdin: send <hex> - байты как есть; frame <hex> - тело покета, длина и контрольная сумма
 // добавляются; для прибора ещё event <код> <номер> <атрибут> (запись в журнал), key <hex> (ключ
-// у считывателя), block <N> <hex> (блок образа), quit. На stdout: "ready <ссылка>", затем каждый
-// принятый покет "<< hex", отправленный ">> hex", отброшенный "bad hex".
+// у считывателя), block <N> <hex> (блок образа), clock <гггг-мм-дд> <чч:мм:сс> (часы), quit.
+// На stdout: "ready <ссылка>", затем каждый принятый покет "<< hex", отправленный ">> hex", отброшенный "bad hex".
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
