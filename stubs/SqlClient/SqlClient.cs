@@ -141,13 +141,15 @@ namespace System.Data.SqlClient
     /// запроса ([Имя] или Имя) заменяется именем базы в кавычках ("Имя"), [dbo]. и N перед
     /// строкой опускаются, @Имя остаётся параметром запроса, TOP n становится LIMIT n, а вызов процедуры
     /// Declare @id int; Execute @id = [dbo].[P] @A = 1, ...; Select @id - вызовом функции
-    /// SELECT "P"("A" => 1, ...), которая возвращает значение процедуры.
+    /// SELECT "P"("A" => 1, ...), которая возвращает значение процедуры. Дата '2024-25-12 10:00:00'
+    /// читается год-день-месяц, как её читает русский SQL Server (DATEFORMAT dmy).
     /// </summary>
     static class TSql
     {
         static readonly Dictionary<string, Dictionary<string, string>> names = new Dictionary<string, Dictionary<string, string>>();
         static readonly Regex execute = new Regex(@"^\s*Declare\s+@(\w+)\s+int\s*;\s*Execute\s+@\1\s*=\s*((?:\[?dbo\]?\.)?\[?\w+\]?)(.*?);\s*Select\s+@\1\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         static readonly Regex top = new Regex(@"^(\s*Select\s+)Top\s+(\d+)\s+(.*?)\s*(;?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex ydm = new Regex(@"^'(\d{4})-(\d{1,2})-(\d{1,2}) ");
 
         public static string Rewrite(string sql, NpgsqlConnection connection)
         {
@@ -167,7 +169,7 @@ namespace System.Data.SqlClient
                     int start = sql.IndexOf('\'', i);
                     int end = start + 1;
                     while (end < sql.Length && (sql[end] != '\'' || (end + 1 < sql.Length && sql[end + 1] == '\''))) end += sql[end] == '\'' ? 2 : 1;
-                    pg.Append(sql, start, Math.Min(end + 1, sql.Length) - start);
+                    pg.Append(ydm.Replace(sql.Substring(start, Math.Min(end + 1, sql.Length) - start), "'$1-$3-$2 "));
                     i = end + 1;
                 }
                 else if (c == '[' || c == '@' || (Char.IsLetter(c) || c == '_') && !Word(sql, i - 1))

@@ -1,0 +1,82 @@
+extern alias ixtario;
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Ixtario.DataBase;
+using Ixtario.Tasks;
+using Xunit;
+using SqlParameter = ixtario::System.Data.SqlClient.SqlParameter;
+
+namespace Tests
+{
+    // X2-X4: модули связи, как их создаёт запуск сервера, на начальных данных
+    // 003_Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP,
+    // события пишутся в базу Ixtario, состояния зон меняются
+    public class LinkModuleTests
+    {
+        // Гранит-8 (прибор 310): тревога по зоне 1 (код 3), восстановление из тревоги зоны 2 (код 19)
+        const string Alarm = "01000000 03", Restore = "02000000 13";
+
+        // Сервер работает в культуре с днём впереди (ru-RU): даты в запросах модулей связи
+        static T InRussianCulture<T>(Func<T> run)
+        {
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ru-RU");
+            try { return run(); }
+            finally { CultureInfo.DefaultThreadCurrentCulture = culture; }
+        }
+
+        static string[] Communicator(SqlServerDatabase db, params string[] data)
+        {
+            byte[] key = (byte[])db.SelectTableQuery("SELECT Page FROM Pages WHERE NumPage=2").Rows[0][0];
+            ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Communicator.exe") +
+                " 127.0.0.1:5100 1001 page=1 key=" + BitConverter.ToString(key).Replace("-", "") + " " + string.Join(" ", data.Select(d => d.Replace(" ", ""))));
+            si.UseShellExecute = false;
+            si.RedirectStandardOutput = true;
+            using (Process p = Process.Start(si))
+            {
+                string[] lines = p.StandardOutput.ReadToEnd().Split('\n');
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+                return lines.Where(l => l.StartsWith("<< ")).ToArray();
+            }
+        }
+
+        static void SetCondition(SqlServerDatabase db, int id, int condition)
+        {
+            db.SelectTableQuery("UPDATE Entity SET Condition=@Condition WHERE ID=@ID", new SqlParameter("@Condition", condition), new SqlParameter("@ID", id));
+        }
+
+        static int Condition(SqlServerDatabase db, int id)
+        {
+            return Convert.ToInt32(db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID=@ID", new SqlParameter("@ID", id)).Rows[0][0]);
+        }
+
+        [Fact]
+        public void IPLinkModuleWritesAlarmAndRestoreAndSendsReceipts()
+        {
+            SqlServerDatabase db = EntityModelTests.Db();
+            SetCondition(db, 322, 172);
+            SetCondition(db, 323, 174);
+            int last = Convert.ToInt32(db.SelectTableQuery("SELECT COALESCE(MAX(ID), 0) FROM Event").Rows[0][0]);
+
+            IPLinkModule module = new IPLinkModule(db, 300);
+            string[] receipts;
+            try
+            {
+                module.Start();
+                receipts = InRussianCulture(() => Communicator(db, "bad:" + Alarm, Alarm, Restore));
+            }
+            finally { module.Shutdown(); }
+
+            // квитанции: положительная на тревогу, "сверхположительная" на постановку
+            Assert.Equal(new[] { "A5", "B5" }, receipts.Select(r => r.Split('-')[18]).ToArray());
+            DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
+            Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
+            Assert.Equal(new[] { 174, 172 }, new[] { Condition(db, 322), Condition(db, 323) });
+        }
+    }
+}
