@@ -64,7 +64,6 @@ CREATE TABLE "Thresholds" ("IDLine" int, "Number" int, "Value" int, "EventDown" 
 CREATE TABLE "PartLine" ("IDLine" int, "IDPart" int);
 CREATE TABLE "GuardSession" ("ID" serial PRIMARY KEY, "IDLine" int, "StartSession" timestamp, "EndSession" timestamp);
 CREATE TABLE "Parametrs" ("IDModule" int, "Number" int, "Value" int);
-CREATE TABLE "Parameters" ("IDModule" int, "Number" int, "Value" int);
 CREATE TABLE "Readers" ("Number" int, "IDModule" int, "IDPart" int, "Direction" int);
 CREATE TABLE "DeviceExt" ("IDDevice" int PRIMARY KEY, "IDS" int);
 CREATE TABLE "Pages" ("NumPage" int PRIMARY KEY, "Page" bytea);

@@ -1,10 +1,12 @@
 extern alias ixtario;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Ixtario.DataBase;
 using Ixtario.Tasks;
 using Xunit;
@@ -74,6 +76,89 @@ namespace Tests
 
             // квитанции: положительная на тревогу, "сверхположительная" на постановку
             Assert.Equal(new[] { "A5", "B5" }, receipts.Select(r => r.Split('-')[18]).ToArray());
+            DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
+            Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
+            Assert.Equal(new[] { 174, 172 }, new[] { Condition(db, 322), Condition(db, 323) });
+        }
+
+        [Fact]
+        public void IsLogTracesReceivedPocketsToCsv()
+        {
+            SqlServerDatabase db = EntityModelTests.Db();
+            string dir = Path.Combine(Path.GetTempPath(), "links" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            IPLinkModule module = new IPLinkModule(db, 300);
+            try
+            {
+                module.LogPath = dir;
+                module.IsLog = true;
+                module.Start();
+                InRussianCulture(() => Communicator(db, Alarm));
+            }
+            finally
+            {
+                module.Shutdown();
+                module.IsLog = false;
+            }
+
+            // строка принятых байт, затем строка покета: шифрованный и расшифрованный (данные с байта 18)
+            string[][] trace = File.ReadAllLines(module.LogFilePath).Where(l => l.Contains(";")).Select(l => l.Split(';')).ToArray();
+            Assert.StartsWith(Path.Combine(dir, "300_"), module.LogFilePath.Replace('\\', '/'));
+            Assert.Equal(2, trace.Length);
+            Assert.Equal(trace[0][1], trace[1][1]);
+            Assert.Equal("01 00 00 00 03", string.Join(" ", trace[1][2].Split(' ').Skip(18).Take(5)));
+            Assert.NotEqual(trace[1][1], trace[1][2]);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void TelLinkModuleWritesEventsFromConcentrator()
+        {
+            SqlServerDatabase db = EntityModelTests.Db();
+            SetCondition(db, 322, 172);
+            SetCondition(db, 323, 174);
+            int last = Convert.ToInt32(db.SelectTableQuery("SELECT COALESCE(MAX(ID), 0) FROM Event").Rows[0][0]);
+
+            // концентратор - заглушка PanelStub на COM3 (qConGranitL1.ComPort) в рабочей папке сервера
+            string dir = Path.Combine(Path.GetTempPath(), "links" + Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
+            Directory.CreateDirectory(dir);
+            ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PanelStub.exe") + " GranitL1 " + Path.Combine(dir, "COM3"));
+            si.UseShellExecute = false;
+            si.RedirectStandardInput = true;
+            si.RedirectStandardOutput = true;
+            List<string> lines = new List<string>();
+            using (Process stub = Process.Start(si))
+            {
+                stub.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+                stub.BeginOutputReadLine();
+                Func<string, int, bool> wait = (prefix, count) => SpinWait.SpinUntil(() => { lock (lines) return lines.Count(l => l.StartsWith(prefix)) >= count; }, 20000);
+                Assert.True(wait("ready", 1));
+                Environment.CurrentDirectory = dir;
+                TelLinkModule module = new TelLinkModule(db, 330);
+                try
+                {
+                    Assert.True(module.Start());
+                    Environment.CurrentDirectory = cwd;
+                    InRussianCulture(() =>
+                    {
+                        // событие: модем-получатель 1 (концентратор), отправитель 2 (Гранит-8); квитанция на каждое
+                        stub.StandardInput.WriteLine("event 1 2 " + Alarm.Replace(" ", ""));
+                        Assert.True(wait("<< ", 1));
+                        stub.StandardInput.WriteLine("event 1 2 " + Restore.Replace(" ", ""));
+                        return wait("<< ", 2);
+                    });
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                    module.Shutdown();
+                    stub.StandardInput.WriteLine("quit");
+                    stub.WaitForExit(5000);
+                }
+                Assert.True(wait("<< ", 2), string.Join("\n", lines));
+            }
+            Directory.Delete(dir, true);
+
             DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
             Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
             Assert.Equal(new[] { 174, 172 }, new[] { Condition(db, 322), Condition(db, 323) });

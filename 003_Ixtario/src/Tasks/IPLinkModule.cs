@@ -624,7 +624,7 @@ namespace Ixtario.Tasks
                         EventWrite(ref rec);
                     }
                     else
-                        Connection.ExecuteUpdateCommand("UPDATE Entity SET State=" + newstate + ", StateTime=Now WHERE IDE=" + table.Rows[0]["IDLine"] + ";");
+                        Connection.ExecuteUpdateCommand("UPDATE Entity SET State=" + (int)newstate + ", StateTime=CURRENT_TIMESTAMP WHERE IDE=" + table.Rows[0]["IDLine"] + ";");
                 }
             }
         }

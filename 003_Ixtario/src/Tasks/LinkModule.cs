@@ -1439,7 +1439,7 @@ namespace Ixtario.Tasks
 
                             if ((rec.Sender.UDevice.Attribute & 256) == 0)
                             {
-                                source = Connection.SelectTableQuery("SELECT IDModule FROM Module INNER JOIN Parameters ON Module.IDModule=Parameters.IDModule WHERE Parameters.Number IN (8,30) AND Value>0 AND IDDevice=" + rec.Sender.UDevice.IDDevice);
+                                source = Connection.SelectTableQuery("SELECT Module.IDModule FROM Module INNER JOIN Parametrs ON Module.IDModule=Parametrs.IDModule WHERE Parametrs.Number IN (8,30) AND Value>0 AND IDDevice=" + rec.Sender.UDevice.IDDevice);
                                 try
                                 {
                                     foreach (System.Data.DataRow rw in source.Rows)

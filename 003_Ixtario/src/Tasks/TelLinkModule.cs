@@ -356,7 +356,6 @@ namespace Ixtario.Tasks
                         {
                             bytes = new byte[pocket.Length - 25];
                             Array.Copy(pocket, 8, bytes, 0, bytes.Length);
-                            EventProcessing(ref rec, bytes);
                         }
                         else
                             rt = TypeOfReceipt.Negative;
