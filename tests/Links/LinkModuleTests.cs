@@ -47,23 +47,27 @@ namespace Tests
             }
         }
 
-        static void SetCondition(SqlServerDatabase db, int id, int condition)
+        // Зона 1 на охране, зона 2 в тревоге; возвращает последний ID события
+        static int Prepare(SqlServerDatabase db)
         {
-            db.SelectTableQuery("UPDATE Entity SET Condition=@Condition WHERE ID=@ID", new SqlParameter("@Condition", condition), new SqlParameter("@ID", id));
+            db.SelectTableQuery("UPDATE Entity SET Condition=CASE ID WHEN @Line1 THEN 172 ELSE 174 END WHERE ID IN (@Line1, @Line2)", new SqlParameter("@Line1", 322), new SqlParameter("@Line2", 323));
+            return Convert.ToInt32(db.SelectTableQuery("SELECT COALESCE(MAX(ID), 0) FROM Event").Rows[0][0]);
         }
 
-        static int Condition(SqlServerDatabase db, int id)
+        // Два события зон после last: тревога зоны 1 и постановка зоны 2; зона 1 в тревоге, зона 2 на охране
+        static void AssertAlarmAndRestore(SqlServerDatabase db, int last)
         {
-            return Convert.ToInt32(db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID=@ID", new SqlParameter("@ID", id)).Rows[0][0]);
+            DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
+            Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
+            DataTable lines = db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID IN (@Line1, @Line2) ORDER BY ID", new SqlParameter("@Line1", 322), new SqlParameter("@Line2", 323));
+            Assert.Equal(new object[] { 174, 172 }, lines.Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
         }
 
         [Fact]
         public void IPLinkModuleWritesAlarmAndRestoreAndSendsReceipts()
         {
             SqlServerDatabase db = EntityModelTests.Db();
-            SetCondition(db, 322, 172);
-            SetCondition(db, 323, 174);
-            int last = Convert.ToInt32(db.SelectTableQuery("SELECT COALESCE(MAX(ID), 0) FROM Event").Rows[0][0]);
+            int last = Prepare(db);
 
             IPLinkModule module = new IPLinkModule(db, 300);
             string[] receipts;
@@ -76,9 +80,7 @@ namespace Tests
 
             // квитанции: положительная на тревогу, "сверхположительная" на постановку
             Assert.Equal(new[] { "A5", "B5" }, receipts.Select(r => r.Split('-')[18]).ToArray());
-            DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
-            Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
-            Assert.Equal(new[] { 174, 172 }, new[] { Condition(db, 322), Condition(db, 323) });
+            AssertAlarmAndRestore(db, last);
         }
 
         [Fact]
@@ -115,9 +117,7 @@ namespace Tests
         public void TelLinkModuleWritesEventsFromConcentrator()
         {
             SqlServerDatabase db = EntityModelTests.Db();
-            SetCondition(db, 322, 172);
-            SetCondition(db, 323, 174);
-            int last = Convert.ToInt32(db.SelectTableQuery("SELECT COALESCE(MAX(ID), 0) FROM Event").Rows[0][0]);
+            int last = Prepare(db);
 
             // концентратор - заглушка PanelStub на COM3 (qConGranitL1.ComPort) в рабочей папке сервера
             string dir = Path.Combine(Path.GetTempPath(), "links" + Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
@@ -159,9 +159,7 @@ namespace Tests
             }
             Directory.Delete(dir, true);
 
-            DataTable events = db.SelectTableQuery("SELECT Event.IDClass, EvStub.IDLine FROM Event INNER JOIN EvStub ON Event.ID=EvStub.ID WHERE Event.ID>@Last ORDER BY Event.ID", new SqlParameter("@Last", last));
-            Assert.Equal(new[] { "4620 322", "4550 323" }, events.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).ToArray());
-            Assert.Equal(new[] { 174, 172 }, new[] { Condition(db, 322), Condition(db, 323) });
+            AssertAlarmAndRestore(db, last);
         }
     }
 }
