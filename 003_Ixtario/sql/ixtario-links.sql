@@ -1,4 +1,5 @@
--- Начальные данные модулей связи (README, раздел 003; загружаются после ixtario.sql): ПЦО с
+-- Начальные данные модулей связи (README, раздел 003; загружаются после ixtario.sql и
+-- ixtario-seed.sql): задачи сервера - модули связи, ПЦО с
 -- коммуникатором по сети (IPLinkModule, IDTask 300) и концентратор Гранит-L1 (TelLinkModule,
 -- IDTask 330), прибор Гранит-8 с двумя зонами, его коммуникаторы (IP и телефонный), события
 -- панели (mEvent) и страница шифрования 2 (Pages). Прибор задачи - Module.IDDevice = его ID.
@@ -42,6 +43,8 @@ INSERT INTO "Part" ("ID", "Number", "IDDevice", "IDObject") VALUES (321, 1, 310,
 INSERT INTO "Stub" ("ID", "IDPart") VALUES (322, 321), (323, 321);
 INSERT INTO "StubSecurity" ("ID") VALUES (322), (323);
 SELECT setval(pg_get_serial_sequence('"Entity"', 'ID'), (SELECT max("ID") FROM "Entity"));
+-- Задачи: модуль связи (TypeOfTasks.LinkModule) ПЦО 300 и концентратора 330
+INSERT INTO "Tasks" ("TypeOfTask", "IDTask") VALUES (1, 300), (1, 330);
 
 -- Коды событий панели Гранит (как в журнале приборов UsbPribors): 1 - постановка на охрану,
 -- 2 - снятие, 3 - тревога, 4 - неисправность, 19 - восстановление из тревоги; Status > 2 - тревога
