@@ -3,39 +3,45 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using Ixtario.DataBase;
-using Ixtario.Tasks;
 using Xunit;
 using SqlParameter = ixtario::System.Data.SqlClient.SqlParameter;
 
 namespace Tests
 {
-    // X2-X4: модули связи, как их создаёт запуск сервера, на начальных данных
-    // 003_Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP,
-    // события пишутся в базу Ixtario, состояния зон меняются
+    // X2-X4: модули связи в сервере, запущенном как в README (StartTests), на начальных данных
+    // 003_Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP модулю
+    // ПЦО 300, концентратор (stubs/PanelStub) - на COM3 модуля 330; события пишутся в базу Ixtario
     public class LinkModuleTests
     {
         // Гранит-8 (прибор 310): тревога по зоне 1 (код 3), восстановление из тревоги зоны 2 (код 19)
-        const string Alarm = "01000000 03", Restore = "02000000 13";
+        const string Alarm = "0100000003", Restore = "0200000013";
 
-        // Сервер работает в культуре с днём впереди (ru-RU): даты в запросах модулей связи
-        static T InRussianCulture<T>(Func<T> run)
+        // Рабочая папка сервера - папка настроек: там COM-порт концентратора
+        static Process Server(string ini, StringBuilder output)
         {
-            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ru-RU");
-            try { return run(); }
-            finally { CultureInfo.DefaultThreadCurrentCulture = culture; }
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetDirectoryName(ini);
+            try { return StartTests.Server(ini, output); }
+            finally { Environment.CurrentDirectory = cwd; }
         }
 
+        static void Stop(Process server)
+        {
+            server.StandardInput.Close();
+            Assert.True(server.WaitForExit(20000));
+        }
+
+        // Коммуникатор 1001 со страницей шифрования 1 (строка Pages 2); квитанции
         static string[] Communicator(SqlServerDatabase db, params string[] data)
         {
             byte[] key = (byte[])db.SelectTableQuery("SELECT Page FROM Pages WHERE NumPage=2").Rows[0][0];
             ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Communicator.exe") +
-                " 127.0.0.1:5100 1001 page=1 key=" + BitConverter.ToString(key).Replace("-", "") + " " + string.Join(" ", data.Select(d => d.Replace(" ", ""))));
+                " 127.0.0.1:5100 1001 page=1 key=" + BitConverter.ToString(key).Replace("-", "") + " " + string.Join(" ", data));
             si.UseShellExecute = false;
             si.RedirectStandardOutput = true;
             using (Process p = Process.Start(si))
@@ -63,66 +69,54 @@ namespace Tests
             Assert.Equal(new object[] { 174, 172 }, lines.Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
         }
 
+        // X2: покет с неверной CRC не пишет ничего, тревога и восстановление - два события и квитанции
         [Fact]
-        public void IPLinkModuleWritesAlarmAndRestoreAndSendsReceipts()
+        public void ServerWritesAlarmAndRestoreFromCommunicator()
         {
             SqlServerDatabase db = EntityModelTests.Db();
             int last = Prepare(db);
-
-            IPLinkModule module = new IPLinkModule(db, 300);
+            StringBuilder output = new StringBuilder();
+            Process server = Server(StartTests.Settings(out int port), output);
             string[] receipts;
             try
             {
-                module.Start();
-                receipts = InRussianCulture(() => Communicator(db, "bad:" + Alarm, Alarm, Restore));
+                Assert.Contains("IPLinkModule 300 запущена", output.ToString());
+                receipts = Communicator(db, "bad:" + Alarm, Alarm, Restore);
             }
-            finally { module.Shutdown(); }
+            finally { Stop(server); }
 
             // квитанции: положительная на тревогу, "сверхположительная" на постановку
             Assert.Equal(new[] { "A5", "B5" }, receipts.Select(r => r.Split('-')[18]).ToArray());
             AssertAlarmAndRestore(db, last);
         }
 
+        // X4: сервер (Ixtario.ini: LinkLog=Log) ведёт протокол обмена модуля связи ПЦО 300
         [Fact]
-        public void IsLogTracesReceivedPocketsToCsv()
+        public void ServerTracesLinkExchangeToCsv()
         {
             SqlServerDatabase db = EntityModelTests.Db();
-            string dir = Path.Combine(Path.GetTempPath(), "links" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            IPLinkModule module = new IPLinkModule(db, 300);
-            try
-            {
-                module.LogPath = dir;
-                module.IsLog = true;
-                module.Start();
-                InRussianCulture(() => Communicator(db, Alarm));
-            }
-            finally
-            {
-                module.Shutdown();
-                module.IsLog = false;
-            }
+            string ini = StartTests.Settings(out int port);
+            Process server = Server(ini, new StringBuilder());
+            try { Communicator(db, Alarm); }
+            finally { Stop(server); }
 
             // строка принятых байт, затем строка покета: шифрованный и расшифрованный (данные с байта 18)
-            string[][] trace = File.ReadAllLines(module.LogFilePath).Where(l => l.Contains(";")).Select(l => l.Split(';')).ToArray();
-            Assert.StartsWith(Path.Combine(dir, "300_"), module.LogFilePath.Replace('\\', '/'));
+            string csv = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(ini), "Log"), "300_*.csv").Single();
+            string[][] trace = File.ReadAllLines(csv).Select(l => l.Split(';')).ToArray();
             Assert.Equal(2, trace.Length);
             Assert.Equal(trace[0][1], trace[1][1]);
             Assert.Equal("01 00 00 00 03", string.Join(" ", trace[1][2].Split(' ').Skip(18).Take(5)));
             Assert.NotEqual(trace[1][1], trace[1][2]);
-            Directory.Delete(dir, true);
         }
 
+        // X3: те же события через концентратор Гранит-L1 на COM3 (qConGranitL1.ComPort), квитанция на каждое
         [Fact]
-        public void TelLinkModuleWritesEventsFromConcentrator()
+        public void ServerWritesEventsFromConcentrator()
         {
             SqlServerDatabase db = EntityModelTests.Db();
             int last = Prepare(db);
-
-            // концентратор - заглушка PanelStub на COM3 (qConGranitL1.ComPort) в рабочей папке сервера
-            string dir = Path.Combine(Path.GetTempPath(), "links" + Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
-            Directory.CreateDirectory(dir);
-            ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PanelStub.exe") + " GranitL1 " + Path.Combine(dir, "COM3"));
+            string ini = StartTests.Settings(out int port);
+            ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PanelStub.exe") + " GranitL1 " + Path.Combine(Path.GetDirectoryName(ini), "COM3"));
             si.UseShellExecute = false;
             si.RedirectStandardInput = true;
             si.RedirectStandardOutput = true;
@@ -133,32 +127,24 @@ namespace Tests
                 stub.BeginOutputReadLine();
                 Func<string, int, bool> wait = (prefix, count) => SpinWait.SpinUntil(() => { lock (lines) return lines.Count(l => l.StartsWith(prefix)) >= count; }, 20000);
                 Assert.True(wait("ready", 1));
-                Environment.CurrentDirectory = dir;
-                TelLinkModule module = new TelLinkModule(db, 330);
+                StringBuilder output = new StringBuilder();
+                Process server = Server(ini, output);
                 try
                 {
-                    Assert.True(module.Start());
-                    Environment.CurrentDirectory = cwd;
-                    InRussianCulture(() =>
-                    {
-                        // событие: модем-получатель 1 (концентратор), отправитель 2 (Гранит-8); квитанция на каждое
-                        stub.StandardInput.WriteLine("event 1 2 " + Alarm.Replace(" ", ""));
-                        Assert.True(wait("<< ", 1));
-                        stub.StandardInput.WriteLine("event 1 2 " + Restore.Replace(" ", ""));
-                        return wait("<< ", 2);
-                    });
+                    Assert.Contains("TelLinkModule 330 запущена", output.ToString());
+                    // модем-получатель 1 (концентратор), отправитель 2 (коммуникатор ГТС Гранит-8)
+                    stub.StandardInput.WriteLine("event 1 2 " + Alarm);
+                    Assert.True(wait("<< ", 1));
+                    stub.StandardInput.WriteLine("event 1 2 " + Restore);
+                    Assert.True(wait("<< ", 2));
                 }
                 finally
                 {
-                    Environment.CurrentDirectory = cwd;
-                    module.Shutdown();
+                    Stop(server);
                     stub.StandardInput.WriteLine("quit");
                     stub.WaitForExit(5000);
                 }
-                Assert.True(wait("<< ", 2), string.Join("\n", lines));
             }
-            Directory.Delete(dir, true);
-
             AssertAlarmAndRestore(db, last);
         }
     }

@@ -25,7 +25,7 @@ namespace Tests
         /// <summary>
         /// Папка с базами метаданных (и категориями) и клиента и с Ixtario.ini на свободном порту
         /// </summary>
-        static string Settings(out int port)
+        internal static string Settings(out int port)
         {
             string dir = UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Metadata.sql", "Metadata.mdb",
                 "003_Ixtario/sql/Metadata-seed.sql", "Metadata.mdb", "003_Ixtario/sql/Local.sql", "Monitoring.ldb");
@@ -53,7 +53,7 @@ namespace Tests
             return p;
         }
 
-        static Process Server(string ini, StringBuilder output)
+        internal static Process Server(string ini, StringBuilder output)
         {
             Process server = Run("\"" + ini + "\"", output);
             for (int i = 0; i < 300 && !output.ToString().Contains("приём клиентов"); i++) Thread.Sleep(100);
