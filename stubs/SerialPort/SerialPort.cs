@@ -1,6 +1,7 @@
 // Заглушка событий System.IO.Ports.SerialPort (TelLinkModule): в Mono порт не вызывает DataReceived, а
 // ReceivedBytesThreshold бросает NotImplementedException. Класс - порт Mono с этими двумя членами:
-// пока порт открыт, поток вызывает DataReceived, если в порту ждут ReceivedBytesThreshold байт.
+// пока порт открыт, поток вызывает DataReceived (без аргументов события: TelLinkModule их не читает),
+// если в порту ждут ReceivedBytesThreshold байт.
 extern alias framework;
 using System.Threading;
 
