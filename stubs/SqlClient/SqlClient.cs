@@ -142,7 +142,8 @@ namespace System.Data.SqlClient
     /// строкой опускаются, @Имя остаётся параметром запроса, TOP n становится LIMIT n, а вызов процедуры
     /// Declare @id int; Execute @id = [dbo].[P] @A = 1, ...; Select @id - вызовом функции
     /// SELECT "P"("A" => 1, ...), которая возвращает значение процедуры. Дата '2024-25-12 10:00:00'
-    /// читается год-день-месяц, как её читает русский SQL Server (DATEFORMAT dmy).
+    /// читается год-день-месяц, как её читает русский SQL Server (DATEFORMAT dmy); двоичная константа 0x..
+    /// становится bytea.
     /// </summary>
     static class TSql
     {
@@ -171,6 +172,14 @@ namespace System.Data.SqlClient
                     while (end < sql.Length && (sql[end] != '\'' || (end + 1 < sql.Length && sql[end + 1] == '\''))) end += sql[end] == '\'' ? 2 : 1;
                     pg.Append(ydm.Replace(sql.Substring(start, Math.Min(end + 1, sql.Length) - start), "'$1-$3-$2 "));
                     i = end + 1;
+                }
+                else if (c == '0' && i + 1 < sql.Length && (sql[i + 1] == 'x' || sql[i + 1] == 'X') && !Word(sql, i - 1))
+                {
+                    // двоичная константа 0x0102 -> '\x0102'::bytea
+                    int end = i + 2;
+                    while (end < sql.Length && Uri.IsHexDigit(sql[end])) end++;
+                    pg.Append("'\\x").Append(sql, i + 2, end - i - 2).Append("'::bytea");
+                    i = end;
                 }
                 else if (c == '[' || c == '@' || (Char.IsLetter(c) || c == '_') && !Word(sql, i - 1))
                 {

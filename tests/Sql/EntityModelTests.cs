@@ -41,6 +41,11 @@ namespace Tests
             site.Address = "пр. Кирова, 2";
             Assert.Equal(id, site.WriteToDatabase());
             Assert.Equal("пр. Кирова, 2", new Ixtario.Classes.Object(id, db)._Address);
+
+            // двоичное поле в вызове процедуры
+            byte[] key = { 0, 1, 0xAB, 0xFF };
+            id = new Cryptokey { db = db, Number = 9, Data = key, CreateDate = Created, ChangeDate = Changed }.WriteToDatabase();
+            Assert.Equal(key, new Cryptokey(id, db).Data);
         }
 
         [Fact]

@@ -88,7 +88,7 @@ namespace Ixtario.Classes
                 ", @CreateDate = '" + CreateDate.ToString("s") + "'" +
 
                 ", @Number = " + Number +
-                ", @Data = " + Data;
+                ", @Data = 0x" + BitConverter.ToString(Data ?? new byte[0]).Replace("-", "");
 
             if (ID == 0)
             {

@@ -84,7 +84,7 @@ namespace Ixtario.Classes
               + @", @State = " + this.State
               + @", @ChangeDate = '" + this.ChangeDate.ToString("s") + "'"
               + @", @CreateDate = '" + this.CreateDate.ToString("s") + "'"
-              + @", @Data = " + this.Data
+              + @", @Data = 0x" + BitConverter.ToString(this.Data ?? new byte[0]).Replace("-", "")
               + @", @Name = " + ToSqlString(this.Name);
     
 		
