@@ -34,7 +34,7 @@ namespace UsbPribors
             MetaDataProgramm.dir = Path.GetFullPath(args.Length > 0 ? args[0] : "db");
             if (args.Length > 2)
             {
-                // запуск из системы Лавина: добавить прибор на объект или изменить прибор объекта
+                // запуск из системы мониторинга (isDBRaldador): добавить прибор на объект или изменить прибор объекта
                 MetaDataProgramm.action = args[1];
                 MetaDataProgramm.nummObj = args[2];
                 MetaDataProgramm.isDBRaldador = true;
