@@ -11,6 +11,8 @@
 //   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы, 15 запись журнала
 //      по индексу (байты 6-9), 26 число записей журнала, 16 очистить журнал, 38 пароль,
 //      2D/2E/2F ключ у считывателя: прочитать / найти в ключах образа / очистить буфер.
+//   5A прошивка от программы прошивки (stubs/FlashUtility): байты 4-5 - номер куска (0 - начало), дальше
+//      байты файла; прибор копит их (в файле soft=) и отвечает 5A без данных.
 // Образ в файле (image=) лежит как образ настроек в программе: блок n с (n-1)*16.
 using System;
 using System.Collections.Generic;
@@ -36,6 +38,9 @@ namespace PanelStub
         // GL: радиоустройства в блоках 0x91.. (40), ключи в блоках 0x41.. (80)
         int deviceBlock, deviceCount, keyBlock, keyCount;
         DateTime lastReceived = DateTime.MinValue;
+        // прошивка, принятая от программы прошивки, и файл, куда она пишется (soft=)
+        List<byte> soft = new List<byte>();
+        string softFile;
 
         public Panel(string type, Dictionary<string, string> opt)
         {
@@ -66,6 +71,7 @@ namespace PanelStub
                 Array.Copy(b, image, Math.Min(b.Length, image.Length));
                 used = b.Length;
             }
+            opt.TryGetValue("soft", out softFile);
             Event(15, 0, 0);
             // Гранит-Авто шлёт тестовый покет, пока с ним говорят: WorkPort шлёт ему только после него
             if (type == "GAuto")
@@ -158,6 +164,15 @@ namespace PanelStub
                     break;
                 case 0x3F:
                     Service(f);
+                    break;
+                case 0x5A:
+                    if (block == 0)
+                        soft.Clear();
+                    for (int i = 6; i < f.Length - 1; i++)
+                        soft.Add(f[i]);
+                    if (softFile != null)
+                        File.WriteAllBytes(softFile, soft.ToArray());
+                    Send(Frame(Body(f[1], 0x5A, 0, f[4], f[5])));
                     break;
             }
         }

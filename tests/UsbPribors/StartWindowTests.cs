@@ -49,7 +49,7 @@ namespace Tests
             MetaDataProgramm.isConnect = MetaDataProgramm.isReadConf = false;
         }
 
-        static bool Wait(Func<bool> done, int seconds)
+        internal static bool Wait(Func<bool> done, int seconds)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
