@@ -50,7 +50,7 @@ namespace Tests
             MetaDataProgramm.isAutoUpdate = isAutoUpdate.None;
         }
 
-        static bool Wait(Func<bool> done, int seconds)
+        internal static bool Wait(Func<bool> done, int seconds)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
