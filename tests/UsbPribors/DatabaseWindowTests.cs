@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U10 и U11 через главное окно с базами (запуск "add/edit" из системы Лавина) рядом с заглушкой
+    // U10 и U11 через главное окно с базами (запуск "add/edit" из системы мониторинга) рядом с заглушкой
     // прибора: прочитанный Кобальт сохраняется в таблицы базы, загруженный по коду без прибора
     // показывает те же значения
     public partial class StartWindowTests
@@ -30,7 +30,7 @@ namespace Tests
             return dir;
         }
 
-        /// <summary> Запуск из системы Лавина: "папка action номер" </summary>
+        /// <summary> Запуск из системы мониторинга: "папка action номер" </summary>
         static void OpenDatabases(string action, string numm)
         {
             Databases();

@@ -47,9 +47,10 @@ namespace Tests
             }
             MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = 0;
             MetaDataProgramm.isConnect = MetaDataProgramm.isReadConf = false;
+            MetaDataProgramm.isAutoUpdate = isAutoUpdate.None;
         }
 
-        static bool Wait(Func<bool> done, int seconds)
+        internal static bool Wait(Func<bool> done, int seconds)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
