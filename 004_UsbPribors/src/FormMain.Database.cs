@@ -154,6 +154,8 @@ namespace UsbPribors
                 case "DGVSHParamm": return pribor._arrFieldLine;
                 case "DGVKey": return pribor._arrFieldKey;
                 case "DGVUsers": return pribor._arrFieldUsers;
+                case "DGVStateLine": return pribor._arrFieldStateLine;
+                case "DGVStateDevice": return pribor._arrFieldStateDevice;
             }
             return null;
         }
@@ -185,7 +187,7 @@ namespace UsbPribors
             {
                 int width;
                 for (int i = 1; i < g.Columns.Count && i <= fields.Count; i++)
-                    if (int.TryParse(fields[i - 1]._Value, out width))
+                    if (int.TryParse(fields[i - 1]._Value, out width) && width >= g.Columns[i].MinimumWidth)
                         g.Columns[i].Width = width;
                 g.ColumnWidthChanged += (s, e) =>
                 {
