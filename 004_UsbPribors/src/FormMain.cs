@@ -119,7 +119,8 @@ namespace UsbPribors
 
         /// <summary>
         /// Прибор ответил на опознание: байты 6-9 - заводской номер, 10 - тип (номер в списке ниже, с 1),
-        /// 11 - число зон, 12 и 15 - версия, 13 - режим (modeWorkPribor), 16 - коммуникатор (0 нет, 1 GT, 2 GE).
+        /// 11 - число зон, 12 и 15 - версия, 13 - режим (modeWorkPribor), 16 - коммуникатор (0 нет, 1 GT, 2 GE),
+        /// 17 - версия протокола коммуникатора GE (versProtokolModem).
         /// </summary>
         void connectPribor(string port, byte[] res)
         {
@@ -131,6 +132,7 @@ namespace UsbPribors
             MetaDataProgramm.modePribor = (modeWorkPribor)res[13];
             MetaDataProgramm.versHW1 = res[12];
             MetaDataProgramm.versHW2 = res[15];
+            MetaDataProgramm.versProtokolModem = res[17];
             byte[] serial = new byte[4];
             Array.Copy(res, 6, serial, 0, 4);
             MetaDataProgramm.identificatorPribor.setIdentif(serial);

@@ -4,7 +4,8 @@
 // остальных. Ответы прибора - тот же вид, длина с битом 0x80 (как тестовый покет 84 FF 64 18 в WorkPort).
 //   3D чтение блоков: ответ 3D с данными блоков; блок 0 - опознание: ответ команды 23
 //      (байты 6-9 заводской номер, 10 код типа, 11 число зон, 12 и 15 версия, 13 режим = 1, 14 = 1,
-//      16 коммуникатор 0 нет / 1 GT / 2 GE); код типа - номер в списке types, с 1.
+//      16 коммуникатор 0 нет / 1 GT / 2 GE, 17 версия протокола коммуникатора GE - 2, protokol=);
+//      код типа - номер в списке types, с 1.
 //   2C запись блоков: данные в образ, ответ 2C без данных; блок 0 - начало/конец записи
 //      (байт 6 = 3 - перезапуск прибора, без ответа), блок 0x37 - команды радиоустройствам (байт 8:
 //      0 добавить, 3 удалить по зоне в байте 9, 4 сброс, прочие - режимы).
@@ -30,7 +31,7 @@ namespace PanelStub
         byte[] image = new byte[0x10000 * 16];
         int used;
         string imageFile;
-        int typeCode, zones, serial, vers1 = 50, vers2 = 49, komm, password;
+        int typeCode, zones, serial, vers1 = 50, vers2 = 49, komm, protokol, password;
         // записи журнала: событие, номер, атрибут, сек, мин, час, день, месяц, год
         List<byte[]> journal = new List<byte[]>();
         TimeSpan clock = TimeSpan.Zero;
@@ -60,6 +61,7 @@ namespace PanelStub
             if (!opt.TryGetValue("komm", out v))
                 v = type == "Cobalt" ? "GE" : "";
             komm = v == "GT" ? 1 : v == "GE" ? 2 : 0;
+            protokol = opt.TryGetValue("protokol", out v) ? Convert.ToInt32(v) : komm == 2 ? 2 : 0;
             if (type == "GL")
             {
                 deviceBlock = 0x91; deviceCount = 40;
@@ -190,6 +192,7 @@ namespace PanelStub
             b[13] = 1;
             b[14] = (byte)vers2;
             b[15] = (byte)komm;
+            b[16] = (byte)protokol;
             return Frame(b);
         }
 

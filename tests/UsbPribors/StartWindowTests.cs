@@ -45,7 +45,7 @@ namespace Tests
                 stand.StandardInput.WriteLine("quit");
                 stand.WaitForExit(5000);
             }
-            MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = 0;
+            MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = MetaDataProgramm.versProtokolModem = 0;
             MetaDataProgramm.isConnect = MetaDataProgramm.isReadConf = false;
             MetaDataProgramm.isAutoUpdate = isAutoUpdate.None;
         }
