@@ -111,8 +111,9 @@ namespace UsbPribors
                     if (pribor._typeControl == "ComboBox")
                     {
                         DataGridViewComboBoxCell cb = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                        HashSet<string> seen = new HashSet<string>();
                         foreach (NV nv in pribor._arrNV)
-                            if (!cb.Items.Contains(nv.name))
+                            if (seen.Add(nv.name))
                                 cb.Items.Add(nv.name);
                         cell = cb;
                     }

@@ -78,7 +78,7 @@ namespace UsbPribors
             // the failure.
             try
             {
-                if (_list == null) _list = new List<DateTimeItem>();
+                _list = new List<DateTimeItem>();
                 byte[] b1 = new byte[16];
                 byte[] b2 = new byte[16];
 

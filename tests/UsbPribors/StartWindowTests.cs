@@ -14,7 +14,7 @@ namespace Tests
     // U1-U3 через главное окно UsbPribors рядом с заглушкой прибора (stubs/PanelStub): окно находит
     // прибор и показывает его тип и меню, чтение заполняет разделы, запись меняет образ прибора,
     // неверное значение отмечается и не пишется
-    public class StartWindowTests : IDisposable
+    public partial class StartWindowTests : IDisposable
     {
         Process stand;
         List<string> standLines = new List<string>();
