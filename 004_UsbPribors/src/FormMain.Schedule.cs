@@ -34,13 +34,11 @@ namespace UsbPribors
             ComboBox select = new ComboBox { Name = "nummSchedule", DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
             foreach (ScheduleItem s in pribor._arrSchedule)
             {
-                DataGridViewRow row = schedules.Rows[schedules.Rows.Add()];
-                row.Cells[0].Value = s._numm.ToString();
-                row.Cells[1].Value = s._nameSchedule;
-                row.Cells[2] = comboCell(new[] { "Включен", "Отключен" }, s.getStringForDgv().Trim(' ', '(', ')'));
                 TypeSchedule mode = pribor._listModeSchedule.Find(m => m._numm == s._typeWizard);
-                row.Cells[3] = comboCell(modes, mode != null ? mode._displayValue : "");
-                row.Cells[3].ToolTipText = mode != null ? mode._def : "";
+                DataGridViewCell cellMode = comboCell(modes, mode != null ? mode._displayValue : "");
+                cellMode.ToolTipText = mode != null ? mode._def : "";
+                addRow(schedules, textCell(s._numm.ToString()), textCell(s._nameSchedule),
+                    comboCell(new[] { "Включен", "Отключен" }, s.getStringForDgv().Trim(' ', '(', ')')), cellMode);
                 select.Items.Add(s._numm + ". " + s._nameSchedule);
             }
             schedules.CellValueChanged += (s, e) => changeSchedule(schedules, e);
@@ -49,19 +47,15 @@ namespace UsbPribors
             DataGridView intervals = newGrid("DGVDateTimeSchedule", "День начала", "Время начала", "День окончания", "Время окончания");
             for (int r = 0; r < current._list.Count; r++)
             {
-                DataGridViewRow row = intervals.Rows[intervals.Rows.Add()];
+                DataGridViewCell[] cells = new DataGridViewCell[4];
                 for (int c = 0; c < 4; c++)
                 {
                     pribor._typeControl = "";
                     pribor.controlField(c, r, intervals.Name, "");
-                    if (pribor._typeControl == "ComboBox")
-                        row.Cells[c] = comboCell(pribor._arrNV.ConvertAll(nv => nv.name), pribor.getTextParamm());
-                    else
-                    {
-                        int t = c == 1 ? current._list[r]._timeStart : current._list[r]._timeEnd;
-                        row.Cells[c].Value = t / 60 + ":" + t % 60;
-                    }
+                    int t = c == 1 ? current._list[r]._timeStart : current._list[r]._timeEnd;
+                    cells[c] = pribor._typeControl == "ComboBox" ? comboCell(pribor._arrNV.ConvertAll(nv => nv.name), pribor.getTextParamm()) : textCell(t / 60 + ":" + t % 60);
                 }
+                addRow(intervals, cells);
             }
             intervals.CellValueChanged += (s, e) => changeInterval(current, intervals, e);
             select.SelectedIndex = pribor._nummSchedule;
@@ -78,29 +72,49 @@ namespace UsbPribors
             // календарь праздников
             DataGridView holidays = newGrid("DGVHoliday", "№", "Праздник (дд.мм.гггг)");
             foreach (HolidayItem h in pribor._arrHoliday)
-                holidays.Rows.Add(h._numm.ToString(), h._isCheck ? h._dt.ToString("dd.MM.yyyy") : "");
+                addRow(holidays, textCell(h._numm.ToString()), textCell(h._isCheck ? h._dt.ToString("dd.MM.yyyy") : ""));
             holidays.CellValueChanged += (s, e) => changeHoliday(holidays, e);
 
+            schedules.Columns[3].Width = 330;
+            holidays.Columns[1].Width = 150;
+            holidays.Dock = DockStyle.Right;
+            holidays.Width = 210;
             SplitContainer left = new SplitContainer { Orientation = Orientation.Horizontal, Dock = DockStyle.Fill };
             left.Panel1.Controls.Add(schedules);
             left.Panel2.Controls.Add(intervals);
             left.Panel2.Controls.Add(tools);
-            SplitContainer split = new SplitContainer();
-            split.Panel1.Controls.Add(left);
-            split.Panel2.Controls.Add(holidays);
-            return split;
+            Panel panel = new Panel();
+            panel.Controls.Add(left);
+            panel.Controls.Add(holidays);
+            return panel;
         }
 
-        /// <summary> Таблица раздела расписаний: первый столбец только для чтения </summary>
+        /// <summary> Таблица раздела расписаний; первый столбец, кроме интервалов, - номер, только для чтения </summary>
         DataGridView newGrid(string name, params string[] columns)
         {
             DataGridView g = new DataGridView { Name = name, Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false };
             foreach (string c in columns)
-                g.Columns[g.Columns.Add("c" + g.Columns.Count, c)].Width = 150;
-            g.Columns[0].ReadOnly = name != "DGVDateTimeSchedule";
+                g.Columns[g.Columns.Add("c" + g.Columns.Count, c)].Width = 120;
+            if (name != "DGVDateTimeSchedule")
+            {
+                g.Columns[0].ReadOnly = true;
+                g.Columns[0].Width = 40;
+            }
             g.CurrentCellDirtyStateChanged += (s, e) => { if (g.CurrentCell is DataGridViewComboBoxCell) g.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             g.DataError += (s, e) => writeLogFile.write("Таблица " + g.Name + ": " + e.Exception.Message);
             return g;
+        }
+
+        static void addRow(DataGridView g, params DataGridViewCell[] cells)
+        {
+            DataGridViewRow row = new DataGridViewRow();
+            row.Cells.AddRange(cells);
+            g.Rows.Add(row);
+        }
+
+        static DataGridViewCell textCell(string text)
+        {
+            return new DataGridViewTextBoxCell { Value = text };
         }
 
         static DataGridViewComboBoxCell comboCell(IEnumerable<string> items, string value)
