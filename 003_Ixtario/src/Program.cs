@@ -70,6 +70,12 @@ namespace Ixtario
             {
                 Task task = CreateTask((TypeOfTasks)Convert.ToInt32(row["TypeOfTask"]), Convert.ToInt32(row["IDTask"]));
                 tasks.Add(task);
+                // протокол обмена модуля связи (CSV) - в папку LinkLog, если она задана
+                if (task is LinkModule && settings["LinkLog"] != "")
+                {
+                    ((LinkModule)task).LogPath = FilePath("LinkLog");
+                    ((LinkModule)task).IsLog = true;
+                }
                 Write("Start", task.GetType().Name + " " + task.IDTask, task.Start() ? "запущена" : "не запущена");
             }
 

@@ -10,9 +10,11 @@
 //      0 добавить, 3 удалить по зоне в байте 9, 4 сброс, прочие - режимы).
 //      Чтение блока 0x37 - регистр обучения: услышанное прибором радиоустройство (stdin: block 55 <hex>),
 //      тип в байте 7 блока, номер в байтах 10-15, как в команде добавления; добавление очищает регистр.
-//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы, 15 запись журнала
+//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы (время - BCD), 15 запись журнала
 //      по индексу (байты 6-9), 26 число записей журнала, 16 очистить журнал, 38 пароль,
 //      2D/2E/2F ключ у считывателя: прочитать / найти в ключах образа / очистить буфер.
+//   5A прошивка от программы прошивки (stubs/FlashUtility): байты 4-5 - номер куска (0 - начало), дальше
+//      байты файла; прибор копит их (в файле soft=) и отвечает 5A без данных.
 // Образ в файле (image=) лежит как образ настроек в программе: блок n с (n-1)*16.
 using System;
 using System.Collections.Generic;
@@ -38,6 +40,9 @@ namespace PanelStub
         // GL: радиоустройства в блоках 0x91.. (40), ключи в блоках 0x41.. (80)
         int deviceBlock, deviceCount, keyBlock, keyCount;
         DateTime lastReceived = DateTime.MinValue;
+        // прошивка, принятая от программы прошивки, и файл, куда она пишется (soft=)
+        List<byte> soft = new List<byte>();
+        string softFile;
 
         public Panel(string type, Dictionary<string, string> opt)
         {
@@ -68,6 +73,7 @@ namespace PanelStub
                 Array.Copy(b, image, Math.Min(b.Length, image.Length));
                 used = b.Length;
             }
+            opt.TryGetValue("soft", out softFile);
             Event(15, 0, 0);
             // Гранит-Авто шлёт тестовый покет, пока с ним говорят: WorkPort шлёт ему только после него
             if (type == "GAuto")
@@ -165,6 +171,15 @@ namespace PanelStub
                 case 0x3F:
                     Service(f);
                     break;
+                case 0x5A:
+                    if (block == 0)
+                        soft.Clear();
+                    for (int i = 6; i < f.Length - 1; i++)
+                        soft.Add(f[i]);
+                    if (softFile != null)
+                        File.WriteAllBytes(softFile, soft.ToArray());
+                    Send(Frame(Body(f[1], 0x5A, 0, f[4], f[5])));
+                    break;
             }
         }
 
@@ -218,12 +233,15 @@ namespace PanelStub
             switch (sub)
             {
                 case 0x11:
-                case 0x12:
                     clock = new DateTime(2000 + f[11], f[10], f[9], f[8], f[7], f[6]) - DateTime.Now;
+                    break;
+                case 0x12:
+                    // Кобальт, Экспресс: секунды от 01.01.2001, старший байт первым
+                    clock = new DateTime(2001, 1, 1).AddSeconds((uint)(f[6] << 24 | f[7] << 16 | f[8] << 8 | f[9])) - DateTime.Now;
                     break;
                 case 0x34:
                 case 0x44:
-                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100,
+                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, Time(t),
                         t.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)t.DayOfWeek)));
                     return;
                 case 0x15:
@@ -265,7 +283,14 @@ namespace PanelStub
         void Event(int code, int numm, int attr)
         {
             DateTime t = DateTime.Now + clock;
-            journal.Add(Body(code, numm, attr, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100));
+            journal.Add(Body(code, numm, attr, Time(t)));
+        }
+
+        /// <summary> Время прибора: сек, мин, час, день, месяц, год - двоично-десятичные </summary>
+        static byte[] Time(DateTime t)
+        {
+            int[] v = { t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100 };
+            return Array.ConvertAll(v, x => (byte)(x / 10 * 16 + x % 10));
         }
 
         public override void Command(string[] w)
@@ -279,6 +304,9 @@ namespace PanelStub
                     byte[] k = Hex(w[1]);
                     keyBuffer = new byte[7];
                     Array.Copy(k, keyBuffer, Math.Min(7, k.Length));
+                    break;
+                case "clock":
+                    clock = DateTime.Parse(w[1] + " " + w[2]) - DateTime.Now;
                     break;
                 case "block":
                     byte[] d = Hex(w[2]);
