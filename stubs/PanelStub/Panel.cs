@@ -4,13 +4,18 @@
 // остальных. Ответы прибора - тот же вид, длина с битом 0x80 (как тестовый покет 84 FF 64 18 в WorkPort).
 //   3D чтение блоков: ответ 3D с данными блоков; блок 0 - опознание: ответ команды 23
 //      (байты 6-9 заводской номер, 10 код типа, 11 число зон, 12 и 15 версия, 13 режим = 1, 14 = 1,
-//      16 коммуникатор 0 нет / 1 GT / 2 GE); код типа - номер в списке types, с 1.
+//      16 коммуникатор 0 нет / 1 GT / 2 GE, 17 версия протокола коммуникатора GE - 2, protokol=);
+//      код типа - номер в списке types, с 1.
 //   2C запись блоков: данные в образ, ответ 2C без данных; блок 0 - начало/конец записи
 //      (байт 6 = 3 - перезапуск прибора, без ответа), блок 0x37 - команды радиоустройствам (байт 8:
 //      0 добавить, 3 удалить по зоне в байте 9, 4 сброс, прочие - режимы).
-//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы, 15 запись журнала
+//      Чтение блока 0x37 - регистр обучения: услышанное прибором радиоустройство (stdin: block 55 <hex>),
+//      тип в байте 7 блока, номер в байтах 10-15, как в команде добавления; добавление очищает регистр.
+//   3F служебные, подкоманда в байте 5: 11/12 установить часы, 34/44 прочитать часы (время - BCD), 15 запись журнала
 //      по индексу (байты 6-9), 26 число записей журнала, 16 очистить журнал, 38 пароль,
 //      2D/2E/2F ключ у считывателя: прочитать / найти в ключах образа / очистить буфер.
+//   5A прошивка от программы прошивки (stubs/FlashUtility): байты 4-5 - номер куска (0 - начало), дальше
+//      байты файла; прибор копит их (в файле soft=) и отвечает 5A без данных.
 // Образ в файле (image=) лежит как образ настроек в программе: блок n с (n-1)*16.
 using System;
 using System.Collections.Generic;
@@ -28,7 +33,7 @@ namespace PanelStub
         byte[] image = new byte[0x10000 * 16];
         int used;
         string imageFile;
-        int typeCode, zones, serial, vers1 = 50, vers2 = 49, komm, password;
+        int typeCode, zones, serial, vers1 = 50, vers2 = 49, komm, protokol, password;
         // записи журнала: событие, номер, атрибут, сек, мин, час, день, месяц, год
         List<byte[]> journal = new List<byte[]>();
         TimeSpan clock = TimeSpan.Zero;
@@ -36,6 +41,9 @@ namespace PanelStub
         // GL: радиоустройства в блоках 0x91.. (40), ключи в блоках 0x41.. (80)
         int deviceBlock, deviceCount, keyBlock, keyCount;
         DateTime lastReceived = DateTime.MinValue;
+        // прошивка, принятая от программы прошивки, и файл, куда она пишется (soft=)
+        List<byte> soft = new List<byte>();
+        string softFile;
 
         public Panel(string type, Dictionary<string, string> opt)
         {
@@ -55,6 +63,7 @@ namespace PanelStub
             if (!opt.TryGetValue("komm", out v))
                 v = type == "Cobalt" ? "GE" : "";
             komm = v == "GT" ? 1 : v == "GE" ? 2 : 0;
+            protokol = opt.TryGetValue("protokol", out v) ? Convert.ToInt32(v) : komm == 2 ? 2 : 0;
             if (type == "GL")
             {
                 deviceBlock = 0x91; deviceCount = 40;
@@ -66,6 +75,7 @@ namespace PanelStub
                 Array.Copy(b, image, Math.Min(b.Length, image.Length));
                 used = b.Length;
             }
+            opt.TryGetValue("soft", out softFile);
             Event(15, 0, 0);
             // Гранит-Авто шлёт тестовый покет, пока с ним говорят: WorkPort шлёт ему только после него
             if (type == "GAuto")
@@ -147,9 +157,13 @@ namespace PanelStub
                     }
                     else
                     {
+                        // блок 0x37 - регистр команд, не память; в блок радиоустройства пишутся его установки (байты 10-15)
                         if (block == 0x37)
                             Radio(f);
-                        Array.Copy(f, 6, image, (block - 1) * 16, Math.Min(count * 16, f.Length - 7));
+                        else if (block >= deviceBlock && block < deviceBlock + deviceCount && count == 1)
+                            Array.Copy(f, 16, image, (block - 1) * 16 + 10, 6);
+                        else
+                            Array.Copy(f, 6, image, (block - 1) * 16, Math.Min(count * 16, f.Length - 7));
                         used = Math.Max(used, (block - 1 + count) * 16);
                         if (imageFile != null)
                             using (FileStream fs = File.Create(imageFile))
@@ -159,6 +173,15 @@ namespace PanelStub
                     break;
                 case 0x3F:
                     Service(f);
+                    break;
+                case 0x5A:
+                    if (block == 0)
+                        soft.Clear();
+                    for (int i = 6; i < f.Length - 1; i++)
+                        soft.Add(f[i]);
+                    if (softFile != null)
+                        File.WriteAllBytes(softFile, soft.ToArray());
+                    Send(Frame(Body(f[1], 0x5A, 0, f[4], f[5])));
                     break;
             }
         }
@@ -176,6 +199,7 @@ namespace PanelStub
             b[13] = 1;
             b[14] = (byte)vers2;
             b[15] = (byte)komm;
+            b[16] = (byte)protokol;
             return Frame(b);
         }
 
@@ -188,6 +212,9 @@ namespace PanelStub
                 bool free = image[pos + 7] == 0 || image[pos + 7] == 0xFF;
                 if (f[8] == 0 && free)
                 {
+                    // добавленное устройство уходит из регистра обучения
+                    Array.Clear(image, (0x37 - 1) * 16, 16);
+                    used = Math.Max(used, pos + 16);
                     Array.Clear(image, pos, 16);
                     image[pos + 6] = (byte)a;
                     image[pos + 7] = f[13];
@@ -210,12 +237,15 @@ namespace PanelStub
             switch (sub)
             {
                 case 0x11:
-                case 0x12:
                     clock = new DateTime(2000 + f[11], f[10], f[9], f[8], f[7], f[6]) - DateTime.Now;
+                    break;
+                case 0x12:
+                    // Кобальт, Экспресс: секунды от 01.01.2001, старший байт первым
+                    clock = new DateTime(2001, 1, 1).AddSeconds((uint)(f[6] << 24 | f[7] << 16 | f[8] << 8 | f[9])) - DateTime.Now;
                     break;
                 case 0x34:
                 case 0x44:
-                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100,
+                    Send(Frame(Body(0xFF, 0x3F, 0, 0, sub, Time(t),
                         t.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)t.DayOfWeek)));
                     return;
                 case 0x15:
@@ -257,7 +287,14 @@ namespace PanelStub
         void Event(int code, int numm, int attr)
         {
             DateTime t = DateTime.Now + clock;
-            journal.Add(Body(code, numm, attr, t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100));
+            journal.Add(Body(code, numm, attr, Time(t)));
+        }
+
+        /// <summary> Время прибора: сек, мин, час, день, месяц, год - двоично-десятичные </summary>
+        static byte[] Time(DateTime t)
+        {
+            int[] v = { t.Second, t.Minute, t.Hour, t.Day, t.Month, t.Year % 100 };
+            return Array.ConvertAll(v, x => (byte)(x / 10 * 16 + x % 10));
         }
 
         public override void Command(string[] w)
@@ -271,6 +308,9 @@ namespace PanelStub
                     byte[] k = Hex(w[1]);
                     keyBuffer = new byte[7];
                     Array.Copy(k, keyBuffer, Math.Min(7, k.Length));
+                    break;
+                case "clock":
+                    clock = DateTime.Parse(w[1] + " " + w[2]) - DateTime.Now;
                     break;
                 case "block":
                     byte[] d = Hex(w[2]);

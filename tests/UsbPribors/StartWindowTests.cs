@@ -14,7 +14,7 @@ namespace Tests
     // U1-U3 через главное окно UsbPribors рядом с заглушкой прибора (stubs/PanelStub): окно находит
     // прибор и показывает его тип и меню, чтение заполняет разделы, запись меняет образ прибора,
     // неверное значение отмечается и не пишется
-    public class StartWindowTests : IDisposable
+    public partial class StartWindowTests : IDisposable
     {
         Process stand;
         List<string> standLines = new List<string>();
@@ -45,11 +45,12 @@ namespace Tests
                 stand.StandardInput.WriteLine("quit");
                 stand.WaitForExit(5000);
             }
-            MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = 0;
+            MetaDataProgramm.versHW1 = MetaDataProgramm.versHW2 = MetaDataProgramm.versProtokolModem = 0;
             MetaDataProgramm.isConnect = MetaDataProgramm.isReadConf = false;
+            MetaDataProgramm.isAutoUpdate = isAutoUpdate.None;
         }
 
-        static bool Wait(Func<bool> done, int seconds)
+        internal static bool Wait(Func<bool> done, int seconds)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
