@@ -13,8 +13,8 @@ namespace UsbPribors
         }
 
         /// <summary>
-        /// По модему на каждый коммуникатор из _listKomm: для "IP" - ModemIP, для "GT" - GSM-модем
-        /// Лавины (типы 2 и 1, как их различают getErrKomm и kommWriteDB); без коммуникатора - модем
+        /// По модему на каждый коммуникатор из _listKomm: для "IP" - ModemIP, для "GT" - ModemGSMLav
+        /// (типы 2 и 1, как их различают getErrKomm и kommWriteDB); без коммуникатора - модем
         /// GranitNew (его байты в прибор не пишутся, а ключа шифрования из базы он не требует)
         /// </summary>
         public override void createArrModem()

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using UsbPribors;
+using Xunit;
+
+namespace Tests
+{
+    // U1-U3 для прочих семейств приборов (GL и Кобальт - в тестах выше) через главное окно рядом
+    // с заглушкой прибора; коммуникатор и названия разделов GL
+    public partial class StartWindowTests
+    {
+        void Write()
+        {
+            form.buttonWrite.PerformClick();
+            Assert.Equal("write", form.actionRW);
+            Assert.True(Wait(() => form.actionRW == "", 120));
+        }
+
+        static IEnumerable<DataGridView> Grids(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => x is DataGridView ? new[] { (DataGridView)x } : Grids(x));
+        }
+
+        [Fact]
+        public void EachFamilyIsFoundReadEditedAndWritten()
+        {
+            // ExpressPowerPro: значения из списков (SMS, оповещение, звук 48; пределы температуры 100 и 50)
+            byte[] epp = new byte[92 * 16];
+            epp[240] = epp[272] = epp[336] = 48;
+            epp[816] = 100;
+            epp[832] = 50;
+            foreach (string family in new[] { "GranitNew", "GranitNewAuto komm=GT", "GranitNewLav", "GAuto komm=GT", "GLav komm=GT", "ExpressPowerPro", "ModemGtIp" })
+            {
+                string type = family.Split(' ')[0], file = Path.GetTempFileName();
+                File.WriteAllBytes(file, type == "ExpressPowerPro" ? epp : new byte[0]);
+                Start(type, "/dev/ttyUSB120", file + family.Substring(type.Length));
+                Assert.Equal(type, form.pribor.GetType().Name);
+                // у модема нет ни меню, ни чтения и записи
+                Assert.Equal(type != "ModemGtIp", form.buttonRead.Visible);
+                if (type != "ModemGtIp")
+                {
+                    Read();
+                    foreach (string key in MenuShown().Where(k => "pr zn ky pt kmGT km0000".Split(' ').Contains(k)))
+                    {
+                        form.selectMenu(key);
+                        Assert.Contains(Grids(form.panelSection), g => g.RowCount != 0);
+                    }
+                    form.selectMenu("pr");
+                    DataGridViewComboBoxCell cell = ((DataGridView)form.panelSection.Controls[0]).Rows.Cast<DataGridViewRow>()
+                        .SelectMany(r => r.Cells.OfType<DataGridViewComboBoxCell>()).First(c => !c.ReadOnly && c.Items.Count > 1);
+                    NV field = (NV)cell.Tag;
+                    string text = cell.Items.Cast<string>().First(i => i != Convert.ToString(cell.Value));
+                    cell.Value = text;
+                    Pribor pr = form.pribor;
+                    Write();
+                    // записанный образ прибора (после записи он перезапускается) тот же класс разбирает в выбранное значение
+                    Pribor back = (Pribor)Activator.CreateInstance(pr.GetType(), 0, pr._countZone, -1);
+                    back._listKomm.AddRange(pr._listKomm);
+                    back.initPribor();
+                    byte[] image = File.ReadAllBytes(file);
+                    Array.Resize(ref image, form.dataSettings.Length);
+                    back.convertArrInField(image);
+                    back.controlField(0, 0, "DGVGenParamm", field.name);
+                    Assert.Equal(text, back.getTextParamm());
+                }
+                Dispose();
+                form = null;
+                stand = null;
+            }
+        }
+
+        [Fact]
+        public void GlCommunicatorAndPartitionNamesAreReadEditedAndWritten()
+        {
+            string file = Path.GetTempFileName();
+            byte[] stored = new byte[1256 * 16];
+            stored[50] = 2;                                             // коммуникатор GT: две SIM
+            File.WriteAllBytes(file, stored);
+            Start("GL", "/dev/ttyUSB121", file + " komm=GT");
+            Read();
+            form.selectMenu("kmGT");
+            Assert.Equal("2", Cell("dgvGenParamm", "countSIM", 0).Value);
+            Cell("dgvGenParamm", "countSIM", 0).Value = "1";
+            form.selectMenu("pt");
+            Cell("DGVPartition", "def", 0).Value = "Склад";
+            Write();
+            byte[] image = File.ReadAllBytes(file);
+            Assert.Equal(1, image[50]);
+            Assert.Equal(Func.ToAsciiArray("Склад"), image.Skip(17024).Take(5));
+        }
+    }
+}
