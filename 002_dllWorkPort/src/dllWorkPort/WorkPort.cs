@@ -590,8 +590,7 @@ namespace dllWorkPort {
                 if(bty != 0) {
                     Byte[] pock;
                     // After the first pass the input is set to empty, so later passes only drain
-                    // what is already in bufferPock. AddPockInBuffer returns empty for empty
-                    // input, so this loop runs at most once per read.
+                    // what is already in bufferPock, until no whole packet is left in it.
                     while((pock = AddPockInBuffer(bDataUSARTmass)).Length > 0) {
                         bDataUSARTmass = new Byte[] { };
                         if(SettingPribors.Func.comparArr(pock, testData)) {
