@@ -213,7 +213,7 @@ namespace UsbPribors
                 case 2:
                     if (MetaDataProgramm.isDBRaldador == true)
                     {
-                        arrPriborInByteKommGE2(pribor, b);
+                        arrPriborInByteKommGE(pribor, b, true);
                     }
                     else
                     {
@@ -228,7 +228,7 @@ namespace UsbPribors
         /// <summary>
         /// Преобразование массива байтов в свойства модема (с БД)
         /// </summary>
-        public virtual void arrPriborInByteKommGE(Pribor pribor, byte[] b)
+        public virtual void arrPriborInByteKommGE(Pribor pribor, byte[] b, bool vers2 = false)
         {
             _countSIM = (int)b[9];
             _timeSwitchSIM = (int)((b[10]) & 0x7F) * ((b[10] > 0x7F) ? 60 : 1);//переключение в минутах
@@ -254,9 +254,18 @@ namespace UsbPribors
             _intervalMessEthWiFi = (int)b[34];
             _intervalRepeatMessEthWiFi = (int)b[35];
 
+            // вторая версия протокола (как в arrPriborInByteKommGENoDB2): адреса Wi-Fi в байтах 36..49
+            if (vers2)
+            {
+                Array.Copy(b, 36, _IPAddressWifi, 0, 4);//ip адрес, маска и шлюз для второго канала(для wifi)
+                Array.Copy(b, 40, _gatewayWifi, 0, 4);
+                Array.Copy(b, 44, _maskNetWifi, 0, 4);
+                convErL = new byte[4] { b[48], b[49], 0x0, 0x0 };
+                _UDPPortWifi = BitConverter.ToInt32(convErL, 0);
+            }
 
             int I;
-            I = 36;
+            I = vers2 ? 50 : 36;
             string znach;
             znach = Func.getTextVarLen(b, ref I);//AccessPointName (SIM1)
             if (znach.Length > 0)
@@ -351,12 +360,13 @@ namespace UsbPribors
                     count = 0;
                     for (count = 1; count < b[I] - 2; count++)
                         s_ph = s_ph + Convert.ToChar(b[I + count]);
-                    byte[] convT = new byte[4] { b[I + count + 5], b[I + count + 6], 0x0, 0x0 };
+                    int portAt = I + count + (vers2 ? 1 : 5);
+                    byte[] convT = new byte[4] { b[portAt], b[portAt + 1], 0x0, 0x0 };
                     _UDPPortRemout = BitConverter.ToInt32(convT, 0);//извлечь порт LAN UDP
                     DataView drqwe = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
                     if (Func.isNullCount(drqwe))
                     {
-                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drqwe[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, 0, drqwe[0]["kodCity"].ToString()));
+                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drqwe[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, vers2 ? BitConverter.ToInt16(b, portAt) : 0, drqwe[0]["kodCity"].ToString()));
                     }
                     I = I + count + 3;
                 }
@@ -418,6 +428,8 @@ namespace UsbPribors
 
             _nummSim1 = Func.getTextVarLen(b, ref I); //номер sim карты первой в модеме
             _nummSim2 = Func.getTextVarLen(b, ref I);
+            if (vers2)
+                _passOwnPointNameWiFi = Func.getTextVarLen(b, ref I);
         }
 
         /// <summary>
