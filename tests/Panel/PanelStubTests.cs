@@ -84,19 +84,9 @@ namespace Tests
                 int zones = pocketNull[11], serial = BitConverter.ToInt32(pocketNull, 6);
                 Pribor pr = pocketNull[10] == 4 ? new GL(serial, zones, -1) : (Pribor)new Cobalt(serial, zones, -1);
                 string komm = pocketNull[16] == 1 ? "GT" : pocketNull[16] == 2 ? "GE" : "no";
-                pr._arrRaznoe();
                 pr._listKomm.Add(new NN(komm, komm));
                 pr._listKomm.Add(new NN("no", "no"));
-                pr.createButtons();
-                pr._arrByteTemp = new byte[5];
-                pr.createArrTypeDevice();
-                pr.getArrField();
-                pr.createArrLine();
-                pr.createArrKey(0);
-                pr.createArrPartition();
-                pr.createArrRR(0);
-                pr.createArrModem();
-                pr.createArrUsers(0);
+                pr.initPribor();
                 return pr;
             }
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U2/U3: прибор GL, собранный как в RemoteProgramming.connectPribor, разбирает образ
+    // U2/U3: прибор GL, собранный как в RemoteProgramming.connectPribor (initPribor), разбирает образ
     // конфигурации в поля и собирает его обратно
     public class GlConfigurationTests
     {
@@ -13,29 +13,9 @@ namespace Tests
         public void GlFillsFieldCatalogueAndConvertsImageBothWays()
         {
             Pribor pr = new GL(0, 40, -1);
-            pr._arrRaznoe();
             pr._listKomm.Add(new NN("no", "no"));
             pr._listKomm.Add(new NN("no", "no"));
-            pr.createButtons();
-            pr._arrByteTemp = new byte[5];
-            pr._waitNumberDevice = 0;
-            pr.createArrTypeDevice();
-            pr.getArrField();
-            pr.createArrLine();
-            pr.createArrKey(0);
-            pr.createArrPartition();
-            pr.createArrRR(0);
-            pr.createArrModem();
-            pr.createArrUsers(0);
-            pr.createArrJournal();
-            pr.createArrSchedule(0);
-            pr.createArrTypeEvent();
-            pr.createWizardSchedule();
-            pr.createArrHoliday();
-            pr.createStructuteLine();
-            pr.createStructuteRefDevEvent();
-            pr.createArrTypeKey();
-            pr.createArrObj();
+            pr.initPribor();
             Assert.Contains(pr._arrFieldGen, f => f._nameField == "autoSet");
             Assert.NotEmpty(pr._arrFieldLine);
             Assert.NotEmpty(pr._arrFieldKey);
