@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
 using System.Windows.Forms;
 using writeLogFileDll;
 
@@ -63,16 +64,26 @@ namespace UsbPribors
         /// </summary>
         public void loadPriborDB(int idPribor)
         {
-            DataView dv = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ТП, ЗАВОДСКОЙ_НОМЕР from ПРИБОР where КОД_ПРИБОРА = " + idPribor + " and УДАЛЕН = false");
-            if (dv.Count == 0)
+            // код прибора - параметром запроса; зоны и коммуникатор - по строкам прибора
+            OleDbCommand cmd = new OleDbCommand("select КОД_ТП, ЗАВОДСКОЙ_НОМЕР, " +
+                "(select Count(*) from ЗОНА where УДАЛЕН = false and КОД_ПРИБОРА = ПРИБОР.КОД_ПРИБОРА) as countZone, " +
+                "(select Max(КОД_ТИПА_МОДЕМА) from МОДЕМ where КОД_ПРИБОРА = ПРИБОР.КОД_ПРИБОРА) as typeModem " +
+                "from ПРИБОР where КОД_ПРИБОРА = @Id and УДАЛЕН = false", DBConnectionManager.connIntegr);
+            cmd.Parameters.Add(new OleDbParameter("@Id", OleDbType.Integer) { Value = idPribor });
+            DataTable dt = new DataTable();
+            if (DBConnectionManager.connIntegr.State != ConnectionState.Open) DBConnectionManager.connIntegr.Open();
+            // ошибка запроса - как пустая выборка (Func.SelectDb)
+            try { new OleDbDataAdapter(cmd).Fill(dt); } catch (OleDbException) { }
+            if (dt.Rows.Count == 0)
             {
                 labelPribor.Text = "Прибора с кодом " + idPribor + " нет в базе";
                 return;
             }
-            int typePr = Convert.ToInt32(dv[0]["КОД_ТП"]);
-            int identif = Convert.ToInt32(dv[0]["ЗАВОДСКОЙ_НОМЕР"]);
-            int countZone = Func.SelectDbInt<int>(DBConnectionManager.connIntegr, "select Count(*) from ЗОНА where УДАЛЕН = false and КОД_ПРИБОРА = " + idPribor, 0, 0);
-            int typeModem = Func.SelectDbInt<int>(DBConnectionManager.connIntegr, "select Max(КОД_ТИПА_МОДЕМА) from МОДЕМ where КОД_ПРИБОРА = " + idPribor, 0, 0);
+            DataRow row = dt.Rows[0];
+            int typePr = Convert.ToInt32(row["КОД_ТП"]);
+            int identif = Convert.ToInt32(row["ЗАВОДСКОЙ_НОМЕР"]);
+            int countZone = Convert.ToInt32(row["countZone"]);
+            int typeModem = row["typeModem"] is DBNull ? 0 : Convert.ToInt32(row["typeModem"]);
             Pribor pr;
             switch (typePr)
             {
