@@ -53,9 +53,10 @@ namespace Tests
             // двоичные ДАННЫЕ и имя - параметрами по порядку, как в createPriborDB
             byte[] data = { 0, 1, 0x7F, 0x80, 0xFF };
             var cmd = DBConnectionManager.connIntegr.CreateCommand();
-            cmd.CommandText = "update ПРИБОР set ДАННЫЕ = @Data, ХАРАКТЕРИСТИКА = @Name where КОД_ПРИБОРА = " + id;
+            cmd.CommandText = "update ПРИБОР set ДАННЫЕ = @Data, ХАРАКТЕРИСТИКА = @Name where КОД_ПРИБОРА = @Id";
             cmd.Parameters.AddWithValue("@Data", data);
             cmd.Parameters.AddWithValue("@Name", "Прибор «Гранит» № 7");
+            cmd.Parameters.AddWithValue("@Id", id);
             Assert.Equal(1, cmd.ExecuteNonQuery());
 
             DataView dv = Func.SelectDb(DBConnectionManager.connIntegr, "select ХАРАКТЕРИСТИКА, ДАННЫЕ, ДАТА_ВВОДА, УДАЛЕН from ПРИБОР where УДАЛЕН = false and КОД_ПРИБОРА = " + id);

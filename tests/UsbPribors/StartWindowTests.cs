@@ -64,7 +64,7 @@ namespace Tests
         {
             form.buttonRead.PerformClick();
             Assert.True(Wait(() => form.actionRW == "", 60));
-            Assert.True(MetaDataProgramm.isReadConf);
+            Assert.True(MetaDataProgramm.isReadConf, form.labelState.Text);
         }
 
         string[] MenuShown()
