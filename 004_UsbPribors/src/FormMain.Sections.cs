@@ -18,6 +18,9 @@ namespace UsbPribors
     {
         bool isFillGrid;
 
+        /// <summary> Поля пользователей (dgvUsers), у которых свойство Users названо иначе, чем "_" + поле </summary>
+        static readonly Dictionary<string, string> userProps = new Dictionary<string, string> { { "numUser", "_NumberUser" }, { "Numm", "_NumberPhone" }, { "Pass", "_Password" } };
+
         void initSettings()
         {
             sections["FormPribor"] = afterRead(() => createGrid("DGVGenParamm", joinFields(pribor._arrFieldGen, pribor._arrFieldGenPCN), new object[] { pribor }, true, false));
@@ -107,12 +110,12 @@ namespace UsbPribors
 
         /// <summary>
         /// Ячейка поля: по controlField - список ("ComboBox") или текст ("TextBox"), прочее только
-        /// показывается. Текст поля без списка - одноименное свойство элемента ("_" + поле).
+        /// показывается. Текст поля без списка - одноименное свойство элемента ("_" + поле; у пользователей - userProps).
         /// </summary>
         DataGridViewCell createCell(string nameGrid, arrFieldObj f, object item, int index, bool isEditGrid, out bool isEdit)
         {
             DataGridViewCell cell = new DataGridViewTextBoxCell();
-            PropertyInfo prop = item.GetType().GetProperty("_" + f._nameField, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            PropertyInfo prop = item.GetType().GetProperty(item is Users && userProps.ContainsKey(f._nameField) ? userProps[f._nameField] : "_" + f._nameField, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             object text = prop != null && (prop.PropertyType.IsValueType || prop.PropertyType == typeof(string)) ? prop.GetValue(item, null) : null;
             isEdit = false;
             if (isEditGrid)
@@ -165,6 +168,8 @@ namespace UsbPribors
                     return;
                 pribor.changeValueControl(tag.name, nv.value, tag.value);
             }
+            else if (g.Name == "dgvUsers" && userProps.ContainsKey(tag.name))
+                typeof(Users).GetProperty(userProps[tag.name]).SetValue(pribor._arrUsers[tag.value], text, null);
             else
                 pribor.changeValueControl(tag.name, 0, tag.value, text);
             errors.RemoveAll(er => er._fieldParamm == tag.name && er._indexC == tag.value);

@@ -538,13 +538,14 @@ namespace UsbPribors
             
             // Users are serialized only for "GT". For "GE" the modem bytes fill the area. For any
             // other type, 1024 zero bytes are written over 0..1023.
+            // пользователи - в коммуникационную часть: она ниже пишется поверх 0..1023
             if (_listKomm[0].name == "GT")
             {
                 allKomm = this.arrByteInPriborKommGall(_arrModem[0]);
                 position = 118;
                 foreach (Users user in _arrUsers)
                 {
-                    Array.Copy(this.arrByteInPriborUsers(user), 0, dataPriborSett, position, 38);
+                    Array.Copy(this.arrByteInPriborUsers(user), 0, allKomm, position, 38);
                     position += 38;
                 }
             }

@@ -78,11 +78,18 @@ namespace Tests
             string file = Path.GetTempFileName();
             byte[] stored = new byte[1256 * 16];
             stored[50] = 2;                                             // коммуникатор GT: две SIM
+            // пользователь 1: телефон +791234567890, время дозвона 30 сек.
+            new byte[] { 0xFB, 7, 9, 1, 2, 3, 4, 5, 6, 7, 8, 9, 0, 0xFF, 0xFF, 0, 1 }.CopyTo(stored, 118);
             File.WriteAllBytes(file, stored);
             Start("GL", "/dev/ttyUSB121", file + " komm=GT");
             Read();
             form.selectMenu("kmGT");
             Assert.Equal("2", Cell("dgvGenParamm", "countSIM", 0).Value);
+            Assert.Equal("1", Cell("dgvUsers", "numUser", 0).Value);
+            Assert.Equal("+791234567890", Cell("dgvUsers", "Numm", 0).Value);
+            Cell("dgvUsers", "Numm", 1).Value = "+79007654321";
+            Wait(() => false, 1);
+            Cell("dgvUsers", "Pass", 1).Value = "4321";
             Cell("dgvGenParamm", "countSIM", 0).Value = "1";
             form.selectMenu("pt");
             Cell("DGVPartition", "def", 0).Value = "Склад";
@@ -90,6 +97,14 @@ namespace Tests
             byte[] image = File.ReadAllBytes(file);
             Assert.Equal(1, image[50]);
             Assert.Equal(Func.ToAsciiArray("Склад"), image.Skip(17024).Take(5));
+            // пользователь 2 (с 118 + 38): телефон, пароль с 30-го байта; при новом чтении - в таблице
+            Assert.Equal(new byte[] { 0xFB, 7, 9, 0, 0, 7, 6, 5, 4, 3, 2, 1, 0xFF }, image.Skip(156).Take(13));
+            Assert.Equal(Func.ToAsciiArray("4321"), image.Skip(156 + 30).Take(4));
+            Assert.True(Wait(() => form.pribor != null, 30));
+            Read();
+            form.selectMenu("kmGT");
+            Assert.Equal("+79007654321", Cell("dgvUsers", "Numm", 1).Value);
+            Assert.Equal("4321", Cell("dgvUsers", "Pass", 1).Value);
         }
     }
 }
