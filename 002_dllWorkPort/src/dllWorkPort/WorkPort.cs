@@ -493,9 +493,8 @@ namespace dllWorkPort {
                             }
                             break;
                     }
-                    // This guard checks a length of at least 5 but reads index 5, so a packet of
-                    // exactly 5 bytes throws here. The exception is caught and logged below.
-                    if(((ObjPockets)queue.Peek()).pocket.Length >= 5) {
+                    // This guard checks a length of at least 6 before reading index 5.
+                    if(((ObjPockets)queue.Peek()).pocket.Length >= 6) {
                         if(((ObjPockets)queue.Peek()).pocket[5] == 0x26) {
                             Thread.Sleep(500);
                         }
@@ -505,9 +504,11 @@ namespace dllWorkPort {
                     }
                     isNextCommand = false;
                     isTestPock = false;
-                    currentPokcet = ((ObjPockets)queue.Peek()).pocket[5];
+                    if(((ObjPockets)queue.Peek()).pocket.Length >= 6) {
+                        currentPokcet = ((ObjPockets)queue.Peek()).pocket[5];
+                    }
 
-                    if(((ObjPockets)queue.Peek()).pocket[2] == 0x2c && ((ObjPockets)queue.Peek()).pocket[5] == 0x00 && ((ObjPockets)queue.Peek()).pocket[6] == 0x04 && ((ObjPockets)queue.Peek()).pocket[7] == 0x09) {
+                    if(((ObjPockets)queue.Peek()).pocket.Length >= 8 && ((ObjPockets)queue.Peek()).pocket[2] == 0x2c && ((ObjPockets)queue.Peek()).pocket[5] == 0x00 && ((ObjPockets)queue.Peek()).pocket[6] == 0x04 && ((ObjPockets)queue.Peek()).pocket[7] == 0x09) {
                         Thread.Sleep(5000);
                     }
                     // After a write with these bytes the packet is removed and the link is marked
@@ -797,7 +798,7 @@ namespace dllWorkPort {
         /// <summary>
         /// Закрытые переменные
         /// </summary>
-        private Queue queue = new Queue();
+        private Queue queue = Queue.Synchronized(new Queue());
 
         private bool isIgnore;
 
