@@ -130,16 +130,9 @@ namespace Ixtario.ANet
                 int index = ListenSock.FindIndex(x =>
                     ((IPEndPoint)x.LocalEndpoint).Address.ToString() == ((IPEndPoint)lisenSock.LocalEndpoint).Address.ToString() &&
                     ((IPEndPoint)x.LocalEndpoint).Port == ((IPEndPoint)lisenSock.LocalEndpoint).Port);
-                // EndAcceptTcpClient must come before Stop on this listener, or the pending accept
-                // result is lost.
+                // EndAcceptTcpClient completes the pending accept result; the listener keeps running
+                // so pending connections stay in its backlog.
                 TcpClient remoteSock = lisenSock.EndAcceptTcpClient(ar);
-                if(index >= 0)
-                {
-                    // The listener is stopped during handling and started again below, so accepts
-                    // on this endpoint are taken one at a time.
-                    lisenSock.Stop();
-                    ListenSock[index].Stop();
-                }
                 IPEndPoint remoteEP = (IPEndPoint)remoteSock.Client.RemoteEndPoint;
                 // Addresses are compared as text, so an IPv4-mapped IPv6 address will not match
                 // its plain IPv4 form.
