@@ -86,11 +86,12 @@ namespace Tests
             listen.AddAllowRemoteHost("127.0.0.1");
             ATCPServer server = null;
             byte[] got = null;
+            int count = 0;
             ManualResetEvent arrived = new ManualResetEvent(false);
             listen.OnConnectionRequest += (s, e) =>
             {
                 server = new ATCPServer(e.Socket, e.NStream, e.Suid, e.Cuid, true, true, AlgoritmHash.Asha256Managed, 1);
-                server.OnDataReceived += (s2, d) => { got = d.Data; arrived.Set(); };
+                server.OnDataReceived += (s2, d) => { got = d.Data; Interlocked.Increment(ref count); arrived.Set(); };
             };
             Assert.True(listen.Start());
             Relay relay = new Relay(port);
@@ -106,6 +107,17 @@ namespace Tests
             byte[] frame = relay.WaitFrame(relay.ToServer, TypeOfPocket.Applied);
             Assert.Equal(new byte[] { 7, (byte)AlgoritmHash.Asha256Managed, 1, 1 }, frame.Skip(4).Take(4));
             Assert.True(frame.Length < data.Length / 10);
+            // короткие пакеты подряд доставляются по разу: квитанция уходит на каждый (повторы считаются для одного пакета)
+            count = 0;
+            for (byte i = 0; i < 4; i++)
+            {
+                Thread.Sleep(300); // квитанция на прежний пакет доходит до клиента, иначе он повторит его
+                arrived.Reset();
+                client.TransferData(new byte[] { i });
+                Assert.True(arrived.WaitOne(20000));
+            }
+            Thread.Sleep(300);
+            Assert.Equal(4, count);
             client.Finish(); server.Finish(); listen.Finish(); relay.Close();
         }
 

@@ -25,6 +25,7 @@ namespace Ixtario.ANet
         private RijndaelManaged RMOwner;
         private RijndaelManaged RMRemote;
         private byte repeatTotal = 0;
+        private Guid lastSentID = Guid.Empty;                                       // id последнего отправленного пакета
         protected System.Timers.Timer timeOutTimer;                                 // Таймер ожидания ответа от узла - получателя данных
         protected string myType;                                                    // Тип сокета: ATCPClient, ATCPServer    
 
@@ -675,8 +676,8 @@ namespace Ixtario.ANet
                     {
                         if (remoteSock.SendBufferSize < buf.Length)
                             remoteSock.SendBufferSize = buf.Length;
-                        if (remoteSock.Client.Blocking)
-                            remoteSock.Client.Blocking = false;
+                        if (!remoteSock.Client.Blocking)
+                            remoteSock.Client.Blocking = true;
                         WorkingStream.Write(buf, 0, buf.Length);
                     }
                     catch
@@ -741,6 +742,7 @@ namespace Ixtario.ANet
             switch (protoVer)
             {
                 case 7:
+                    lock (listOfTransData)
                     {
                         if (!listOfTransData.Contains(data)) // Если список отправляемых пакетов не содержит первый добавляется
                         {
@@ -796,7 +798,7 @@ namespace Ixtario.ANet
                                 cryptedBuf = ACrypto.Crypter.RSAEncrypt(zippedBuf, RSARemote, false);     // Производим шифрование
                                 cryptedFlag = true;
                             }
-                            else if (isCrypto && data.Command != TypeOfPocket.RSAKey && data.Command != TypeOfPocket.Greeting && data.Buf[0] != (byte)TypeOfPocket.RijndaelKey && RMRemote != null) // Если данное сообщение НЕ ключ RSA и необходимо шифрование
+                            else if (isCrypto && data.Command != TypeOfPocket.RSAKey && data.Command != TypeOfPocket.Greeting && (data.Command == TypeOfPocket.Applied || data.Buf[0] != (byte)TypeOfPocket.RijndaelKey) && RMRemote != null) // Если данное сообщение НЕ ключ RSA и необходимо шифрование
                             {
                                 cryptedBuf = ACrypto.Crypter.RijndaelEncrypt(zippedBuf, RMRemote);    // Производим шифрование
                                 cryptedFlag = true;
@@ -832,6 +834,11 @@ namespace Ixtario.ANet
 
                             temp = BitConverter.GetBytes(byteBuf.Length);
                             temp.CopyTo(byteBuf, 0);
+                            if (data.ID != lastSentID)
+                            {
+                                repeatTotal = 0;
+                                lastSentID = data.ID;
+                            }
                             SendPocket(byteBuf);
                             if (listOfTransData.Count != 0 && (data.Command == TypeOfPocket.Acknowledge || (data.Command == TypeOfPocket.Test && myType == "ATCPServer")))
                             {
@@ -850,8 +857,11 @@ namespace Ixtario.ANet
         private void timeOutTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             timeOutTimer.Enabled = false;
-            if (listOfTransData.Count > 0)
-                SendData(listOfTransData[0]);
+            lock (listOfTransData)
+            {
+                if (listOfTransData.Count > 0)
+                    SendData(listOfTransData[0]);
+            }
         }
         
         protected virtual bool InitSocket()
