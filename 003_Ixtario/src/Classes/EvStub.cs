@@ -93,10 +93,8 @@ namespace Ixtario.Classes
         {
             get
             {
-                // Reads the loaded row, not the IDPart field. It needs a loaded row with a
-                // non-null IDPart, and it keeps returning the loaded value after the setter
-                // changes IDPart.
-                return (int)row["IDPart"];
+                // Returns the IDPart field, which the setter updates.
+                return IDPart;
             }
             set
             {
@@ -113,10 +111,8 @@ namespace Ixtario.Classes
         {
             get
             {
-                // Reads the loaded row, not the IDLine field. It needs a loaded row with a
-                // non-null IDLine, and it keeps returning the loaded value after the setter
-                // changes IDLine.
-                return (int)row["IDLine"];
+                // Returns the IDLine field, which the setter updates.
+                return IDLine;
             }
             set
             {
