@@ -47,8 +47,8 @@ namespace Ixtario.Classes
 	
         public int _IDDesc
         {
-            // Returns the loaded value, not one set later.
-            get { return (int)row["IDDesc"]; }
+            // Returns the current value, including one set later.
+            get { return IDDesc; }
             set
             {
                 string s = ID + ", " + value;
