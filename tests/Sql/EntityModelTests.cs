@@ -69,6 +69,10 @@ namespace Tests
             Assert.Equal((short)5, site.Number);
             site._Number = 6;
             Assert.Equal((short)6, site.Number);
+            // принятое значение читается обратно свойством, а не из загруженной строки
+            Part part = new Part { db = db };
+            part._Number = 6;
+            Assert.Equal((short)6, part._Number);
         }
     }
 }

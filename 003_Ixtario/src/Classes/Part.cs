@@ -50,7 +50,7 @@ namespace Ixtario.Classes
 			System.Data.DataTable dtComm = db.SelectTableQuery(@"Select * from [qPart] where ID =" + id);
 			foreach (System.Data.DataRow rowComm in dtComm.Rows)
 			{
-				// The getters read this row, so they throw if no record was loaded.
+				// The loaded row is kept; it stays unassigned if no record was loaded.
 				row = rowComm;
 				if (!(row["ID"] == DBNull.Value)) ID = (int)row["ID"];
 				if (!(row["IDClass"] == DBNull.Value)) IDClass = (int)row["IDClass"];
@@ -74,7 +74,7 @@ namespace Ixtario.Classes
 		[Description("Номер")]
 		public virtual short _Number
 		{
-			get { return (short)row["Number"]; }
+			get { return Number; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -95,7 +95,7 @@ namespace Ixtario.Classes
 		[EditorAttribute(typeof(DeviceObjectEditor), typeof(UITypeEditor))]
 		public virtual int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;
