@@ -67,7 +67,7 @@ namespace Ixtario.Logging.LogRecordClasses
 
             try
             {
-                var splitter = new System.Text.RegularExpressions.Regex(@"(.*\d[\r\n])(.*[^\d]$)");
+                var splitter = new System.Text.RegularExpressions.Regex(@"(.*\d\r?\n)(.*[^\d\r\n]\r?$)", System.Text.RegularExpressions.RegexOptions.Multiline);
                 // A NUL is placed where a digit-ending line is followed by one that does not end
                 // in a digit, so each block can be trimmed apart.
                 var tempStackTrace = splitter.Replace(modifiedStackTrace, "$1" + "\0" + "$2");
