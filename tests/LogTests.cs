@@ -35,6 +35,11 @@ namespace Tests
                 Assert.Contains("Сервер.Start;запуск;порт 5000;\r\n", text);
                 Assert.Contains("Сервер.Stop;ERROR;", text);
                 Assert.Contains("сбой останова", text);
+                // в культуре с '/' в дате (инвариантной) файл журнала создаётся там же
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+                Log.Initialize(root);
+                Log.Instance.Dispose();
+                Assert.Equal(2, Directory.GetFiles(Path.Combine(root, now.Year.ToString(), now.Month.ToString()), "*.log").Length);
             }
             finally
             {

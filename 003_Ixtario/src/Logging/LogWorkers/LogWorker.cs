@@ -173,7 +173,7 @@ namespace Ixtario.Logging.LogWorkers
 			//Начальный путь ко всем дочерним каталогам
 			string dirStartPath = StartDirectory + date.Year + @"\" + date.Month + @"\"; //\ДИРЕКТОРИЯ С ТЕКУЩИМ ГОДОМ\ДИРЕКТОРИЯ С ТЕКУЩИМ МЕСЯЦЕМ\
 			//Полный путь вместе с именем файла
-			string path = dirStartPath + date.ToString().Replace(':', '-') + ".log"; //\ДИРЕКТОРИЯ С ТЕКУЩИМ ГОДОМ\ДИРЕКТОРИЯ С ТЕКУЩИМ МЕСЯЦЕМ\ДАТА-ВРЕМЯ ЗАПИСИ ФАЙЛА.log
+			string path = dirStartPath + date.ToString().Replace(':', '-').Replace('/', '-') + ".log"; //\ДИРЕКТОРИЯ С ТЕКУЩИМ ГОДОМ\ДИРЕКТОРИЯ С ТЕКУЩИМ МЕСЯЦЕМ\ДАТА-ВРЕМЯ ЗАПИСИ ФАЙЛА.log
 
 			//Если текущий каталог не существует, то рекурсивно генерируем путь ко всем директориям, согласно выше сформированному образцу
 			if (!(Directory.Exists(dirStartPath)))
@@ -327,6 +327,11 @@ namespace Ixtario.Logging.LogWorkers
 						}
 						catch (Exception) { }
 					}
+
+					//Закрытие файла лога и освобождение таймера
+					if (fStream != null)
+						fStream.Close();
+					tmrWriteQueueToFile.Dispose();
 				}
 				disposed = true;
 			}
