@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Data.OleDb;
 using System.Windows.Forms;
 using Ixtario.DataBase;			
 namespace Ixtario.MetaData
@@ -30,8 +31,16 @@ public static partial class Metadata
          public static void WriteSqlString(int idc, int idm, int qt, int ql, string sql)
          {
              // Single quotes in the expression are doubled so the text stays inside its SQL
-             // literal; every call adds a new row, even when one already exists for the same
-             // class, member and type.
+             // literal; an existing row for the same class, member, type and number is
+             // replaced.
+             using (OleDbCommand del = new OleDbCommand("Delete from [mExpression] where IDClass=@IDClass and IDMember=@IDMember and ExpressionType=@ExpressionType and ExpressionNumber=@ExpressionNumber", mdb.DBConnection))
+             {
+                 del.Parameters.AddWithValue("@IDClass", idc);
+                 del.Parameters.AddWithValue("@IDMember", idm);
+                 del.Parameters.AddWithValue("@ExpressionType", qt);
+                 del.Parameters.AddWithValue("@ExpressionNumber", ql);
+                 del.ExecuteNonQuery();
+             }
              mdb.ExecuteInsertCommand ( "Insert into [mExpression] (IDClass, IDMember, ExpressionType, ExpressionNumber, Expression) values ("
 + idc+", "+idm+", "+qt+", "+ql+",'"+sql.Replace("'", "''")+"')", "mExpression", "ID");
          }
@@ -51,9 +60,8 @@ public static partial class Metadata
            // The mark is "?0" followed by the member id padded to seven digits, so member 42 is
            // found as "?00000042".
            string find="?0"+string.Format("{0:D7}", IDMember);
-           // A mark at position zero is not replaced, because the test is greater than zero; only
-           // marks after the first character are substituted.
-           if (sql.IndexOf(find)>0) sql=sql.Replace(find, val);
+           // Every occurrence of the mark is substituted, including one at position zero.
+           if (sql.IndexOf(find)>=0) sql=sql.Replace(find, val);
                return sql;
         }
 
@@ -644,8 +652,8 @@ public static partial class Metadata
                     IsHidden = (int)row["IsHidden"];
                     UpdateTime = (int)row["UpdateTime"];
                     Reference = (int)row["Reference"];
-                    // Relation is read from the UpdateTime column.
-                    Relation = (int)row["UpdateTime"];
+                    // Relation is read from its own column.
+                    Relation = (int)row["Relation"];
 		            if (!(row["ServerFormat"] == DBNull.Value)) ServerFormat=(string)row["ServerFormat"];
 		            if (!(row["AccessFormat"] == DBNull.Value)) AccessFormat=(string)row["AccessFormat"];
                     }
@@ -684,9 +692,9 @@ public static partial class Metadata
             public int SaveMember(SqlServerDatabase db)
             {
                 string sql = "Insert into [mMember] (IDMember, IDClass, IDDomain, IDField, " +
-                            " IsVirtual, MemberName, MemberCaption, MemberDescription, MemberType, MemberRole, MemberLevel, MemberIndex, IsHidden, UpdateTime,ServerFormat, AccessFormat) " +
+                            " IsVirtual, MemberName, MemberCaption, MemberDescription, MemberType, MemberRole, MemberLevel, MemberIndex, IsHidden, UpdateTime, Reference, Relation, ServerFormat, AccessFormat) " +
                             "  values (" + this.IDMember + "," + this.IDClass + "," + this.IDDomain + "," + this.IDField + ", " + this.IsVirtual + ",'" + EscapeSql(this.MemberName) + "','" + EscapeSql(this.MemberCaption) + "','" + EscapeSql(this.MemberDescription)
-            + "'," + this.MemberType + "," + this.MemberRole + "," + this.MemberLevel + "," + this.MemberIndex + "," + this.IsHidden + "," + this.UpdateTime + ",'" + this.ServerFormat.Replace("'", "''") + "','" + this.AccessFormat.Replace("'", "''") + "')";
+            + "'," + this.MemberType + "," + this.MemberRole + "," + this.MemberLevel + "," + this.MemberIndex + "," + this.IsHidden + "," + this.UpdateTime + "," + this.Reference + "," + this.Relation + ",'" + this.ServerFormat.Replace("'", "''") + "','" + this.AccessFormat.Replace("'", "''") + "')";
                 IDMember = db.ExecuteInsertCommand(sql, "[mMember]", "IDMember");
                 return IDMember;
             }
@@ -1187,6 +1195,7 @@ public static partial class Metadata
 		           this.IDEnum = (int)row["IDEnum"];
                    this.IDContent = (int)row["IDContent"];
                    this.IDBound = (int)row["IDBound"];
+                   this.Status = (int)row["Status"];
                     this.EnumName = (string)row["EnumName"];
                     this.EnumCaption = (string)row["EnumCaption"];
                     this.EnumDescription = (string)row["EnumDescription"];
@@ -1609,15 +1618,15 @@ public static partial class Metadata
 					string sql;
 					if (this.IDIndex == 0)
 						{
-						// Unique is written in brackets nowhere here; the new id comes back from
+						// Unique is written in brackets in the insert; the new id comes back from
 						// the database.
-						sql = "Insert into [mIndex] (IDClass, IDMember, Unique, IndexName) "+ 
+						sql = "Insert into [mIndex] (IDClass, IDMember, [Unique], IndexName) "+ 
 						" values (" + this.IDClass + "," + this.IDMember +   ","+this.Unique +"," +"'" + EscapeSql(this.IndexName)+"')";
 						 IDIndex = mdb.ExecuteInsertCommand( sql, "[mIndex]", "IDIndex" );
 						 }
 					else
 						{
-						   sql = "Update [mIndex] set IDClass=" + this.IDClass + ", IDMember=" + this.IDMember +  ", Unique=" + this.Unique +  ", IndexName='" + EscapeSql(this.IndexName) + "'"+
+						   sql = "Update [mIndex] set IDClass=" + this.IDClass + ", IDMember=" + this.IDMember +  ", [Unique]=" + this.Unique +  ", IndexName='" + EscapeSql(this.IndexName) + "'"+
 							" where IDIndex=" + this.IDIndex;
 							if (mdb.ExecuteUpdateCommand(sql) > 0) {return IDIndex;}
 							else {return 0;}
@@ -1630,13 +1639,13 @@ public static partial class Metadata
                     string sql;
                     if (this.IDIndex == 0)
                     {
-                        sql = "Insert into [mIndex] (IDClass, IDMember, Unique, IndexName) " +
+                        sql = "Insert into [mIndex] (IDClass, IDMember, [Unique], IndexName) " +
                         " values (" + this.IDClass + "," + this.IDMember + "," + this.Unique + "," + "'" + EscapeSql(this.IndexName) + "')";
                         IDIndex = db.ExecuteInsertCommand(sql, "[mIndex]", "IDIndex");
                     }
                     else
                     {
-                        sql = "Update [mIndex] set IDClass=" + this.IDClass + ", IDMember=" + this.IDMember + ", Unique=" + this.Unique + ", IndexName='" + EscapeSql(this.IndexName) + "'" +
+                        sql = "Update [mIndex] set IDClass=" + this.IDClass + ", IDMember=" + this.IDMember + ", [Unique]=" + this.Unique + ", IndexName='" + EscapeSql(this.IndexName) + "'" +
                          " where IDIndex=" + this.IDIndex;
                         if (db.ExecuteUpdateCommand(sql) > 0) { return IDIndex; }
                         else { return 0; }
