@@ -397,8 +397,8 @@ namespace Ixtario.Monitoring
         {
             get
             {
-                // Only a sensor whose key is exactly "Door" counts here.
-                if (this.Sensors.ContainsKey("Door")) return true;
+                // Only a sensor whose key is exactly "Door" or "Двери" counts here.
+                if (this.Sensors.ContainsKey("Door") || this.Sensors.ContainsKey("Двери")) return true;
                 return false;
             }
         }
