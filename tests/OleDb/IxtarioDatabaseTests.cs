@@ -44,6 +44,11 @@ namespace Tests
             Assert.Equal(t, dt.Rows[0]["StatusTime"]);
             Assert.Equal(data, (byte[])dt.Rows[0]["Data"]);
             Assert.Equal("<b>Тревога</b>", dt.Rows[0]["Html"]);
+            // объект, удалённый на сервере (REMOVED), удаляется из локальной базы; неизвестный - не пишется
+            Ixtario.Monitoring.Monitoring.ldb = ldb;
+            Ixtario.Monitoring.Monitoring.ObjectReceived(new Ixtario.Monitoring.Object(42, 7, "Склад №2", t, (int)ObjectStatus.REMOVED), 1);
+            Ixtario.Monitoring.Monitoring.ObjectReceived(new Ixtario.Monitoring.Object(43, 7, "Склад №3", t, (int)ObjectStatus.REMOVED), 1);
+            Assert.Equal(0, ldb.SelectScalarValue("select Count(*) from [Object]"));
 
             // ошибка в запросе: пути catch самой AccessDatabase
             Assert.Null(ldb.SelectTableQuery("select НетТакого from [Object] where Caption = ?", new IxParameter("@Caption", "x")));

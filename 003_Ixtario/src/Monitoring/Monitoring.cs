@@ -63,9 +63,9 @@ namespace Ixtario.Monitoring
 				{
 					if (ObjectDeletingEvent != null)
 						ObjectDeletingEvent(obj);
-					RemoveObject(obj.IDObject);
+					RemoveObject(idobject);
 				}
-				else
+				else if (obj.Status != (int)ObjectStatus.REMOVED)
 				{
 					obj.WriteObject(ldb, idserver);
 					if (parent != null)
@@ -235,7 +235,8 @@ namespace Ixtario.Monitoring
 						{
 							idclass = (int)tbl.Rows[0]["IDClass"];
 							capt = tbl.Rows[0]["Caption"].ToString().Trim();
-							ctime = (DateTime)tbl.Rows[0]["ConditionTime"];
+							if (!(tbl.Rows[0]["ConditionTime"] is DBNull))
+								ctime = (DateTime)tbl.Rows[0]["ConditionTime"];
 							stat = (int)tbl.Rows[0]["Condition"];
 						}
 						catch { }
@@ -365,7 +366,7 @@ namespace Ixtario.Monitoring
 						{
 							continue;
 						}
-						if (ldb.SelectScalarValue("Select Count(*) from [Link] where [Link].[IDChild]=[Object].[IDObject] and [Link].[IDParent]<>" + idobject) > 0)
+						if (ldb.SelectScalarValue("Select Count(*) from [Link] where [Link].[IDChild]=" + (int)row["IDObject"] + " and [Link].[IDParent]<>" + idobject) > 0)
 						{
 							continue;
 						}
