@@ -86,7 +86,8 @@ namespace Ixtario.Monitoring
                     Console.WriteLine("Ошибка в WriteObject:" + ex.Message);
                 }
             }
-            else
+            // найденная строка (и по второму поиску) получает класс, категорию, статус и подпись
+            if (IDObject != -1)
             {
                 try
                 {
@@ -105,7 +106,7 @@ namespace Ixtario.Monitoring
             OleDbCommand com_upd = ldb.DBConnection.CreateCommand();
             com_upd.CommandText = "Update [Object] set Data = @Data, Html = @Html where IDObject=" + IDObject;
             OleDbParameter param1 = new OleDbParameter();
-            param1.Value = Data;
+            param1.Value = (object)Data ?? DBNull.Value;
             param1.ParameterName = "@Data";
             // OleDb binds parameters by position, not by name, so they must be added in the order
             // they appear in the SQL.
@@ -125,13 +126,17 @@ namespace Ixtario.Monitoring
             }
 
             
-            // Commands are inserted again on every call and nothing is removed first, so a
-            // repeated call adds the same commands once more.
+            // Commands already stored for this item are skipped, so a repeated call does not
+            // add the same commands once more.
             foreach (Command x in Commands)
             {
                 try
                 {
-                    ldb.ExecuteInsertCommand("Insert into Command(IDObject, IDCommand, CommandName) " + " values(" + IDObject + "," + x.IDCommand + ",'" + EscapeSql(x.CommandName) + "')", "[Command]", "IDCommand");
+                    using (DataTable dc = ldb.SelectTableQuery("SELECT IDCommand FROM Command WHERE IDObject=@IDObject AND IDCommand=@IDCommand;", new OleDbParameter("@IDObject", IDObject), new OleDbParameter("@IDCommand", x.IDCommand)))
+                    {
+                        if (dc.Rows.Count == 0)
+                            ldb.ExecuteInsertCommand("Insert into Command(IDObject, IDCommand, CommandName) " + " values(" + IDObject + "," + x.IDCommand + ",'" + EscapeSql(x.CommandName) + "')", "[Command]", "IDCommand");
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -166,7 +171,7 @@ namespace Ixtario.Monitoring
             OleDbCommand com_upd = ldb.DBConnection.CreateCommand();
             com_upd.CommandText = "Update [Event] set Data = @Data, Html=@Html where IDEvent=" + IDObject;
             OleDbParameter param1 = new OleDbParameter();
-            param1.Value = Data;
+            param1.Value = (object)Data ?? DBNull.Value;
             param1.ParameterName = "@Data";
             com_upd.Parameters.Add(param1);
             OleDbParameter param2 = new OleDbParameter();
@@ -224,10 +229,9 @@ namespace Ixtario.Monitoring
         } 
         int GetRelationID(AccessDatabase ldb, int parentobjectid)
         {
-            // The parent's object id is passed in as a class id here, which is how the shown code
-            // does it.
+            // The parent's category is read from its own Object row.
             return ldb.SelectScalarValue(" Select IDRelation from ([Object]  left join Category on Category.IDCategory=[Object].IDCategory)  left join Relation on Category.IDCategory=Relation.IDChild " +
-               " where [Object].IDObject = " + IDObject + " and Relation.IDParent in(" + GetCategoryID(ldb, parentobjectid) + ")");
+               " where [Object].IDObject = " + IDObject + " and Relation.IDParent in(Select IDCategory from [Object] where IDObject=" + parentobjectid + ")");
         }
         /// <summary>
         /// Doubles single quotes so that text can sit inside a quoted SQL literal; for example,
