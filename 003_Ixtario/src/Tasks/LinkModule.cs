@@ -2139,7 +2139,7 @@ namespace Ixtario.Tasks
                                             lists[7] = lists[7] + (lists[7].Length > 0 ? "," : "") + zone;
                                             break;
                                     }
-                                    modules = modules + "," + ds.Rows[0]["Line.IDModule"];
+                                    modules = modules + "," + ds.Rows[0]["IDModule"];
 
                                     if (status != EventEnum.None)
                                         Connection.ExecuteUpdateCommand("UPDATE Entity SET State=" + (int)status + ", StateTime='" + rec.Log.EventTime + "' WHERE IDE=" + ds.Rows[0]["IDLine"]);
@@ -2205,9 +2205,9 @@ namespace Ixtario.Tasks
                                             break;
                                     }
 
-                                    UpdateSession(rec.Sender.UDevice.UBlock.UPart.IDPartition, rec.Sender.UDevice.UBlock.ULine.IDLine, status, rec.Log.EventTime);
+                                    UpdateSession(0, Convert.ToInt32(ds.Rows[0]["IDLine"]), status, rec.Log.EventTime);
 
-                                    modules = modules + "," + ds.Rows[0]["Line.IDModule"];
+                                    modules = modules + "," + ds.Rows[0]["IDModule"];
 
                                     if (status != EventEnum.None)
                                         Connection.ExecuteUpdateCommand("UPDATE Entity SET State=" + (int)status + ", StateTime='" + rec.Log.EventTime + "' WHERE IDE=" + ds.Rows[0]["IDLine"]);
@@ -2485,15 +2485,15 @@ namespace Ixtario.Tasks
             #region
 
             // Получаем структурированные данные об идинтификаторе пользователя
-            using (DataTable dt = Connection.SelectTableQuery("SELECT * FROM qIdentificator LEFT JOIN qKey ON qIdentificator.ID=qKey.IDIdentificator WHERE (qIdentificator.Number = " + identNumber + ") AND (qKey.IDDevice = " + IDDevice + ");"))
+            using (DataTable dt = Connection.SelectTableQuery("SELECT qIdentificator.ID AS IdentID, qKey.ID AS KeyID, qIdentificator.IDPersona, qIdentificator.IDPost, qIdentificator.IDClass AS IdentClass FROM qIdentificator LEFT JOIN qKey ON qIdentificator.ID=qKey.IDIdentificator WHERE (qIdentificator.Number = " + identNumber + ") AND (qKey.IDDevice = " + IDDevice + ");"))
             {
                 if (dt.Rows.Count != 0)
                 {
-                    rec.Identificator.IDIdentifier = Convert.ToInt32(dt.Rows[0]["[qIdentificator].[ID]"]);
-                    rec.Identificator.IDKey = Convert.ToInt32(dt.Rows[0]["[qKey].[ID]"]);
+                    rec.Identificator.IDIdentifier = Convert.ToInt32(dt.Rows[0]["IdentID"]);
+                    rec.Identificator.IDKey = Convert.ToInt32(dt.Rows[0]["KeyID"]);
                     rec.OwnerKey.IDPersonal = Convert.ToInt32(dt.Rows[0]["IDPersona"]);
                     rec.OwnerKey.IDPost = Convert.ToInt32(dt.Rows[0]["IDPost"]);
-                    rec.Identificator.IDClass = (EntityEnum)(dt.Rows[0]["[qIdentificator].[IDClass]"]);
+                    rec.Identificator.IDClass = (EntityEnum)(dt.Rows[0]["IdentClass"]);
                 }
             }
 
@@ -2533,18 +2533,18 @@ namespace Ixtario.Tasks
         /// <returns>true если информация о считывателе найдена</returns>
         private bool GetInfoByReaderNumber(ref LogRecord rec, byte ReaderNumber)
         {
-            using (DataTable dt = Connection.SelectTableQuery("SELECT * FROM Readers INNER JOIN Module ON Readers.IDModule=Module.IDModule INNER JOIN Part ON Readers.IDPart=Part.IDPart INNER JOIN Object ON Part.IDObject=Object.IDObject WHERE Readers.Number=" + ReaderNumber + " AND Module.IDDevice=" + rec.Sender.UDevice.IDDevice + ";"))
+            using (DataTable dt = Connection.SelectTableQuery("SELECT Part.IDPart, Module.IDModule, Entity.IDClass, Module.Address, Part.IDObject, Object.IDDepartment, Readers.Direction FROM Readers INNER JOIN Module ON Readers.IDModule=Module.IDModule INNER JOIN Entity ON Module.IDModule=Entity.IDE INNER JOIN Part ON Readers.IDPart=Part.IDPart INNER JOIN Object ON Part.IDObject=Object.IDObject WHERE Readers.Number=" + ReaderNumber + " AND Module.IDDevice=" + rec.Sender.UDevice.IDDevice + ";"))
             {
                 if (dt.Rows.Count > 0)
                 {
-                    rec.Sender.UDevice.UBlock.UPart.IDPartition = Convert.ToInt32(dt.Rows[0]["Part.IDPart"]);
-                    rec.Sender.UDevice.UBlock.IDBlock = Convert.ToInt32(dt.Rows[0]["Module.IDModule"]);
-                    rec.Sender.UDevice.UBlock.IDClass = (EntityEnum)dt.Rows[0]["Module.IDClass"];
-                    rec.Sender.UDevice.UBlock.Address = Convert.ToInt32(dt.Rows[0]["Module.Address"]);
-                    if (dt.Rows[0]["Part.IDObject"] != DBNull.Value)
-                        rec.SourceEvent.IDObject = Convert.ToInt32(dt.Rows[0]["Part.IDObject"]);
-                    if (dt.Rows[0]["Object.IDDepartment"] != DBNull.Value)
-                        rec.SourceEvent.IDDepartment = Convert.ToInt32(dt.Rows[0]["Object.IDDepartment"]);
+                    rec.Sender.UDevice.UBlock.UPart.IDPartition = Convert.ToInt32(dt.Rows[0]["IDPart"]);
+                    rec.Sender.UDevice.UBlock.IDBlock = Convert.ToInt32(dt.Rows[0]["IDModule"]);
+                    rec.Sender.UDevice.UBlock.IDClass = (EntityEnum)dt.Rows[0]["IDClass"];
+                    rec.Sender.UDevice.UBlock.Address = Convert.ToInt32(dt.Rows[0]["Address"]);
+                    if (dt.Rows[0]["IDObject"] != DBNull.Value)
+                        rec.SourceEvent.IDObject = Convert.ToInt32(dt.Rows[0]["IDObject"]);
+                    if (dt.Rows[0]["IDDepartment"] != DBNull.Value)
+                        rec.SourceEvent.IDDepartment = Convert.ToInt32(dt.Rows[0]["IDDepartment"]);
                     if (rec.Log.IDEvent == EventEnum.EvPass && Convert.ToInt32(dt.Rows[0]["Direction"]) != 0)
                     {
                         if (rec.Identificator.IDIdentifier != 0)
@@ -3109,18 +3109,19 @@ namespace Ixtario.Tasks
             {
                 while (seek < length)
                 {
-                    if ((lstBuf.Count != 0) && (length < lstBuf[0].Length))
+                    if ((lstBuf.Count != 0) && (length - seek < lstBuf[0].Length))
                     {
-                        Array.Copy(lstBuf[0], 0, pocket, seek, length);
-                        seek += length;
-                        byte[] newTemp = new byte[lstBuf[0].Length - length];
-                        Array.Copy(lstBuf[0], length, newTemp, 0, newTemp.Length);
+                        int need = length - seek;
+                        Array.Copy(lstBuf[0], 0, pocket, seek, need);
+                        seek += need;
+                        byte[] newTemp = new byte[lstBuf[0].Length - need];
+                        Array.Copy(lstBuf[0], need, newTemp, 0, newTemp.Length);
 
                         lstBuf.RemoveAt(0);
 
                         lstBuf.Insert(0, newTemp);
                     }
-                    else if ((lstBuf.Count != 0) && (length >= lstBuf[0].Length))
+                    else if ((lstBuf.Count != 0) && (length - seek >= lstBuf[0].Length))
                     {
                         Array.Copy(lstBuf[0], 0, pocket, seek, lstBuf[0].Length);
                         seek += lstBuf[0].Length;
