@@ -43,6 +43,7 @@ namespace Ixtario.Tasks
                 {
                     listener.Stop();
                     listener.Close();
+                    listener = new HttpListener();
                 }
                 listener.Start();
             }
@@ -62,6 +63,7 @@ namespace Ixtario.Tasks
             {
                 listener.Stop();
                 listener.Close();
+                listener = new HttpListener();
 
             }
             catch (Exception ex)

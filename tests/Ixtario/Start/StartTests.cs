@@ -78,6 +78,13 @@ namespace Tests
             string log = File.ReadAllText(Directory.GetFiles(Path.Combine(Path.GetDirectoryName(ini), "Log"), "*.log", SearchOption.AllDirectories).Single(), Encoding.GetEncoding(1251));
             Assert.Contains("Program.Main;Сервер запущен;127.0.0.1/Ixtario;", log);
             Assert.Contains("Program.Main;Сервер остановлен;", log);
+            // WebServer запускается снова: при работе (перезапуск) и после Shutdown
+            Ixtario.Tasks.WebServer web = new Ixtario.Tasks.WebServer(null, 0);
+            Assert.True(web.Start());
+            Assert.True(web.Start());
+            Assert.True(web.Shutdown());
+            Assert.True(web.Start());
+            web.Shutdown();
         }
 
         // X5: клиенту пульта 100 уходят категории, оба его объекта и их карточки по шаблону WebForms\Object.html;
