@@ -1972,7 +1972,7 @@ namespace UsbPribors
                         _arrNV.Add(NVFabric.CreateInt("Разрешить постановку раздела", 1, _arrPartition[indexArr]._modeRemotePart));
                         _arrNV.Add(NVFabric.CreateInt("Разрешить снятие раздела", 2, _arrPartition[indexArr]._modeRemotePart));
                         _arrNV.Add(NVFabric.CreateInt("Разрешить постановку и снятие раздела", 3, _arrPartition[indexArr]._modeRemotePart));
-
+                        _typeControl = "ComboBox";
                         break;
                     }
             }
@@ -2446,6 +2446,8 @@ namespace UsbPribors
                         switch (k._tma)
                         {
                             case 1:
+                            case 2:
+                            case 4:
                             case 126:
                                 {
                                     byteTemp[7] = (byte)k._tma;

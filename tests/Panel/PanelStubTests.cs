@@ -162,6 +162,9 @@ namespace Tests
             string file = Path.GetTempFileName();
             byte[] stored = new byte[67 * 16];
             stored[10] = 25;                                            // чувствительность зоны 4
+            for (int i = 0; i < 7; i++)
+                stored[28 + i] = (byte)(i + 1);                         // ключ 1: номер 07..01
+            stored[35] = 2;                                             // ключ 1: тип 2
             File.WriteAllBytes(file, stored);
             using (PanelStand stand = new PanelStand("Cobalt", "/dev/ttyUSB71", file))
             using (PanelLink link = new PanelLink())
@@ -176,6 +179,7 @@ namespace Tests
                 byte[] bytes = pr.convertFieldInByte(changed);
                 Array.Copy(bytes, changed, Math.Min(bytes.Length, changed.Length));
                 link.Exchange(() => pr.fillQueue("write", link.pocketNull, changed, pr.createListPartArray()));
+                Assert.Equal(2, File.ReadAllBytes(file)[35]);           // тип ключа 2 записан как прочитан, не 0
                 link.Read(pr, stored.Length);
                 Assert.Equal(40, pr._arrLineIN[3]._sencitiv);
 
