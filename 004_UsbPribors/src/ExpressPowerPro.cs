@@ -523,14 +523,16 @@ namespace UsbPribors
             if (MetaDataProgramm.isDBRaldador && _idPribor != -1)
             {
                 DataView dvRowObj = Func.SelectDb(DBConnectionManager.connIntegr, "select РАЗДЕЛ.КОД_РАЗДЕЛА as idPart, РАЗДЕЛ.КОД_ОБЪЕКТА as idObj, РАЗДЕЛ.НОМЕР_РАЗДЕЛА as nummPart, ОБЪЕКТ.НОМЕР_ОБЪЕКТА as nummObj from РАЗДЕЛ left join ОБЪЕКТ on РАЗДЕЛ.КОД_ОБЪЕКТА = ОБЪЕКТ.КОД_ОБЪЕКТА where РАЗДЕЛ.УДАЛЕН = false and РАЗДЕЛ.КОД_ПРИБОРА = " + _idPribor);
-                if (dvRowObj != null && dvRowObj.Count != 0)
+                for (int i = 0; dvRowObj != null && i < dvRowObj.Count; i++)
                 {
-                    // Only the first row is applied. If no partition has that number, part is
-                    // null.
-                    Partition part = _arrPartition.Find(delegate(Partition p) { return p._nummPart == Convert.ToInt32(dvRowObj[0]["nummPart"].ToString()); });
-                    part._nummObject = dvRowObj[0]["nummObj"] == DBNull.Value ? 0 : Convert.ToInt32(dvRowObj[0]["nummObj"].ToString());
-                    part._idObject = Convert.ToInt32(dvRowObj[0]["idObj"].ToString());
-                    part._kodPart = Convert.ToInt32(dvRowObj[0]["idPart"].ToString());
+                    // Every row is applied. A row whose partition number is not present is
+                    // skipped.
+                    Partition part = _arrPartition.Find(delegate(Partition p) { return p._nummPart == Convert.ToInt32(dvRowObj[i]["nummPart"].ToString()); });
+                    if (part == null)
+                        continue;
+                    part._nummObject = dvRowObj[i]["nummObj"] == DBNull.Value ? 0 : Convert.ToInt32(dvRowObj[i]["nummObj"].ToString());
+                    part._idObject = Convert.ToInt32(dvRowObj[i]["idObj"].ToString());
+                    part._kodPart = Convert.ToInt32(dvRowObj[i]["idPart"].ToString());
                 }
             }
         }        
@@ -1852,7 +1854,7 @@ namespace UsbPribors
 
             bTemp = new byte[16];
             Array.Copy(b, 544, bTemp, 0, bTemp.Length);
-            if ((bTemp[0] != 48) && (bTemp[1] != 48) && (bTemp[2] != 48))
+            if ((bTemp[0] != 48) || (bTemp[1] != 48) || (bTemp[2] != 48))
             {
                 ((ModemGSM)_arrModem[0])._nummSim1 = Func.AsciiArrayToString(bTemp).Replace("\x0000", "").Replace("я", "").Trim();
             }
@@ -2487,7 +2489,7 @@ namespace UsbPribors
                         command.CommandText = "insert into МОДЕМ(КОД_ПРИБОРА, КОД_ТИПА_МОДЕМА, ДАННЫЕ, ПРИОРИТЕТ, " +
                         "ТЕСТ, ТЕСТ_ПОВТОР, Page, НОМЕР_МОДЕМА, ИДЕНТИФИКАТОР, ПАРОЛЬ, ВЕРСИЯ, GprsEnabled) values " +
                         "(" + _idPribor + ", 4, @Data, " +
-                         (nummKomm + 1) + ", " + _Ex_periodTestMessage + ", 0, " + ((ModemGSM)_arrModem[nummKomm])._nummKeyCrypt + ", 1, "
+                         (nummKomm + 1) + ", " + _Ex_periodTestMessageRaldador + ", 0, " + ((ModemGSM)_arrModem[nummKomm])._nummKeyCrypt + ", 1, "
                         + ((ModemGSM)_arrModem[nummKomm])._identifKomm + ", " + ((ModemGSM)_arrModem[nummKomm])._identParol + ", 4, 1)";
 
                         OleDbParameter param = new OleDbParameter("@Data", buff);
