@@ -7,6 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -1443,6 +1444,9 @@ namespace UsbPribors
             return dt;
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Получает картинку из БД
         /// </summary>
@@ -1451,7 +1455,10 @@ namespace UsbPribors
         public static Image getImgOfDb(OleDbConnection conn, string query)
         {
             Bitmap bmp1 = new Bitmap(32, 32);
-            Image img1 = Image.FromHbitmap(bmp1.GetHbitmap());
+            IntPtr hBmp1 = bmp1.GetHbitmap();
+            Image img1 = Image.FromHbitmap(hBmp1);
+            DeleteObject(hBmp1);
+            bmp1.Dispose();
 
             DataSet ds = new DataSet();
             DataView dv;
@@ -1471,6 +1478,7 @@ namespace UsbPribors
                 // The stream is not closed. GDI+ needs the stream to remain open for as long as an
                 // image loaded from it is in use.
                 MemoryStream ms = new MemoryStream((byte[])dv[0][0]);
+                img1.Dispose();
                 img1 = Image.FromStream(ms);
             }
 
@@ -1588,11 +1596,11 @@ namespace UsbPribors
 
             foreach (LinesIN line in lines)
             {
-                // The byte index is the line number / 8 and the bit is (line number - 1) % 8. Five
-                // bytes hold 40 bits, and a line number of 40 or more throws
+                // The byte index is (line number - 1) / 8 and the bit is (line number - 1) % 8. Five
+                // bytes hold 40 bits, and a line number above 40 throws
                 // IndexOutOfRangeException.
-                mask[line._nummLine / 8]
-                    = getByteFromInt(mask[line._nummLine / 8], 1, (line._nummLine - 1) % 8, 1);
+                mask[(line._nummLine - 1) / 8]
+                    = getByteFromInt(mask[(line._nummLine - 1) / 8], 1, (line._nummLine - 1) % 8, 1);
             }
 
             return mask;
@@ -1610,20 +1618,21 @@ namespace UsbPribors
             byte[] ba = new byte[b.Length];
 
             int localIndex = 0;
+            int start = -1;
             for (int i = 0; i < b.Length; i++)
             {
                 if (b[i] != sep)
                 {
-                    ba[i] = b[i];
-                    localIndex = i;
-                    break;
+                    if (start < 0) start = i;
+                    localIndex = i + 1;
                 }
             }
+            if (start < 0) start = localIndex;
+            Array.Copy(b, start, ba, 0, localIndex - start);
 
-            // The result length is the index of the first byte that differs from sep, holding
-            // zeros up to that point. It is 0 when the first byte already differs or when every
-            // byte equals sep.
-            Array.Resize(ref ba, localIndex);
+            // The result holds the bytes from the first to the last byte that differs from sep.
+            // It is empty when every byte equals sep.
+            Array.Resize(ref ba, localIndex - start);
 
             return ba;
         }
@@ -2266,7 +2275,7 @@ namespace UsbPribors
                 int min = 0;
                 if (x < 60)
                     min = x;
-                else if (x > 60)
+                else if (x >= 60)
                 {
                     hour = x / 60;
                     min = x - hour * 60;
@@ -2339,7 +2348,7 @@ namespace UsbPribors
             int min = 0;
             if (x < 60)
                 min = x;
-            else if (x > 60)
+            else if (x >= 60)
             {
                 hour = x / 60;
                 min = x - hour * 60;
