@@ -255,24 +255,25 @@ namespace UsbPribors
                                                                "РАЗДЕЛ.КОД_ПРИБОРА = " + _idPribor);
                     if (dvRowObj != null)
                     {
-                         if (dvRowObj.Count != 0)
+                         for (int r = 0; r < dvRowObj.Count; r++)
                          {
-                              // Only the first returned partition row is applied. `Find` returns
-                              // null if no partition has that number, and the dereference below
-                              // would then throw.
-                              Partition itemPart = _arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[0]["nummPart"].ToString()));
-                              if (dvRowObj[0]["nummObj"] != DBNull.Value)
-                                  itemPart._nummObject = Convert.ToInt32(dvRowObj[0]["nummObj"].ToString());
+                              // Every returned partition row is applied. A row whose partition
+                              // number is not in the list is skipped.
+                              Partition itemPart = _arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[r]["nummPart"].ToString()));
+                              if (itemPart == null)
+                                  continue;
+                              if (dvRowObj[r]["nummObj"] != DBNull.Value)
+                                  itemPart._nummObject = Convert.ToInt32(dvRowObj[r]["nummObj"].ToString());
                               else
                                   itemPart._nummObject = 0;
-                              if (dvRowObj[0]["idObj"] != DBNull.Value)
-                                  itemPart._idObject = Convert.ToInt32(dvRowObj[0]["idObj"].ToString());
+                              if (dvRowObj[r]["idObj"] != DBNull.Value)
+                                  itemPart._idObject = Convert.ToInt32(dvRowObj[r]["idObj"].ToString());
                               else
                                   itemPart._idObject = 0;
                               // The partition code is set only when the object id is present. A
                               // row with no object gets code 0 even if it has a partition code.
-                              if (dvRowObj[0]["idObj"] != DBNull.Value)
-                                  itemPart._kodPart = Convert.ToInt32(dvRowObj[0]["idPart"].ToString());
+                              if (dvRowObj[r]["idObj"] != DBNull.Value)
+                                  itemPart._kodPart = Convert.ToInt32(dvRowObj[r]["idPart"].ToString());
                               else itemPart._kodPart = 0;
                          }
                     }
@@ -1195,14 +1196,13 @@ namespace UsbPribors
 
           /// <summary>
           /// Only `count` bytes starting at `position` are copied into the 4-byte scratch buffer
-          /// `bT`, but the result is decoded from `b` at offset 0. The returned value therefore
-          /// depends on the first four bytes of `b`, not on `position` or `count`.
+          /// `bT`, and the result is decoded from `bT`. Bytes beyond `count` are zero.
           /// </summary>
           public override int convertByteToInt(byte[] b, int position, int count)
           {
                byte[] bT = new byte[4];
                Array.Copy(b, position, bT, 0, count);
-               return BitConverter.ToInt32(b, 0);
+               return BitConverter.ToInt32(bT, 0);
           }
 
           /// <summary>
@@ -1454,8 +1454,9 @@ namespace UsbPribors
                     Array.Copy(b, 24, b1, 0, b1.Length);
                     string instr = Func.AsciiArrayToString(b1);
                     // The password is ASCII in bytes 24..29. Reading stops at character 1103 ('я')
-                    // or at 0x00; a leading 'я' means there is no password. Characters are
-                    // appended to the existing `_Password`, not to an empty string.
+                    // or at 0x00; a leading 'я' means there is no password. `_Password` is reset
+                    // first, so the users already filled by the modem parser are not doubled.
+                    user._Password = "";
                     if (instr[0] != 1103)//я
                     {
                          foreach (char ch in instr)

@@ -32,10 +32,14 @@ namespace Tests
             epp[240] = epp[272] = epp[336] = 48;
             epp[816] = 100;
             epp[832] = 50;
+            // GAuto: пользователь 1 (с 0x78) - телефон 89123456789, пароль "1234" с 24-го байта
+            byte[] gauto = new byte[0x78 + 32];
+            new byte[] { 8, 9, 1, 2, 3, 4, 5, 6, 7, 8, 9, 0xFF, 0xFF, 0xFF, 0xFF }.CopyTo(gauto, 0x78);
+            Func.ToAsciiArray("1234").CopyTo(gauto, 0x78 + 24);
             foreach (string family in new[] { "GranitNew", "GranitNewAuto komm=GT", "GranitNewLav", "GAuto komm=GT", "GLav komm=GT", "ExpressPowerPro", "ModemGtIp" })
             {
                 string type = family.Split(' ')[0], file = Path.GetTempFileName();
-                File.WriteAllBytes(file, type == "ExpressPowerPro" ? epp : new byte[0]);
+                File.WriteAllBytes(file, type == "ExpressPowerPro" ? epp : type == "GAuto" ? gauto : new byte[0]);
                 Start(type, "/dev/ttyUSB120", file + family.Substring(type.Length));
                 Assert.Equal(type, form.pribor.GetType().Name);
                 // у модема нет ни меню, ни чтения и записи
@@ -43,6 +47,12 @@ namespace Tests
                 if (type != "ModemGtIp")
                 {
                     Read();
+                    if (type == "GAuto")
+                    {
+                        // пароль, прочитанный и модемом, и самим прибором, не удваивается ("12341234")
+                        form.selectMenu("kmGT");
+                        Assert.Equal("1234", Cell("dgvUsers", "Pass", 0).Value);
+                    }
                     foreach (string key in MenuShown().Where(k => "pr zn ky pt kmGT km0000".Split(' ').Contains(k)))
                     {
                         form.selectMenu(key);
