@@ -18,16 +18,21 @@ namespace UsbPribors
             if (MetaDataProgramm.isDBRaldador && (this._idPribor != -1))
             {
                 DataView dvRowObj = Func.SelectDb(DBConnectionManager.connIntegr, "select РАЗДЕЛ.КОД_РАЗДЕЛА as idPart, РАЗДЕЛ.КОД_ОБЪЕКТА as idObj, РАЗДЕЛ.НОМЕР_РАЗДЕЛА as nummPart, ОБЪЕКТ.НОМЕР_ОБЪЕКТА as nummObj from РАЗДЕЛ left join ОБЪЕКТ on РАЗДЕЛ.КОД_ОБЪЕКТА = ОБЪЕКТ.КОД_ОБЪЕКТА where РАЗДЕЛ.УДАЛЕН = false and РАЗДЕЛ.КОД_ПРИБОРА = " + this._idPribor);
-                // Only the first row is used, and only when it links to an object; a partition
-                // with idObj 0 stays unlinked.
-                if (((dvRowObj != null) && (dvRowObj.Count != 0)) && (Convert.ToInt32(dvRowObj[0]["idObj"].ToString()) != 0))
+                // Every row is used that links to an object; a partition with idObj 0 stays
+                // unlinked.
+                for (int i = 0; (dvRowObj != null) && (i < dvRowObj.Count); i++)
                 {
-                    // Find returns null if no partition has this number, and the assignments below
-                    // would then throw.
-                    Partition partition = this._arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[0]["nummPart"].ToString()));
-                    partition._nummObject = Convert.ToInt32(dvRowObj[0]["nummObj"].ToString());
-                    partition._idObject = Convert.ToInt32(dvRowObj[0]["idObj"].ToString());
-                    partition._kodPart = Convert.ToInt32(dvRowObj[0]["idPart"].ToString());
+                    if (Convert.ToInt32(dvRowObj[i]["idObj"].ToString()) == 0)
+                        continue;
+                    // Find returns null if no partition has this number, and then nothing is
+                    // assigned.
+                    Partition partition = this._arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[i]["nummPart"].ToString()));
+                    if (partition != null)
+                    {
+                        partition._nummObject = Convert.ToInt32(dvRowObj[i]["nummObj"].ToString());
+                        partition._idObject = Convert.ToInt32(dvRowObj[i]["idObj"].ToString());
+                        partition._kodPart = Convert.ToInt32(dvRowObj[i]["idPart"].ToString());
+                    }
                 }
             }
         }
