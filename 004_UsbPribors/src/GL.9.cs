@@ -442,8 +442,8 @@ namespace UsbPribors
                 Array.Copy(b, 30, NPhone, 0, NPhone.Length);
                 s = Func.AsciiArrayToString(NPhone);
                 // The password ends at the first 'я' (0x044F) or NUL. A leading 'я' means no
-                // password. Characters are appended to _Password, so any old value stays in front
-                // of them.
+                // password. _Password is reset first, so a repeated read does not append to it.
+                user._Password = "";
                 if (s[0] != 0x044f) //линкаем последний символ я
                 {
                     foreach (char ch in s)
@@ -682,6 +682,7 @@ namespace UsbPribors
                         }
                     }
                 }
+                index = 7;
                 allData[index] = (byte)key._tma; index++;
 
                 // The mask, byte 13 and byte 14 are written only for system keys (tma 4). _mask is
@@ -1072,10 +1073,10 @@ namespace UsbPribors
 
                     // An RR with type -1 removes the existing sensor row and its map element. A
                     // changed type, other than 34, replaces the row. A missing row is inserted.
-                    // Sensors are looked up by НОМЕР_ДАТЧИКА alone, without the panel id.
+                    // Sensors are looked up by НОМЕР_ДАТЧИКА together with the panel id.
                     foreach (RR rr in listRRForLine)
                     {
-                        DataView dvf1 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ДАТЧИКА, КОД_ТИПА_ДАТЧИКА from ДАТЧИК where НОМЕР_ДАТЧИКА = " + rr._nummDevice);
+                        DataView dvf1 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ДАТЧИКА, КОД_ТИПА_ДАТЧИКА from ДАТЧИК where НОМЕР_ДАТЧИКА = " + rr._nummDevice + " and КОД_ПРИБОРА = " + this._idPribor);
                         if (dvf1 != null && dvf1.Count != 0 && rr._typeDevice == -1)
                         {
                             Func.InsertDb(DBConnectionManager.connIntegr, "delete ДАТЧИК where КОД_ДАТЧИКА = " + Convert.ToInt32(dvf1[0]["КОД_ДАТЧИКА"]));

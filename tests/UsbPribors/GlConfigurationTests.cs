@@ -45,6 +45,13 @@ namespace Tests
             Assert.Equal(3, back[726 + 2]);
             Assert.Equal(new byte[] { 25, 12, 23, 0xFF }, back.Skip(18944).Take(4));
             Assert.Equal(Func.calcCheckSumm(back), back[back.Length - 1]);
+
+            // ключ полного типа с кодом короче 14 знаков: тип (tma) в байте 7, читатель ключ сохраняет
+            pr._arrKey[0]._tma = 1; pr._arrKey[0]._typeKey = 2; pr._arrKey[0]._tmk = "12345";
+            byte[] key = pr.getArrByteinPriborKey(pr._arrKey[0]);
+            Assert.Equal(1, key[7]);
+            pr.arrPriborInByteKey(key, pr._arrKey[1]);
+            Assert.Equal(1, pr._arrKey[1]._tma);
         }
     }
 }
