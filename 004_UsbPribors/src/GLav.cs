@@ -288,15 +288,18 @@ namespace UsbPribors
                 DataView dvRowObj = Func.SelectDb(DBConnectionManager.connIntegr, "select РАЗДЕЛ.КОД_РАЗДЕЛА as idPart, РАЗДЕЛ.КОД_ОБЪЕКТА as idObj, РАЗДЕЛ.НОМЕР_РАЗДЕЛА as nummPart, ОБЪЕКТ.НОМЕР_ОБЪЕКТА as nummObj from РАЗДЕЛ left join ОБЪЕКТ on РАЗДЕЛ.КОД_ОБЪЕКТА = ОБЪЕКТ.КОД_ОБЪЕКТА where РАЗДЕЛ.УДАЛЕН = false and РАЗДЕЛ.КОД_ПРИБОРА = " + _idPribor);
                 if (dvRowObj != null)
                 {
-                    if (dvRowObj.Count != 0)
+                    for (int i = 0; i < dvRowObj.Count; i++)
                     {
-                        // Only the first partition row is used. If no partition has that number,
-                        // part is null and the assignments below throw.
-                        Partition part = _arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[0]["nummPart"].ToString()));
-                        if (dvRowObj[0]["nummObj"] != DBNull.Value)
-                            part._nummObject = Convert.ToInt32(dvRowObj[0]["nummObj"].ToString());
-                        part._idObject = Convert.ToInt32(dvRowObj[0]["idObj"].ToString());
-                        part._kodPart = Convert.ToInt32(dvRowObj[0]["idPart"].ToString());
+                        // Every partition row is used. A row whose partition number is not
+                        // present is skipped.
+                        int nummPart = Convert.ToInt32(dvRowObj[i]["nummPart"].ToString());
+                        Partition part = _arrPartition.Find(p => p._nummPart == nummPart);
+                        if (part == null)
+                            continue;
+                        if (dvRowObj[i]["nummObj"] != DBNull.Value)
+                            part._nummObject = Convert.ToInt32(dvRowObj[i]["nummObj"].ToString());
+                        part._idObject = Convert.ToInt32(dvRowObj[i]["idObj"].ToString());
+                        part._kodPart = Convert.ToInt32(dvRowObj[i]["idPart"].ToString());
                     }
                 }
             }
@@ -1664,7 +1667,9 @@ namespace UsbPribors
                 Array.Copy(b, 24, arrPassw, 0, arrPassw.Length);
                 text = Func.AsciiArrayToString(arrPassw);
                 // A password that starts with 'я' is treated as empty. A password that is itself
-                // empty makes text[0] throw.
+                // empty makes text[0] throw. _Password is reset first, so a repeated read does
+                // not append to it.
+                user._Password = "";
                 if (text[0] != 'я')
                 {
                     foreach (char c in text)
