@@ -520,6 +520,7 @@ namespace UsbPribors
                     pr._arrNV.Add(NVFabric.CreateInt("Разрешить постановку раздела", 1, pr._arrPartition[indexArr]._modeRemotePart));
                     pr._arrNV.Add(NVFabric.CreateInt("Разрешить снятие раздела", 2, pr._arrPartition[indexArr]._modeRemotePart));
                     pr._arrNV.Add(NVFabric.CreateInt("Разрешить постановку и снятие раздела", 3, pr._arrPartition[indexArr]._modeRemotePart));
+                    pr._typeControl = "ComboBox";
                     break;
                 // Each of the three button slots lists every device type. The selection is taken
                 // from the key whose _identifInt equals indexArr, not from pr._arrKey[indexArr].
