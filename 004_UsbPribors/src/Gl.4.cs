@@ -355,6 +355,7 @@ namespace UsbPribors
                         _listControl_R2.Add(NVFabric.CreateInt(r._nameDevice, r._nummLine, 0));
                 }
             List<NV> _listControl_GrozniimetrR2 = new List<NV>();
+            if (_arrRR != null)
             foreach (RR r in _arrRR.FindAll(delegate(RR rrr) { if (rrr._typeDevice == 12) return true; else return false; }))
             {
                 List<LinesIN> lll = _arrLineIN.FindAll(delegate(LinesIN l) { if (l._nummLine == r._nummLine) return true; else return false; });
@@ -367,6 +368,7 @@ namespace UsbPribors
             // Two device types are collected into one list, which is shared by the watched-device
             // steps of scenarios 10 and 11.
             List<NV> _listControl_DIP_IPR = new List<NV>();
+            if (_arrRR != null)
             foreach (RR r in _arrRR.FindAll(delegate(RR rrr) { if (rrr._typeDevice == 2 || rrr._typeDevice == 4) return true; else return false; }))
             {
                 List<LinesIN> lll = _arrLineIN.FindAll(delegate(LinesIN l) { if (l._nummLine == r._nummLine) return true; else return false; });
