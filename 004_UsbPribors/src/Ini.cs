@@ -48,7 +48,7 @@ namespace UsbPribors
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder(5000);
 
-            int i = GetPrivateProfileString(sSection, sKey, "", sb, 500, sFile);
+            int i = GetPrivateProfileString(sSection, sKey, "", sb, sb.Capacity, sFile);
             return System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(sb.ToString(0, i).Trim()));
         }
     }
