@@ -228,8 +228,7 @@ namespace UsbPribors
                             line = pribor._arrLineIN.Find(l => l._nummLine == num);
                             _textEvent = "Проход по кнопке";
                             _nameRR = Func.nummToNummZone(num,pribor);
-                            // Here the whole num, not its byte 1, is passed as the device type;
-                            // codes 19, 24 and 33 do the same.
+                            // Here the whole num, not its byte 1, is passed as the device type.
                             _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice,num);
                             _nummRR = num;
                             _namePart = "";
@@ -261,9 +260,9 @@ namespace UsbPribors
                         line = pribor._arrLineIN.Find(l => l._nummLine == Func.NummToZonaAdress(num)[0]);
                         _textEvent = "Восстановление из тревоги";
                         _nameRR = Func.nummToNummZone(Func.NummToZonaAdress(num)[0],pribor);
-                        // Device type comes from the whole num here, while the zone still comes
-                        // from NummToZonaAdress, so for packed values both parts feed the lookup.
-                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, num);
+                        // Device type comes from byte 1 of num here, while the zone still comes
+                        // from NummToZonaAdress.
+                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, BitConverter.GetBytes(num)[1]);
                         _nummRR = Func.NummToZonaAdress(num)[0];
                         _namePart = "";
                         _nummPart = -1;
@@ -350,7 +349,7 @@ namespace UsbPribors
                         line = pribor._arrLineIN.Find(l => l._nummLine == Func.NummToZonaAdress(num)[0]);
                         _textEvent = "Внимание";
                         _nameRR = Func.nummToNummZone(Func.NummToZonaAdress(num)[0], pribor);
-                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, num);
+                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, BitConverter.GetBytes(num)[1]);
                         _nummRR = Func.NummToZonaAdress(num)[0];
                         _namePart = "";
                         _nummPart = -1;
@@ -390,7 +389,7 @@ namespace UsbPribors
                         line = pribor._arrLineIN.Find(l => l._nummLine == Func.NummToZonaAdress(num)[0]);
                         _textEvent = "Пожар";
                         _nameRR = Func.nummToNummZone(Func.NummToZonaAdress(num)[0],pribor);
-                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, num);
+                        _nameTypeRR = Func.getNameDevice(pribor._arrTypeDevice, BitConverter.GetBytes(num)[1]);
                         _nummRR = Func.NummToZonaAdress(num)[0];
                         _namePart = "";
                         _nummPart = -1;
