@@ -753,7 +753,8 @@ namespace UsbPribors
                 b1 = new byte[6];
                 Array.Copy(b, 24, b1, 0, b1.Length);
                 s = Func.AsciiArrayToString(b1);
-                // The password is appended to the existing _Password value and is not reset first.
+                // The password is reset first and then rebuilt from the read bytes.
+                user._Password = "";
                 if (s[0] != 'я')
                 {
                     foreach (char ch in s)
