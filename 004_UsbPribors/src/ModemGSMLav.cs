@@ -322,9 +322,8 @@ namespace UsbPribors
                 Array.Copy(b, 138, arrNumm, 0, 10);
                 _nummSim2 = convertArrPhoneToString(arrNumm);
 
-                // The key number is written into the incoming buffer rather than read from it, so
-                // a read never changes _nummKeyCrypt.
-                b[149] = (byte)_nummKeyCrypt;
+                // The key number is read back from byte 149 of the incoming buffer.
+                _nummKeyCrypt = b[149];
 
                 ASCIIEncoding enc = new ASCIIEncoding();
                 byte[] tmpAccessPointName =   new byte[30];
