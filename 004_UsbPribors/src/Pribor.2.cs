@@ -440,11 +440,11 @@ namespace UsbPribors
 
                         // A section with an empty description is named after its number, so
                         // section 3 becomes "Раздел № 3".
-                        string partName = (objPart._def == "" ? "Раздел № " + line._partition : thisPart._def) ?? "";
+                        string partName = (objPart == null || objPart._def == "" ? "Раздел № " + line._partition : thisPart._def) ?? "";
 
                         OleDbCommand partComm = DBConnectionManager.connIntegr.CreateCommand();
 
-                        partComm.CommandText = "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + nummObj + ", OnAllow = " + (thisPart._modeRemotePart) + ", КОД_ПРЕДПРИЯТИЯ = " + idPredpr +
+                        partComm.CommandText = "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + nummObj + ", OnAllow = " + (thisPart != null ? thisPart._modeRemotePart : 0) + ", КОД_ПРЕДПРИЯТИЯ = " + idPredpr +
 
                             ", НАИМЕНОВАНИЕ = @Name where КОД_РАЗДЕЛА = " + idPartition;
 
@@ -458,7 +458,7 @@ namespace UsbPribors
 
                     {
 
-                        string partName = (objPart._def == "" ? "Раздел № " + line._partition : thisPart._def) ?? "";
+                        string partName = (objPart == null || objPart._def == "" ? "Раздел № " + line._partition : thisPart._def) ?? "";
 
                         OleDbCommand partComm = DBConnectionManager.connIntegr.CreateCommand();
 
@@ -610,12 +610,10 @@ namespace UsbPribors
 
                     {
 
-                        // A sensor is looked up by its number alone, with no panel or zone
-                        // condition, so the first row with that number decides whether it is
-                        // deleted, replaced or added.
+                        // A sensor is looked up by its number together with the panel id.
                         DataView dvDev = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ДАТЧИКА, КОД_ТИПА_ДАТЧИКА from ДАТЧИК where НОМЕР_ДАТЧИКА = " +
 
-                                rr._nummDevice);
+                                rr._nummDevice + " and КОД_ПРИБОРА = " + _idPribor);
 
                         // A sensor type of -1 means the sensor is removed: its row and any map
                         // element that refers to it are deleted, and nothing is inserted.
