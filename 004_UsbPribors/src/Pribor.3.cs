@@ -44,12 +44,12 @@ namespace UsbPribors
                     {
                         Partition partit = new Partition(0);
                         // For _tma 1 the key must belong to a partition known to the device;
-                        // otherwise the key is skipped entirely, including its nummKey increment,
-                        // so later keys shift to lower numbers.
+                        // otherwise the key is skipped, but nummKey still advances so later
+                        // keys keep their positions.
                         if (key._tma == 1)
                         {
                             partit = _arrPartition.Find(p => p._nummPart == key._partition);
-                            if (partit == null) continue;
+                            if (partit == null) { nummKey++; continue; }
                         }
                         // A seven-character code that is not type 3 is stored with an "XX" prefix
                         // and its X characters removed, e.g. "12X3456" becomes "XX123456".
@@ -83,6 +83,8 @@ namespace UsbPribors
                         // Identifiers are matched on their last 14 characters only, so two codes
                         // differing only before that tail are treated as the same identifier.
                         DataView dvId = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ИДЕНТИФИКАТОРА, УДАЛЕН, СТАТУС from ИДЕНТИФИКАТОР where right(ИДЕНТИФИКАТОР, 14) ='" + sqlText(numIdentif.Length > 14 ? numIdentif.Substring(numIdentif.Length - 14) : numIdentif) + "'");
+                        // Live rows (УДАЛЕН false) first; an empty or failed view has no column to sort.
+                        if (dvId.Count > 1) dvId.Sort = "УДАЛЕН";
                         // A deleted identifier is not reused; a new row is inserted instead.
                         if (dvId != null && dvId.Count != 0 && Convert.ToInt32(dvId[0]["УДАЛЕН"]) == 0)
                         {
@@ -162,14 +164,14 @@ namespace UsbPribors
                             {
                                 // The partition name falls back to "Раздел № N" when the device
                                 // gives no name.
-                                idPartitionKey = Func.InsertDb(DBConnectionManager.connIntegr, "insert into РАЗДЕЛ(КОД_ПРИБОРА, КОД_БЛОКА, НОМЕР_РАЗДЕЛА, НАИМЕНОВАНИЕ, КОД_ОБЪЕКТА, OnAllow) values (" + _idPribor + ", " + _idBlock + ", " + key._partition + ", " + (partit != null && partit._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partit._def)) + "', " + partDel._idObject + ", " + (partDel != null ? partDel._modeRemotePart : 0) + ")", "РАЗДЕЛ", "КОД_РАЗДЕЛА");
+                                idPartitionKey = Func.InsertDb(DBConnectionManager.connIntegr, "insert into РАЗДЕЛ(КОД_ПРИБОРА, КОД_БЛОКА, НОМЕР_РАЗДЕЛА, НАИМЕНОВАНИЕ, КОД_ОБЪЕКТА, OnAllow) values (" + _idPribor + ", " + _idBlock + ", " + key._partition + ", " + (partDel != null && partDel._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partDel._def)) + "', " + partDel._idObject + ", " + (partDel != null ? partDel._modeRemotePart : 0) + ")", "РАЗДЕЛ", "КОД_РАЗДЕЛА");
                             }
                             else
                             {
                                 idPartitionKey = Convert.ToInt32(dvPart[0][0]);
                                 if (partDel != null)
                                 {
-                                    Func.UpdatеDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + partDel._idObject + ", OnAllow = " + partDel._modeRemotePart + ", НАИМЕНОВАНИЕ = " + (partit != null && partit._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partit._def)) + "' where КОД_РАЗДЕЛА = " + idPartitionKey);
+                                    Func.UpdatеDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + partDel._idObject + ", OnAllow = " + partDel._modeRemotePart + ", НАИМЕНОВАНИЕ = " + (partDel != null && partDel._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partDel._def)) + "' where КОД_РАЗДЕЛА = " + idPartitionKey);
                                 }
                             }
                         }
