@@ -356,7 +356,6 @@ namespace UsbPribors
 
                             CMD.Parameters.Add(prNull);
                             CMD.ExecuteNonQuery();
-                            Func.InsertDb(DBConnectionManager.connArchiv, "insert into Journal(B, D, C, E, G) values (3, 6, " + kodModem + ", Now, 'Модем')");
                         }
                         else
                         {
@@ -371,7 +370,6 @@ namespace UsbPribors
                             // not only for this device.
                             DataView findID = Func.SelectDb(DBConnectionManager.connIntegr, "select Max(КОД_МОДЕМА) from МОДЕМ");
                             kodModem = Convert.ToInt32(findID[0][0]);
-                            Func.InsertDb(DBConnectionManager.connArchiv, "insert into Journal(B, D, C, E, G) values (1, 6, " + kodModem + ", Now, 'Модем')");
                         }
 
                         // Only the first channel of the module is used. The update on the next
