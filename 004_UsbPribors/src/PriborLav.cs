@@ -686,12 +686,13 @@ namespace UsbPribors
                                 OleDbCommand command1 = DBConnectionManager.connIntegr.CreateCommand();
 
                                 command1 = DBConnectionManager.connIntegr.CreateCommand();
-                                // The IP insert stores no ПАРОЛЬ, even though one is generated.
+                                // The IP insert stores the generated ПАРОЛЬ along with the identifier.
                                 command1.CommandText = "insert into МОДЕМ" +
-                                    "(КОД_ПРИБОРА, КОД_ТИПА_МОДЕМА, ДАННЫЕ, ПРИОРИТЕТ, ТЕСТ, ТЕСТ_ПОВТОР, Page, НОМЕР_МОДЕМА, ИДЕНТИФИКАТОР,LocalPort,RemotePort) values " +
+                                    "(КОД_ПРИБОРА, КОД_ТИПА_МОДЕМА, ДАННЫЕ, ПРИОРИТЕТ, ТЕСТ, ТЕСТ_ПОВТОР, Page, НОМЕР_МОДЕМА, ИДЕНТИФИКАТОР, ПАРОЛЬ,LocalPort,RemotePort) values " +
                                     "(" + _idPribor + ",3" + ",@Data" + "," + ((ModemIP)_arrModem[nummKomm])._modePribor + "," +
                                     ((ModemIP)_arrModem[nummKomm])._intervalTestMessage + "," + ((ModemIP)_arrModem[nummKomm])._countRepeatMessage +
                                     "," + ((ModemIP)_arrModem[nummKomm])._nummKeyCrypt + "," + (nummKomm + 1) + "," + ((ModemIP)_arrModem[nummKomm])._identifKomm +
+                                    "," + ((ModemIP)_arrModem[nummKomm])._identParol +
                                     "," + ((ModemIP)_arrModem[nummKomm])._UDPPort + "," + ((ModemIP)_arrModem[nummKomm])._UDPPort + ")";
 
                                 OleDbParameter Data = new OleDbParameter("@Data", inETHModem);
@@ -703,8 +704,7 @@ namespace UsbPribors
                                 "select Max(КОД_МОДЕМА) from МОДЕМ");
                                 idModem = Convert.ToInt32(dData[0][0]);
 
-                                // A new IP modem produces two journal rows: this one with code 1,
-                                // and the code-3 row at the end.
+                                // A new IP modem gets one journal row, with code 1.
                                 Func.InsertDb(DBConnectionManager.connArchiv,
                               "insert into Journal(B, D, C, E, G) values (1, 6, " + idModem + ", Now, 'Модем')");
 
@@ -735,15 +735,6 @@ namespace UsbPribors
                             Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛЫ_МОДЕМА" +
                            "(КОД_КАНАЛА_ИСТОЧНИКА,КОД_КАНАЛА_ПОЛУЧАТЕЛЯ,ПРИОРИТЕТ, ВРЕМЯ)values (" +
                            idCanalIP + "," + ((ModemIP)_arrModem[nummKomm])._idDestination + ",1, 40)");
-
-                            if (idModem != -1)
-                            {
-
-
-                                Func.InsertDb(DBConnectionManager.connArchiv,
-                              "insert into Journal(B, D, C, E, G) values (3, 6, " + idModem + ", Now, 'Модем')");
-
-                            }
 
                         }
                         break;
@@ -803,6 +794,10 @@ namespace UsbPribors
 
             }
 
+            // Links of the modem's channels are removed before any channel below is deleted, so a
+            // deleted channel leaves no links; links of the kept channels are rebuilt further down.
+            Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
+                "(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + _kodModema + ")");
             // SIM 1 uses offsets 323–324 and SIM 2 uses 580–581. Any value above 255 is cut to its
             // low byte by the cast.
             if (((ModemV6Lav)_arrModem[nummKomm])._countSIM > 0)
@@ -818,8 +813,7 @@ namespace UsbPribors
             }
             else
             {
-                // With no SIM, any existing SIM 1 channel is deleted. Links from it are deleted at
-                // line 766.
+                // With no SIM, any existing SIM 1 channel is deleted; its links are already gone.
                 Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 2 and НОМЕР= 1 and КОД_МОДЕМА=" + _kodModema);
             }
             if (((ModemV6Lav)_arrModem[nummKomm])._countSIM > 1)
