@@ -30,8 +30,8 @@ namespace UsbPribors
         /// <returns>Список данных</returns>
         public static DataView GetModemOptional(int _idPribor = -1, int nummModem = -1, int identif = -1, int pass = -1)
         {
-            // Every argument left at -1 is skipped. If all four are -1, the clause becomes a bare
-            // "where " and the SQL is invalid.
+            // Every argument left at -1 is skipped. If all four are -1, no where clause is added
+            // and all modems are listed.
             string sqlWhere = "";
             if (_idPribor != -1)
             {
@@ -55,7 +55,7 @@ namespace UsbPribors
 
             // The values are concatenated as integers, so the text of the filter depends only on
             // these numbers.
-            DataView dv_receive = GetModem("where " + sqlWhere);
+            DataView dv_receive = GetModem(sqlWhere != "" ? "where " + sqlWhere : "");
             return dv_receive;
         }
 
@@ -73,7 +73,7 @@ namespace UsbPribors
         public static void DelChenal(int _idPribor, int numModem)
         {
             Func.InsertDb(DBConnectionManager.connIntegr, "delete from КАНАЛ "
-                          + " where КАНАЛЫ_МОДЕМА in (select КОД_МОДЕМА from МОДЕМ where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_МОДЕМА = " + numModem + ")");
+                          + " where КОД_МОДЕМА in (select КОД_МОДЕМА from МОДЕМ where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_МОДЕМА = " + numModem + ")");
         }
 
 
