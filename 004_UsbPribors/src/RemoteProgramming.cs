@@ -110,6 +110,8 @@ namespace UsbPribors
             else if (action == "read")
             {
                 remoteRead();
+                if (pribor == null)
+                    return;
                 // For a read, a journal record is written after the import using the panel id that
                 // convertArrToFile resolved. Quotes in the name are doubled for the SQL literal.
                 string ver = Func.SelectDbInt<string>(DBConnectionManager.connIntegr, "select FORMAT(НОМЕР_ПРИБОРА, \"0000\") & ' ' & ТИП_ПРИБОРА.НАИМЕНОВАНИЕ from ПРИБОР left join ТИП_ПРИБОРА on ПРИБОР.КОД_ТП = ТИП_ПРИБОРА.КОД_ТП where КОД_ПРИБОРА = " + pribor._idPribor, "", "");

@@ -93,6 +93,10 @@ namespace Tests
                 // событие нового прибора и запись журнала синхронизации
                 Assert.Equal(22, Convert.ToInt32(Func.SelectDb(DBConnectionManager.connArchiv, "select КОД_СОБЫТИЯ from СОБЫТИЯ where КОД_ПРИБОРА = " + id)[0][0]));
                 Assert.Equal("0002 Кобальт", Func.SelectDb(DBConnectionManager.connArchiv, "select G from Journal where I = 'Автоматическая синхронизация данных' and C = " + id)[0][0]);
+                // файл настроек, который нельзя прочитать (нет папки): конструктор окна не падает
+                RemoteProgramming bad = new RemoteProgramming("read", dir, Path.Combine(dir, "нет-папки", "s.bin"), 0, "305419896", 30);
+                Assert.DoesNotContain("Конфигурация успешно считана.", Report(bad));
+                bad.Close();
             }
             finally
             {
