@@ -385,10 +385,11 @@ namespace UsbPribors
                 case "ZvukFault":
                     pr._Ex_zvukFault = cbValue;
                     break;
-                // Unlike the GPRS cases, this has no empty-list or null check before it reads
-                // modem 0.
+                // Like the GPRS cases, this skips the write when the list is empty or modem 0 is
+                // null.
                 case "language":
-                    ((ModemGSM)pr._arrModem[0])._language = cbValue;
+                    if (pr._arrModem.Count != 0 && pr._arrModem[0] != null)
+                        ((ModemGSM)pr._arrModem[0])._language = cbValue;
                     break;
                 case "termo":
                     pr._Ex_termo = cbValue;
