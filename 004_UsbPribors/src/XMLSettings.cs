@@ -72,7 +72,7 @@ namespace UsbPribors
                     t.Close();
                     XMLSettings.Create(pribor);
                 }
-                XMLSettings.loadXMLDataToFile();
+                XMLSettings.xdoc = XDocument.Load(MetaDataProgramm.dirAppData + @"\sett.xml");
             }
             catch
             {
