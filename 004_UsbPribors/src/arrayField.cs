@@ -106,10 +106,9 @@ namespace UsbPribors
             _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "resNumm2", "Резервный номер 2", "100"));
             _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "resNumm3", "Резервный номер 3", "100"));
             _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "resNumm4", "Резервный номер 4", "100"));
-            // This entry reuses the key "resNumm4" from the line above, with the caption
-            // "Резервный номер 5". A lookup by key finds two columns here, and a first-match
-            // search returns reserve number 4.
-            _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "resNumm4", "Резервный номер 5", "100"));
+            // This entry holds reserve number 5 under its own key "resNumm5", with the caption
+            // "Резервный номер 5".
+            _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "resNumm5", "Резервный номер 5", "100"));
             _arrFieldModemAuto.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "balansNumm", "Номер для запроса баланса", "100"));
 
             _arrFieldModemLav.Add(new arrFieldObj(new typeZonePribor[] { default(typeZonePribor) }, 0, "apn", "Имя точки доступа GPRS", "150"));
