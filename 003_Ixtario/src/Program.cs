@@ -134,6 +134,9 @@ namespace Ixtario
             CreateKeyContainer("ATCPServer" + e.Suid + " " + e.Cuid);
             ATCPServer server = new ATCPServer(e.Socket, e.NStream, e.Suid, e.Cuid, bool.Parse(settings["Zip"]), bool.Parse(settings["Crypto"]),
                 (AlgoritmHash)Enum.Parse(typeof(AlgoritmHash), settings["Hash"]), clients.Count);
+            // приветствие не ушло или чтение не запустилось - ATCPServer уже закрыт (Finish)
+            if (!server.IsConnected)
+                return;
             lock (clients)
                 clients.Add(server);
             Write("ClientConnected", e.RemotePoint.ToString(), "пульт " + e.Suid);
