@@ -480,15 +480,17 @@ this._arrFieldLine.Add(new arrFieldObj(new typeZonePribor[] { typeZonePribor.Sec
                     "ОБЪЕКТ.НОМЕР_ОБЪЕКТА as nummObj " +
                     "from РАЗДЕЛ left join ОБЪЕКТ on РАЗДЕЛ.КОД_ОБЪЕКТА = ОБЪЕКТ.КОД_ОБЪЕКТА " +
                     "where РАЗДЕЛ.УДАЛЕН = false and РАЗДЕЛ.КОД_ПРИБОРА = " + _idPribor);
-                if (dvRowObj != null && dvRowObj.Count != 0)
+                for (int i = 0; dvRowObj != null && i < dvRowObj.Count; i++)
                 {
-                    Partition item = this._arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[0]["nummPart"].ToString()));
-                    if (dvRowObj[0]["nummObj"] != DBNull.Value)
+                    Partition item = this._arrPartition.Find(p => p._nummPart == Convert.ToInt32(dvRowObj[i]["nummPart"].ToString()));
+                    if (item == null)
+                        continue;
+                    if (dvRowObj[i]["nummObj"] != DBNull.Value)
                     {
-                        item._nummObject = Convert.ToInt32(dvRowObj[0]["nummObj"].ToString());
+                        item._nummObject = Convert.ToInt32(dvRowObj[i]["nummObj"].ToString());
                     }
-                    item._idObject = Convert.ToInt32(dvRowObj[0]["idObj"].ToString());
-                    item._kodPart = Convert.ToInt32(dvRowObj[0]["idPart"].ToString());
+                    item._idObject = Convert.ToInt32(dvRowObj[i]["idObj"].ToString());
+                    item._kodPart = Convert.ToInt32(dvRowObj[i]["idPart"].ToString());
                 }
             }
 
