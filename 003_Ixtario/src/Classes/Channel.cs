@@ -60,7 +60,7 @@ namespace Ixtario.Classes
 	
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set
             {
                 string s = ID + ", " + value;
@@ -74,7 +74,7 @@ namespace Ixtario.Classes
 	
         public override int _Condition
         {
-            get { return (int)row["Condition"]; }
+            get { return Condition; }
             set
             {
                 Condition = value;
@@ -83,7 +83,7 @@ namespace Ixtario.Classes
 	
         public override short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;
@@ -97,7 +97,7 @@ namespace Ixtario.Classes
 	
         public virtual string _Address
         {
-            get { return (string)row["Address"]; }
+            get { return Address; }
             set
             {
                 // The address is stored without any database check.

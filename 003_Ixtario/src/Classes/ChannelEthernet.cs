@@ -89,7 +89,7 @@ namespace Ixtario.Classes
 		{
 		    // Returns the loaded value. A new value accepted by the setter goes to the IDModule
 		    // field only, so this getter does not show it.
-		    get { return (Int32)row["IDModule"]; }
+		    get { return IDModule; }
 		    set
             {
                 // The check function receives the channel ID and the candidate module ID, for
@@ -109,7 +109,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override String _Address
 		{
-		    get { return (String)row["Address"]; }
+		    get { return Address; }
 		    set { Address = value; }
 		}
 		
@@ -119,7 +119,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public String _LAN
 		{
-		    get { return (String)row["LAN"]; }
+		    get { return LAN; }
 		    set { LAN = value; }
 		}
 		
@@ -129,7 +129,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Int32 _Port
 		{
-		    get { return (Int32)row["Port"]; }
+		    get { return Port; }
 		    set { Port = value; }
 		}
 		
@@ -139,7 +139,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public String _Gateway
 		{
-		    get { return (String)row["Gateway"]; }
+		    get { return Gateway; }
 		    set { Gateway = value; }
 		}
 		
@@ -149,7 +149,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public String _Mask
 		{
-		    get { return (String)row["Mask"]; }
+		    get { return Mask; }
 		    set { Mask = value; }
 		}
 

@@ -88,7 +88,7 @@ namespace Ixtario.Classes
 		public override Int32 _IDModule
 		{
 		    // Returns the loaded value. The setter changes only the IDModule field.
-		    get { return (Int32)row["IDModule"]; }
+		    get { return IDModule; }
 		    set
             {
                 String param = ID + ", " + value;
@@ -106,7 +106,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public String _Login
 		{
-		    get { return (String)row["Login"]; }
+		    get { return Login; }
 		    set { Login = value; }
 		}
 		
@@ -117,7 +117,7 @@ namespace Ixtario.Classes
 		public String _Password
 		{
 		    // Returns the password as stored in the loaded row.
-		    get { return (String)row["Password"]; }
+		    get { return Password; }
 		    set { Password = value; }
 		}
 		
@@ -127,7 +127,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public String _Connection
 		{
-		    get { return (String)row["Connection"]; }
+		    get { return Connection; }
 		    set { Connection = value; }
 		}
 		
@@ -137,7 +137,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Int32 _Port
 		{
-		    get { return (Int32)row["Port"]; }
+		    get { return Port; }
 		    set { Port = value; }
 		}
 

@@ -63,7 +63,7 @@ namespace Ixtario.Classes
 		public override Int32 _IDModule
 		{
 		    // Returns the loaded value. The setter changes only the IDModule field.
-		    get { return (Int32)row["IDModule"]; }
+		    get { return IDModule; }
 		    set
             {
                 String param = ID + ", " + value;
@@ -81,7 +81,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override String _Address
 		{
-		    get { return (String)row["Address"]; }
+		    get { return Address; }
 		    set { Address = value; }
 		}
 

@@ -44,7 +44,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (string)row["Name"];
+				return Name;
 			}
 			set
 			{
@@ -58,7 +58,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (string)row["Code"];
+				return Code;
 			}
 			set
 			{

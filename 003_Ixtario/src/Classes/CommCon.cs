@@ -43,7 +43,7 @@ namespace Ixtario.Classes
 
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -58,7 +58,7 @@ namespace Ixtario.Classes
         {
             // Returns the value held in the loaded row, even after the setter has changed the
             // field.
-            get { return (int)row["IDDevice"]; }
+            get { return IDDevice; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -71,7 +71,7 @@ namespace Ixtario.Classes
 
         public override int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();

@@ -47,7 +47,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set
             {
                 string args = ID + ", " + value.ToString();

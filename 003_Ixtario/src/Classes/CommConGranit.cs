@@ -48,7 +48,7 @@ namespace Ixtario.Classes
         /// </summary>
         public byte _TestInterval
         {
-            get { return (byte)row["TestInterval"]; }
+            get { return TestInterval; }
             set { TestInterval = value; }
         }
     }

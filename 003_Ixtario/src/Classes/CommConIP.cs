@@ -44,7 +44,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _IDDevice
         {
-            get { return (int)row["IDDevice"]; }
+            get { return IDDevice; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -60,7 +60,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();

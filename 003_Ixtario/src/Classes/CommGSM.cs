@@ -46,7 +46,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();

@@ -106,7 +106,7 @@ namespace Ixtario.Classes
 		{
 			// Reads the loaded row, so this throws if the object came from the parameterless
 			// constructor and row was never set.
-			get { return (int)row["IDClass"]; }
+			get { return IDClass; }
 			set
 			{
 				// The check function gets the record ID and the proposed value, for example "12,
@@ -129,7 +129,7 @@ namespace Ixtario.Classes
 		[Description("Принадлежит устройству (компьютеру, контроллеру и т.д.)")]
 		public override int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -164,7 +164,7 @@ namespace Ixtario.Classes
 		[EditorAttribute(typeof(CryptokeyEditor), typeof(UITypeEditor))]
 		public int _IDCryptokey
 		{
-			get { return (int)row["IDCryptokey"]; }
+			get { return IDCryptokey; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -205,7 +205,7 @@ namespace Ixtario.Classes
 		[Description("Режим набора")]
 		public byte _DialingRegime
 		{
-			get { return (byte)row["DialingRegime"]; }
+			get { return DialingRegime; }
 			// Unlike the ID properties, this value is not checked before it is stored in the
 			// field.
 			set { DialingRegime = value; }
@@ -219,7 +219,7 @@ namespace Ixtario.Classes
 		[Description("Время ожидания гудков")]
 		public byte _WaitTime
 		{
-			get { return (byte)row["WaitTime"]; }
+			get { return WaitTime; }
 			set { WaitTime = value; }
 		}
 		
@@ -231,7 +231,7 @@ namespace Ixtario.Classes
 		[Description("Время переключения")]
 		public byte _SwitchTime
 		{
-			get { return (byte)row["SwitchTime"]; }
+			get { return SwitchTime; }
 			set { SwitchTime = value; }
 		}
 		
@@ -245,7 +245,7 @@ namespace Ixtario.Classes
 		{
 			// The getter casts straight from the row, so a NULL Prefix column would fail here even
 			// though the constructor skipped it.
-			get { return (string)row["Prefix"]; }
+			get { return Prefix; }
 			set { Prefix = value; }
 		}
 		#endregion
@@ -462,7 +462,7 @@ namespace Ixtario.Classes
 		[Description("Принадлежит устройству (компьютеру, контроллеру и т.д.)")]
 		public override int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -482,7 +482,7 @@ namespace Ixtario.Classes
 		public byte _TestGPRS
 		{
 			// This reads the view column TestInterval, not a column named TestGPRS.
-			get { return (byte)row["TestInterval"]; }
+			get { return TestGPRS; }
 			set { TestGPRS = value; }
 		}
 		
@@ -494,7 +494,7 @@ namespace Ixtario.Classes
 		[Description("Количество попыток")]
 		public byte _RepeatInterval
 		{
-			get { return (byte)row["RepeatInterval"]; }
+			get { return RepeatInterval; }
 			set { RepeatInterval = value; }
 		}
 		#endregion

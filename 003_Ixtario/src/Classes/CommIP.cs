@@ -60,7 +60,7 @@ namespace Ixtario.Classes
 
         public override int _IDDevice
         {
-            get { return (int)row["IDDevice"]; }
+            get { return IDDevice; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -72,7 +72,7 @@ namespace Ixtario.Classes
 
         public override int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -85,7 +85,7 @@ namespace Ixtario.Classes
 
         public int _IDCryptokey
         {
-            get { return (int)row["IDCryptokey"]; }
+            get { return IDCryptokey; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -112,17 +112,17 @@ namespace Ixtario.Classes
 
         public byte _TestInterval
         {
-            get { return (byte)row["TestInterval"]; }
+            get { return TestInterval; }
             set { TestInterval = value; }
         }
         public byte _TestRepeat
         {
-            get { return (byte)row["TestRepeat"]; }
+            get { return TestRepeat; }
             set { TestRepeat = value; }
         }
         public byte _Sensitivity
         {
-            get { return (byte)row["Sensitivity"]; }
+            get { return Sensitivity; }
             set { Sensitivity = value; }
         }
 

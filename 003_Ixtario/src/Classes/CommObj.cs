@@ -48,7 +48,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _IDDevice
         {
-            get { return (int)row["IDDevice"]; }
+            get { return IDDevice; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -59,7 +59,7 @@ namespace Ixtario.Classes
 
         public byte _Priority
         {
-            get { return (byte)row["Priority"]; }
+            get { return Priority; }
             // Set without any database check.
             set { Priority = value; }
         }

@@ -43,7 +43,7 @@ namespace Ixtario.Classes
 
         public override int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();

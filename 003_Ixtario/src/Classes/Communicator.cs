@@ -50,7 +50,7 @@ namespace Ixtario.Classes
         /// </summary>
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -63,14 +63,14 @@ namespace Ixtario.Classes
 
         public override int _Condition
         {
-            get { return (int)row["Condition"]; }
+            get { return Condition; }
             // Condition is assigned without a database check, unlike IDClass and Number.
             set { Condition = value; }
         }
 
         public override short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string args = ID + ", " + value.ToString();
@@ -84,7 +84,7 @@ namespace Ixtario.Classes
         /// </summary>
         public virtual int _Identificator
         {
-            get { return (int)row["Identificator"]; }
+            get { return Identificator; }
             set
             {
                 string args = ID + ", " + value.ToString();

@@ -55,7 +55,7 @@ namespace Ixtario.Classes
         }
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckConGranitL1IDClass](" + s + ")");
@@ -64,7 +64,7 @@ namespace Ixtario.Classes
         }
         public byte _ComPort
         {
-            get { return (byte)row["ComPort"]; }
+            get { return ComPort; }
             set
             {
                 ComPort = value;              

@@ -53,7 +53,7 @@ namespace Ixtario.Classes
         //Свойства
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckConcentratorIDClass](" + s + ")");
@@ -62,7 +62,7 @@ namespace Ixtario.Classes
         }
         public override short _DeviceNumber
         {
-            get { return (short)row["DeviceNumber"]; }
+            get { return DeviceNumber; }
             set
             {
                 string s = ID + ", " + value;

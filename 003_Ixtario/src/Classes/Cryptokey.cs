@@ -47,7 +47,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (byte)row["Number"];
+				return Number;
 			}
 			set
 			{

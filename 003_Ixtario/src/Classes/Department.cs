@@ -42,7 +42,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (string)row["Name"];
+				return Name;
 			}
 			set
 			{

@@ -52,7 +52,7 @@ namespace Ixtario.Classes
         public string _DescName
         {
             // Returns the stored name, not one set afterwards.
-            get { return (string)row["DescName"]; }
+            get { return DescName; }
             set
             {
                 DescName = value;

@@ -63,7 +63,7 @@ namespace Ixtario.Classes
         }
         public override int _Condition
         {
-            get { return (int)row["Condition"]; }
+            get { return Condition; }
             set
             {
                 Condition = value;              
@@ -71,7 +71,7 @@ namespace Ixtario.Classes
         }
         public override short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;
@@ -81,7 +81,7 @@ namespace Ixtario.Classes
         }
         public virtual short _DeviceNumber
         {
-            get { return (short)row["DeviceNumber"]; }
+            get { return DeviceNumber; }
             set
             {
                 string s = ID + ", " + value;
@@ -95,7 +95,7 @@ namespace Ixtario.Classes
         }
         public string _DeviceDescription
         {
-            get { return (string)row["DeviceDescription"]; }
+            get { return DeviceDescription; }
             set
             {
                 DeviceDescription = value;              
@@ -103,7 +103,7 @@ namespace Ixtario.Classes
         }
         public int _SerialNumber
         {
-            get { return (int)row["SerialNumber"]; }
+            get { return SerialNumber; }
             set
             {
                 SerialNumber = value;              
@@ -111,7 +111,7 @@ namespace Ixtario.Classes
         }
         public DateTime _ProductionDate
         {
-            get { return (DateTime)row["ProductionDate"]; }
+            get { return ProductionDate; }
             set
             {
                 ProductionDate = value;              

@@ -79,7 +79,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (byte)row["EnableButton"];
+                return EnableButton;
             }
             set
             {

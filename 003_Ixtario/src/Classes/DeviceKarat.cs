@@ -153,7 +153,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (byte)row["FireSirenStopping"];
+                return FireSirenStopping;
             }
             set
             {
@@ -165,7 +165,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (byte)row["FailOutput"];
+                return FailOutput;
             }
             set
             {
@@ -177,7 +177,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (byte)row["FailAuding"];
+                return FailAuding;
             }
             set
             {
@@ -192,7 +192,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["AutoReonset"];
+                return AutoReonset;
             }
             set
             {
@@ -204,7 +204,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["AttentionOutput"];
+                return AttentionOutput;
             }
             set
             {
@@ -220,7 +220,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["SecuritySession"];
+                return SecuritySession;
             }
             set
             {

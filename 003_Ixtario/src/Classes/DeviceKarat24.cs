@@ -83,7 +83,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["IDClass"];
+                return IDClass;
             }
             set
             {

@@ -82,7 +82,7 @@ namespace Ixtario.Classes
             {
                 // The getter reads the loaded row, not the IDClass property. After an accepted
                 // set, it still returns the value as it was loaded.
-                return (int)this.row["IDClass"];
+                return IDClass;
             }
             set
             {

@@ -56,7 +56,7 @@ namespace Ixtario.Classes
 			{
 				// Reads the loaded row, not the field, so it throws if nothing was loaded and
 				// ignores later edits to ID.
-				return (int)row["ID"];
+				return ID;
 			}
 			set
 			{
@@ -72,7 +72,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDClass"];
+				return IDClass;
 			}
 			set
 			{
@@ -94,7 +94,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (byte)row["State"];
+                return State;
             }
             set
             {

@@ -55,7 +55,7 @@ namespace Ixtario.Classes
     {
       // Throws if no row was loaded or the column is DBNull. Reading the IDConcentrator field
       // avoids both.
-      get { return (int)row["IDConcentrator"];
+      get { return IDConcentrator;
       }
       set {
         string fpar = ID + ", " + value ;        
@@ -82,7 +82,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDConCom
     {
-      get { return (int)row["IDConComm"];
+      get { return IDConCom;
       }
       set {
         string fpar = ID + ", " + value ;        
@@ -107,7 +107,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDConChannel
     {
-      get { return (int)row["IDConChannel"];
+      get { return IDConChannel;
       }
       set {
         string fpar = ID + ", " + value ;        

@@ -67,7 +67,7 @@ namespace Ixtario.Classes
     {
       // Reads the loaded row and throws if no row exists or the column is DBNull. The IDDevice
       // field does not have either limit.
-      get { return (int)row["IDDevice"];
+      get { return IDDevice;
       }
       set {
         string fpar = ID + ", " + value ;
@@ -94,7 +94,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDCommunicator
     {
-      get { return (int)row["IDCommunicator"];
+      get { return IDCommunicator;
       }
       set {
         string fpar = ID + ", " + value ;        
@@ -121,7 +121,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDChannel
     {
-      get { return (int)row["IDChannel"];
+      get { return IDChannel;
       }
       set {
         string fpar = ID + ", " + value ;        
@@ -149,7 +149,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDObject
     {
-      get { return (int)row["IDObject"];
+      get { return IDObject;
       }
       set {
         string fpar = ID + ", " + value ;        

@@ -87,7 +87,7 @@ namespace Ixtario.Classes
         {
             // Reads the loaded row rather than the field, so it needs a loaded row and a non-null
             // column, and it does not reflect a value assigned through the setter.
-            get { return (Int32)row["IDMobile"]; }
+            get { return IDMobile; }
             set
             {
                 // Passes the event number and the new mobile unit number, in that order, to the
@@ -124,7 +124,7 @@ namespace Ixtario.Classes
         public float _Longitude
         {
             // Reads the stored row value, not a value assigned since loading.
-            get { return (float)row["Longitude"]; }
+            get { return Longitude; }
             set { Longitude = (float)value; }
         }
 
@@ -133,7 +133,7 @@ namespace Ixtario.Classes
         /// </summary>
         public float _Latitude
         {
-            get { return (float)row["Latitude"]; }
+            get { return Latitude; }
             set { Latitude = (float)value; }
         }
         

@@ -73,7 +73,7 @@ namespace Ixtario.Classes
     {
       // Reads the loaded row, so this getter needs a successful load. It does not reflect later
       // changes to the ID field.
-      get { return (int)row["ID"]; }
+      get { return ID; }
       set
       {
         string fpar = ID + ", " + value;
@@ -89,7 +89,7 @@ namespace Ixtario.Classes
     /// </summary>
     public int _IDClass
     {
-      get { return (int)row["IDClass"]; }
+      get { return IDClass; }
       set
       {
         string fpar = ID + ", " + value;
@@ -110,7 +110,7 @@ namespace Ixtario.Classes
     /// </summary>
     public byte _State
     {
-      get { return (byte)row["State"]; }
+      get { return State; }
       // Only the field changes. The getter still returns the value from the loaded row until the
       // event is reloaded.
       set { State = value; }
@@ -120,7 +120,7 @@ namespace Ixtario.Classes
     /// </summary>
     public DateTime _EventTime
     {
-      get { return (DateTime)row["EventTime"]; }
+      get { return EventTime; }
       set { EventTime = value; }
     }
 

@@ -42,7 +42,7 @@ namespace Ixtario.Classes
         public int _IDPart 
         { 
             // Reads the loaded row, not the IDPart field, so it returns the value from load time.
-            get { return (int)row["IDPart"]; } 
+            get { return IDPart; } 
             set { 
                 string prm = this.ID + ", " + value;
                 // The new value is kept only if the check returns more than zero. Otherwise IDPart

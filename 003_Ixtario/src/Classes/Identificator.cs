@@ -54,7 +54,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (string)row["Descriptor"];
+				return Descriptor;
 			}
 			set
 			{
@@ -72,7 +72,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDPersona"];
+				return IDPersona;
 			}
 			set
 			{
@@ -104,7 +104,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDPost"];
+				return IDPost;
 			}
 			set
 			{

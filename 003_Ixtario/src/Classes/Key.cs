@@ -57,7 +57,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["Number"];
+				return Number;
 			}
 			set
 			{
@@ -73,7 +73,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDIdentificator"];
+				return IDIdentificator;
 			}
 			set
 			{
@@ -107,7 +107,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDDevice"];
+				return IDDevice;
 			}
 			set
 			{
@@ -169,7 +169,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDDevice"];
+				return IDDevice;
 			}
 			set
 			{
@@ -360,7 +360,7 @@ namespace Ixtario.Classes
 		{
 			get
 			{
-				return (int)row["IDPart"];
+				return IDPart;
 			}
 			set
 			{
@@ -424,7 +424,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["IDDevice"];
+                return IDDevice;
             }
             set
             {
@@ -439,7 +439,7 @@ namespace Ixtario.Classes
         {
             get
             {
-                return (int)row["IDPart"];
+                return IDPart;
             }
             set
             {

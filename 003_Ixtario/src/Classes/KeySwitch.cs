@@ -53,7 +53,7 @@ namespace Ixtario.Classes
         {
             // Returns the value as loaded from the database, not a value set later through the
             // setter.
-            get { return (int)row["IDDevice"]; }
+            get { return IDDevice; }
             set
             {
                 string s = ID + ", " + value;
@@ -67,7 +67,7 @@ namespace Ixtario.Classes
 	
         public override int _IDPart
         {
-            get { return (int)row["IDPart"]; }
+            get { return IDPart; }
             set
             {
                 // The check takes the current IDDevice, so assign the device before the part.

@@ -53,7 +53,7 @@ namespace Ixtario.Classes
 	
         public virtual short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;
@@ -67,7 +67,7 @@ namespace Ixtario.Classes
 	
         public virtual int _IDModule
         {
-            get { return (int)row["IDModule"]; }
+            get { return IDModule; }
             set
             {
                 string s = ID + ", " + value;

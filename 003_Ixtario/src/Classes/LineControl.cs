@@ -62,7 +62,7 @@ namespace Ixtario.Classes
 		public override Int32 _IDModule
 		{
 		    // Returns the loaded value. The setter changes only the IDModule field.
-		    get { return (Int32)row["IDModule"]; }
+		    get { return IDModule; }
 		    set
             {
                 String param = ID + ", " + value;

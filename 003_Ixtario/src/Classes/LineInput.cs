@@ -59,7 +59,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override Int32 _IDClass
 		{
-		    get { return (Int32)row["IDClass"]; }
+		    get { return IDClass; }
 		    set
             {
                 String param = ID + ", " + value;
@@ -78,7 +78,7 @@ namespace Ixtario.Classes
 		public override Int16 _Number
 		{
 		    // Returns the loaded number, not a value accepted by the setter since.
-		    get { return (Int16)row["Number"]; }
+		    get { return Number; }
 		    set
             {
                 String param = ID + ", " + value;

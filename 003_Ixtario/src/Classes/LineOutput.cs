@@ -40,7 +40,7 @@ namespace Ixtario.Classes
         }
         public override int _IDClass
         {
-            get { return (int)row["IDClass"]; }
+            get { return IDClass; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckLineOutputIDClass](" + s + ")");
@@ -49,7 +49,7 @@ namespace Ixtario.Classes
         }
         public override short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;

@@ -49,7 +49,7 @@ namespace Ixtario.Classes
         }
         public byte _Number
         {
-            get { return (byte)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;
@@ -59,7 +59,7 @@ namespace Ixtario.Classes
         }
         public virtual int _IDCommunicator
         {
-            get { return (int)row["IDCommunicator"]; }
+            get { return IDCommunicator; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckLinkIDCommunicator](" + s + ")");
@@ -79,7 +79,7 @@ namespace Ixtario.Classes
         }
         public int _IDReceiver
         {
-            get { return (int)row["IDReceiver"]; }
+            get { return IDReceiver; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckLinkIDReceiver](" + s + ")");

@@ -60,7 +60,7 @@ namespace Ixtario.Classes
         {
             // Reads the loaded row, so it does not reflect a value accepted by the setter until
             // the object is reloaded.
-            get { return (int)row["IDCity"]; }
+            get { return IDCity; }
             set
             {
                 string s = ID + ", " + value;
@@ -86,7 +86,7 @@ namespace Ixtario.Classes
 	
         public string _Street
         {
-            get { return (string)row["Street"]; }
+            get { return Street; }
             set
             {
                 // Street, House and the coordinates are set directly with no database check.
@@ -96,7 +96,7 @@ namespace Ixtario.Classes
 	
         public string _House
         {
-            get { return (string)row["House"]; }
+            get { return House; }
             set
             {
                 House = value;
@@ -105,7 +105,7 @@ namespace Ixtario.Classes
 	
         public float _Latitude
         {
-            get { return (float)row["Latitude"]; }
+            get { return Latitude; }
             set
             {
                 Latitude = value;
@@ -114,7 +114,7 @@ namespace Ixtario.Classes
 	
         public float _Longitude
         {
-            get { return (float)row["Longitude"]; }
+            get { return Longitude; }
             set
             {
                 Longitude = value;

@@ -51,7 +51,7 @@ namespace Ixtario.Classes
 	
         public int _IDObject
         {
-            get { return (int)row["IDObject"]; }
+            get { return IDObject; }
             set
             {
                 string s = ID + ", " + value;

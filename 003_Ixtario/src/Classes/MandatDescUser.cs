@@ -50,7 +50,7 @@ namespace Ixtario.Classes
 	
         public int _IDUser
         {
-            get { return (int)row["IDUser"]; }
+            get { return IDUser; }
             set
             {
                 string s = ID + ", " + value;

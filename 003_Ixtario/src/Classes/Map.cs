@@ -60,7 +60,7 @@ namespace Ixtario.Classes
 
         public string _Name
         {
-            get { return (string)row["Name"]; }
+            get { return Name; }
             set
             {
                 Name = value;

@@ -52,7 +52,7 @@ namespace Ixtario.Classes
         }
         public int _SenderType
         {
-            get { return (int)row["SenderType"]; }
+            get { return SenderType; }
             set
             {
                 SenderType = value;              
@@ -60,7 +60,7 @@ namespace Ixtario.Classes
         }
         public string _IMEI
         {
-            get { return (string)row["IMEI"]; }
+            get { return IMEI; }
             set
             {
                 IMEI = value;              
@@ -68,7 +68,7 @@ namespace Ixtario.Classes
         }
         public float _Longitude
         {
-            get { return (float)row["Longitude"]; }
+            get { return Longitude; }
             set
             {
                 Longitude = (float)value;              
@@ -76,7 +76,7 @@ namespace Ixtario.Classes
         }
         public float _Latitude
         {
-            get { return (float)row["Latitude"]; }
+            get { return Latitude; }
             set
             {
                 Latitude = (float)value;              

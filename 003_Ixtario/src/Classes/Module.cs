@@ -46,7 +46,7 @@ namespace Ixtario.Classes
         }
         public virtual short _Number
         {
-            get { return (short)row["Number"]; }
+            get { return Number; }
             set
             {
                 string s = ID + ", " + value;

@@ -61,7 +61,7 @@ namespace Ixtario.Classes
 		[Description("Тип оборудования (классификатор)")]
 		public override int _IDClass
 		{
-			get { return (int)row["IDClass"]; }
+			get { return IDClass; }
 			set
 			{
 				// The arguments are (ID, proposed class), for example "3, 40". ID is 0 for an
@@ -82,7 +82,7 @@ namespace Ixtario.Classes
 		[Description("Принадлежит устройству (компьютеру, контроллеру и т.д.)")]
 		public override int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -148,7 +148,7 @@ namespace Ixtario.Classes
 		[Description("Принадлежит устройству (компьютеру, контроллеру и т.д.)")]
 		public override int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -243,7 +243,7 @@ namespace Ixtario.Classes
 		[Description("Принадлежит устройству (компьютеру, контроллеру и т.д.)")]
 		public override int _IDDevice
 		{
-			get { return (int)row["IDDevice"]; }
+			get { return IDDevice; }
 			set
 			{
 				string xml = ID + @", " + value;

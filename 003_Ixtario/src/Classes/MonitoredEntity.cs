@@ -68,7 +68,7 @@ namespace Ixtario.Classes
         /// </summary>
         public virtual int _Condition
         {
-            get { return (int)row["Condition"]; }
+            get { return Condition; }
             set
             {
                 // Condition is stored without a database check.
@@ -78,7 +78,7 @@ namespace Ixtario.Classes
 
         public DateTime _ConditionTime
         {
-            get { return (DateTime)row["ConditionTime"]; }
+            get { return ConditionTime; }
             set
             {
                 ConditionTime = value;

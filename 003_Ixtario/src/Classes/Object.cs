@@ -127,7 +127,7 @@ namespace Ixtario.Classes
 		{
 			// Condition is expected to hold one of the Condition_Enum codes, 162 to 165. The
 			// setter stores it without a database check.
-			get { return (int)row["Condition"]; }
+			get { return Condition; }
 			set { Condition = value; }
 		}
 
@@ -139,7 +139,7 @@ namespace Ixtario.Classes
 		[Description("Номер")]
 		public short _Number
 		{
-			get { return (short)row["Number"]; }
+			get { return Number; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -161,7 +161,7 @@ namespace Ixtario.Classes
 		[EditorAttribute(typeof(LocationEditor), typeof(UITypeEditor))]
 		public int _IDLocation
 		{
-			get { return (int)row["IDLocation"]; }
+			get { return IDLocation; }
 			set
 			{
 				string xml = ID + @", " + value;
@@ -223,7 +223,7 @@ namespace Ixtario.Classes
 		[Description("Аббревиатура")]
 		public string _Acronym
 		{
-			get { return (string)row["Acronym"]; }
+			get { return Acronym; }
 			set { Acronym = value; }
 		}
 		
@@ -235,7 +235,7 @@ namespace Ixtario.Classes
 		[Description("Название объекта")]
 		public string _ObjectName
 		{
-			get { return (string)row["ObjectName"]; }
+			get { return ObjectName; }
 			set { ObjectName = value; }
 		}
 		
@@ -247,7 +247,7 @@ namespace Ixtario.Classes
 		[Description("Место")]
 		public string _Place
 		{
-			get { return (string)row["Place"]; }
+			get { return Place; }
 			set { Place = value; }
 		}
 		#endregion

@@ -49,7 +49,7 @@ namespace Ixtario.Classes
         }
         public override int _IDModule
         {
-            get { return (int)row["IDModule"]; }
+            get { return IDModule; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckPCNIDModule](" + s + ")");
@@ -58,7 +58,7 @@ namespace Ixtario.Classes
         }
         public int _Regime
         {
-            get { return (int)row["Regime"]; }
+            get { return Regime; }
             set
             {
                 Regime = value;              

@@ -59,7 +59,7 @@ namespace Ixtario.Classes
             {
                 // The getter returns the number as loaded, not the Number property. An accepted
                 // set does not change what it returns.
-                return (short)row["Number"];
+                return Number;
             }
             set
             {
@@ -82,7 +82,7 @@ namespace Ixtario.Classes
             {
                 // The getter returns the parent ID as loaded. An accepted set does not change what
                 // it returns.
-                return (int)this.row["IDDevice"];
+                return IDDevice;
             }
             set
             {

@@ -40,7 +40,7 @@ namespace Ixtario.Classes
         }
         public override int _IDModule
         {
-            get { return (int)row["IDModule"]; }
+            get { return IDModule; }
             set { 
                 string s = ID+", "+value;
                 int r = db.ExecuteProcedure("Select [dbo].[CheckRelayIDModule](" + s + ")");

@@ -129,7 +129,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override Int32 _IDClass
 		{
-		    get { return (Int32)row["IDClass"]; }
+		    get { return IDClass; }
 		    set
             {
                 String param = ID + ", " + value;
@@ -149,7 +149,7 @@ namespace Ixtario.Classes
 		{
             get
             {
-                return (Int32)row["Condition"];
+                return Condition;
             }
             set
             {
@@ -164,7 +164,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override Int32 _IDModule
 		{
-		    get { return (Int32)row["IDModule"]; }
+		    get { return IDModule; }
 		    set
             {
                 String param = ID + ", " + value;
@@ -181,7 +181,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Int32 _IDPart
 		{
-		    get { return (Int32)row["IDPart"]; }
+		    get { return IDPart; }
 		    set
             {
                 // The current IDModule field goes to the check as well. Change the module first if
@@ -215,7 +215,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Int32 _IDOutput
 		{
-		    get { return (Int32)row["IDOutput"]; }
+		    get { return IDOutput; }
 		    set
             {
                 // As with IDPart, the current IDModule is passed, so the module must be set first.
@@ -249,7 +249,7 @@ namespace Ixtario.Classes
 		{
 		    // This is virtual so subclasses can override it. Returns the loaded value, not the
 		    // field.
-		    get { return (Int32)row["Tactics"]; }
+		    get { return Tactics; }
 		    set { Tactics = value; }
 		}
 		
@@ -259,7 +259,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Byte _Regime
 		{
-		    get { return (Byte)row["Regime"]; }
+		    get { return Regime; }
 		    set { Regime = value; }
 		}
 		
@@ -269,7 +269,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public Int32 _Aria
 		{
-		    get { return (Int32)row["Aria"]; }
+		    get { return Aria; }
 		    set { Aria = value; }
 		}
 

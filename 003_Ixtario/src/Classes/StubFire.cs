@@ -146,7 +146,7 @@ namespace Ixtario.Classes
 		public override Int32 _Tactics
 		{
 		    // Returns the loaded value. The setter writes only the field, without any check.
-		    get { return (Int32)row["Tactics"]; }
+		    get { return Tactics; }
 		    set { Tactics = value; }
 		}
 

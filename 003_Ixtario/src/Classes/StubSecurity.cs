@@ -264,7 +264,7 @@ namespace Ixtario.Classes
 		public override Int32 _Tactics
 		{
 		    // Returns the loaded value. The setter writes only the field, without any check.
-		    get { return (Int32)row["Tactics"]; }
+		    get { return Tactics; }
 		    set { Tactics = value; }
 		}
 		
@@ -275,7 +275,7 @@ namespace Ixtario.Classes
 		public Int32 _SirenDelay
 		{
 		    // Returns the loaded value. Assignments go to the SirenDelay field only.
-		    get { return (Int32)row["SirenDelay"]; }
+		    get { return SirenDelay; }
 		    set { SirenDelay = value; }
 		}
 		
@@ -286,7 +286,7 @@ namespace Ixtario.Classes
 		public Int32 _StillAlarm
 		{
 		    // Returns the loaded value. Assignments go to the StillAlarm field only.
-		    get { return (Int32)row["StillAlarm"]; }
+		    get { return StillAlarm; }
 		    set { StillAlarm = value; }
 		}
 		
@@ -297,7 +297,7 @@ namespace Ixtario.Classes
 		public Int32 _Delay
 		{
 		    // Returns the loaded value. Assignments go to the Delay field only.
-		    get { return (Int32)row["Delay"]; }
+		    get { return Delay; }
 		    set { Delay = value; }
 		}
 

@@ -168,7 +168,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override int _IDClass
 		{
-			get { return (int)row["IDClass"]; }
+			get { return IDClass; }
 			// The new class is kept only when the CheckDeviceObjectIDClass function returns a
 			// positive value for this ID and value. Otherwise the assignment is ignored without
 			// any error.
@@ -185,7 +185,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public override short _DeviceNumber
 		{
-			get { return (short)row["DeviceNumber"]; }
+			get { return DeviceNumber; }
 			set { 
 				string pars = this.ID + ", " + value;
 				int res = db.ExecuteProcedure("Select [dbo].[CheckDeviceObjectDeviceNumber](" + pars + ")");
@@ -199,7 +199,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public byte _EventAuding
 		{
-			get { return (byte)row["EventAuding"]; }
+			get { return EventAuding; }
 			set { 
 				EventAuding = value; 
 			}
@@ -267,7 +267,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public short _TestInterval
 		{
-			get { return (short)row["TestInterval"]; }
+			get { return TestInterval; }
 			set { 
 				TestInterval = value; 
 			}
@@ -278,7 +278,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public int _ProgramSession
 		{
-			get { return (int)row["ProgramSession"]; }
+			get { return ProgramSession; }
 			set { 
 				ProgramSession = value; 
 			}
@@ -345,7 +345,7 @@ namespace Ixtario.Classes
 		/// </summary>
 		public byte _StillAlarm
 		{
-			get { return (byte)row["StillAlarm"]; }
+			get { return StillAlarm; }
 			set { 
 				StillAlarm = value; 
 			}
@@ -353,7 +353,7 @@ namespace Ixtario.Classes
 		
 		public byte _SirenDelay
 		{
-			get { return (byte)row["SirenDelay"]; }
+			get { return SirenDelay; }
 			set { 
 				SirenDelay = value; 
 			}
@@ -361,7 +361,7 @@ namespace Ixtario.Classes
 		
 		public byte _OnOffNotice
 		{
-			get { return (byte)row["OnOffNotice"]; }
+			get { return OnOffNotice; }
 			set { 
 				OnOffNotice = value; 
 			}
@@ -369,7 +369,7 @@ namespace Ixtario.Classes
 		
 		public byte _OnDelay
 		{
-			get { return (byte)row["OnDelay"]; }
+			get { return OnDelay; }
 			set { 
 				OnDelay = value; 
 			}
@@ -377,7 +377,7 @@ namespace Ixtario.Classes
 		
 		public byte _DoubleSensor
 		{
-			get { return (byte)row["DoubleSensor"]; }
+			get { return DoubleSensor; }
 			set { 
 				DoubleSensor = value; 
 			}
