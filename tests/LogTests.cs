@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // X9: журнал Log пишет строки в файл <путь>\год\месяц\<дата-время>.log
+    // Журнал Log пишет строки в файл <путь>\год\месяц\<дата-время>.log
     public class LogTests
     {
         [Fact]

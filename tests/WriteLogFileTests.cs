@@ -5,7 +5,7 @@ using writeLogFileDll;
 
 namespace Tests
 {
-    // L1: строки, исключения и стек в файл журнала
+    // Строки, исключения и стек в файл журнала
     public class WriteLogFileTests
     {
         [Fact]

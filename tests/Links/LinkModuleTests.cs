@@ -13,7 +13,7 @@ using SqlParameter = ixtario::System.Data.SqlClient.SqlParameter;
 
 namespace Tests
 {
-    // X2-X4: модули связи в сервере, запущенном как в README (StartTests), на начальных данных
+    // Модули связи в сервере, запущенном как в README (StartTests), на начальных данных
     // 003_Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP модулю
     // ПЦО 300, концентратор (stubs/PanelStub) - на COM3 модуля 330; события пишутся в базу Ixtario
     public class LinkModuleTests
@@ -69,7 +69,7 @@ namespace Tests
             Assert.Equal(new object[] { 174, 172 }, lines.Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
         }
 
-        // X2: покет с неверной CRC не пишет ничего, тревога и восстановление - два события и квитанции
+        // Покет с неверной CRC не пишет ничего, тревога и восстановление - два события и квитанции
         [Fact]
         public void ServerWritesAlarmAndRestoreFromCommunicator()
         {
@@ -90,7 +90,7 @@ namespace Tests
             AssertAlarmAndRestore(db, last);
         }
 
-        // X4: сервер (Ixtario.ini: LinkLog=Log) ведёт протокол обмена модуля связи ПЦО 300
+        // Сервер (Ixtario.ini: LinkLog=Log) ведёт протокол обмена модуля связи ПЦО 300
         [Fact]
         public void ServerTracesLinkExchangeToCsv()
         {
@@ -109,7 +109,7 @@ namespace Tests
             Assert.NotEqual(trace[1][1], trace[1][2]);
         }
 
-        // X3: те же события через концентратор Гранит-L1 на COM3 (qConGranitL1.ComPort), квитанция на каждое
+        // Те же события через концентратор Гранит-L1 на COM3 (qConGranitL1.ComPort), квитанция на каждое
         [Fact]
         public void ServerWritesEventsFromConcentrator()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U1-U3 через WorkPort с заглушкой прибора (stubs/PanelStub) на псевдотерминале: поиск и
+    // Через WorkPort с заглушкой прибора (stubs/PanelStub) на псевдотерминале: поиск и
     // опознание, чтение конфигурации в поля прибора, запись изменённого поля и чтение его обратно
     public class PanelStubTests
     {

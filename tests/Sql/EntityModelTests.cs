@@ -5,7 +5,7 @@ using Ixtario.DataBase;
 
 namespace Tests
 {
-    // X7: сущности двух видов (реле, объект охраны) записываются WriteToDatabase,
+    // Сущности двух видов (реле, объект охраны) записываются WriteToDatabase,
     // читаются new X(id, db) из q-представлений и проверяются функциями Check
     public class EntityModelTests
     {

@@ -5,7 +5,7 @@ using Ixtario.DataBase;
 
 namespace Tests
 {
-    // X10: обёртки SqlServerDatabase над заглушкой SqlClient (PostgreSQL)
+    // Обёртки SqlServerDatabase над заглушкой SqlClient (PostgreSQL)
     public class SqlServerDatabaseTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U4: резервная копия GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
+    // Резервная копия GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
     public partial class StartWindowTests
     {
         [Fact]

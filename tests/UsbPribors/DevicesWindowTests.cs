@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U8: радиоустройства и ключи GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
+    // Радиоустройства и ключи GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
     public partial class StartWindowTests
     {
         void Job(Action job, string message)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U2/U3: прибор GL, собранный как в RemoteProgramming.connectPribor (initPribor), разбирает образ
+    // Прибор GL, собранный как в RemoteProgramming.connectPribor (initPribor), разбирает образ
     // конфигурации в поля и собирает его обратно
     public class GlConfigurationTests
     {

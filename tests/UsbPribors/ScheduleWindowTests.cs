@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U9: расписания и праздники GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
+    // Расписания и праздники GL из главного окна рядом с заглушкой прибора (помощники - StartWindowTests)
     public partial class StartWindowTests
     {
         DataGridView Grid(string name)

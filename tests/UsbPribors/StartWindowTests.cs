@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // U1-U3 через главное окно UsbPribors рядом с заглушкой прибора (stubs/PanelStub): окно находит
+    // Главное окно UsbPribors рядом с заглушкой прибора (stubs/PanelStub): окно находит
     // прибор и показывает его тип и меню, чтение заполняет разделы, запись меняет образ прибора,
     // неверное значение отмечается и не пишется
     public partial class StartWindowTests : IDisposable

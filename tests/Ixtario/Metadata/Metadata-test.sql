@@ -1,4 +1,4 @@
--- Метаданные для тестов X8 (загружаются после 003_Ixtario/sql/Metadata.sql): классы сервера
+-- Метаданные для тестов MetadataTests (загружаются после 003_Ixtario/sql/Metadata.sql): классы сервера
 -- Entity (1000) -> City (1010), Location (1050) с теми же IDClass, таблицами и полями, что в базе
 -- сервера (003_Ixtario/sql/ixtario.sql); списки предков и потомков - как их пишет SetClassAttributes.
 INSERT INTO mClass (IDClass, IDParent, IDEntity, IDTable, ClassType, ClassName, ClassCaption, ClassDescription, ClassLevel, ChildrenList, ParentList, ClassPath) VALUES

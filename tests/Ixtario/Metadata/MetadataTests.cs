@@ -8,7 +8,7 @@ using static Ixtario.MetaData.Metadata;
 
 namespace Tests
 {
-    // X8: механизм метаданных на базе метаданных (AccessDatabase на заглушке OleDb, SQLite),
+    // Механизм метаданных на базе метаданных (AccessDatabase на заглушке OleDb, SQLite),
     // открытой, как её открывает запуск сервера (Metadata.mdb); команды - процедурам базы сервера
     // (PostgreSQL, .ci/run)
     public class MetadataTests

@@ -61,7 +61,7 @@ namespace Tests
             return server;
         }
 
-        // X11: задачи WebServer и MailServer из таблицы Tasks запускаются и с концом ввода останавливаются
+        // Задачи WebServer и MailServer из таблицы Tasks запускаются и с концом ввода останавливаются
         [Fact]
         public void ServerStartsTasksAndShutsThemDownAtEndOfInput()
         {
@@ -87,7 +87,7 @@ namespace Tests
             web.Shutdown();
         }
 
-        // X5: клиенту пульта 100 уходят категории, оба его объекта и их карточки по шаблону WebForms\Object.html;
+        // Клиенту пульта 100 уходят категории, оба его объекта и их карточки по шаблону WebForms\Object.html;
         // клиента с адреса не из AllowHosts сервер отвергает
         [Fact]
         public void ServerAnswersDeskRequestsAndRefusesHostNotAllowed()
@@ -105,7 +105,7 @@ namespace Tests
                     Assert.Equal((byte)TypeOfAcknowledge.NotValidIP, reply[33]);
                 }
 
-                // контейнер ключей RSA с ключом по умолчанию, как его создаёт Windows (см. X1)
+                // контейнер ключей RSA с ключом по умолчанию, как его создаёт Windows (см. ANetTests)
                 using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = "ATCPClient100 1", ProviderType = 1, KeyNumber = 1 }))
                     rsa.ToXmlString(false);
                 ATCPClient client = new ATCPClient { RemoteHost = "127.0.0.1", RemotePort = port, SUID = 100, CUID = 1, IsZip = true, IsCrypto = true, Hash = AlgoritmHash.Asha256Managed };
@@ -140,7 +140,7 @@ namespace Tests
             }
         }
 
-        // X6: пример клиента сохраняет категории и объекты в локальной базе и показывает охраняемые объекты
+        // Пример клиента сохраняет категории и объекты в локальной базе и показывает охраняемые объекты
         [Fact]
         public void ClientExampleStoresCategoriesAndObjectsInLocalDatabase()
         {
