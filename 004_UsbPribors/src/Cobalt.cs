@@ -539,10 +539,10 @@ namespace UsbPribors
             linkState.Text = "";
             linkState.Tag = new NN("st", ""); linkState.Height = 27;
             _arrButtons.Add(linkState);
-            LinkLabel linkСonnect = new LinkLabel();
-            linkСonnect.Text = "";
-            linkСonnect.Tag = new NN("ws", ""); linkСonnect.Height = 27;
-            _arrButtons.Add(linkСonnect);
+            LinkLabel linkConnect = new LinkLabel();
+            linkConnect.Text = "";
+            linkConnect.Tag = new NN("ws", ""); linkConnect.Height = 27;
+            _arrButtons.Add(linkConnect);
 
         }
         /// <summary>
@@ -2646,7 +2646,7 @@ namespace UsbPribors
                     flag = -1;
                 }
 
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "update ПРИБОР set IDProtocol = 4 where КОД_ПРИБОРА = " + _idPribor);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update ПРИБОР set IDProtocol = 4 where КОД_ПРИБОРА = " + _idPribor);
 
                 //Записываем блок
                 int resultWriteBlock = blockWriteDB();
@@ -2673,7 +2673,7 @@ namespace UsbPribors
                 arrTempGO[2] = (byte)(_arrLineIN[3]._angle == false ? 0 : 1);
 
                 int sizeGO = BitConverter.ToInt32(arrTempGO, 0);
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "update ЗОНА set Sense = " + sizeGO + " where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_ЗОНЫ = 4");
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update ЗОНА set Sense = " + sizeGO + " where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_ЗОНЫ = 4");
 
                 //Записываем ключи
                 int resultWriteKey = keyWriteDB();

@@ -2408,7 +2408,7 @@ namespace UsbPribors
                int idOper = base.createPriborDB(name, dataSettings);
                 if(idOper == -1) idOperation = -1;
 
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "update ПРИБОР set IDProtocol = 4 where КОД_ПРИБОРА = " + _idPribor);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update ПРИБОР set IDProtocol = 4 where КОД_ПРИБОРА = " + _idPribor);
                     
                 int block = base.blockWriteDB();
                 if (block == -1) idOperation = -1;

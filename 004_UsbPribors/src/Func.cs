@@ -314,7 +314,7 @@ namespace UsbPribors
         /// </summary>
         /// <param name="conn"></param>
         /// <param name="query"></param>
-        public static void UpdatеDb(OleDbConnection conn, string query)
+        public static void UpdateDb(OleDbConnection conn, string query)
         {
             try
             {

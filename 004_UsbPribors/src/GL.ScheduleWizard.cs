@@ -431,15 +431,15 @@ namespace UsbPribors
             // One list instance is shared by the executive-device steps of scenarios 5, 6, 7, 9,
             // 10 and 11. Because the same reference is passed to each step, a change made to it
             // through one step is seen by all of them.
-            List<NV> _listТypeRrPart = new List<NV>();
+            List<NV> _listTypeRrPart = new List<NV>();
             if (_arrRR != null)
                 foreach (RR r in _arrRR.FindAll(delegate(RR rrr) { if (rrr._typeDevice == 16 || rrr._typeDevice == 14) return true; else return false; }))
                 {
                     List<LinesIN> lll = _arrLineIN.FindAll(delegate(LinesIN l) { if (l._nummLine == r._nummLine) return true; else return false; });
                     if (lll.Count != 0)
-                        _listТypeRrPart.Add(NVFabric.CreateInt(r._nameDevice + " (" + lll[0]._nameZone + ")", r._nummLine, 0));
+                        _listTypeRrPart.Add(NVFabric.CreateInt(r._nameDevice + " (" + lll[0]._nameZone + ")", r._nummLine, 0));
                     else
-                        _listТypeRrPart.Add(NVFabric.CreateInt(r._nameDevice, r._nummLine, 0));
+                        _listTypeRrPart.Add(NVFabric.CreateInt(r._nameDevice, r._nummLine, 0));
                 }
 
             // Value 0 means events are watched on a radio device and 1 means on a partition. It is
@@ -553,7 +553,7 @@ namespace UsbPribors
                                                     "nameSchedule", "Название сценария", opOffEnergiOutHouseName));
             _arrStepSchedule.Add(new StepSchedule("OffEnergiOutHouse", "listCBox", 1, _listIspPart,
                                                     "controlPart", "Выбор разделов", opOffEnergiOutHouseControlPart));
-            _arrStepSchedule.Add(new StepSchedule("OffEnergiOutHouse", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("OffEnergiOutHouse", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opOffEnergiOutHouseIspDevice));
             #endregion
 
@@ -566,7 +566,7 @@ namespace UsbPribors
                                                     "controlPart", "Выбор разделов", opCloseWaterOffHouseControlPart));
             _arrStepSchedule.Add(new StepSchedule("CloseWaterOffHouse", "ComboBox", 1, _listType_Valve,
                                                     "typeValve", "Тип перекрывающего клапана", opCloseWaterOffHouseTypeValve));
-            _arrStepSchedule.Add(new StepSchedule("CloseWaterOffHouse", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("CloseWaterOffHouse", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opCloseWaterOffHouseIspDevice));
             #endregion
 
@@ -576,7 +576,7 @@ namespace UsbPribors
             // device-to-watch step.
             _arrStepSchedule.Add(new StepSchedule("EmergencyLight", "name", 0, new List<NV>(),
                                                     "nameSchedule", "Название сценария", opEmergencyLightName));
-            _arrStepSchedule.Add(new StepSchedule("EmergencyLight", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("EmergencyLight", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opEmergencyLightIspDevice));
             #endregion
 
@@ -607,7 +607,7 @@ namespace UsbPribors
                                                     "event", "События", opOnOffDeviceEventEvent));
             _arrStepSchedule.Add(new StepSchedule("OnOffDeviceEvent", "listCBox", 0, _listIspPart,
                                                     "controlPart", "Выбор разделов", opOnOffDeviceEventControlDevice));
-            _arrStepSchedule.Add(new StepSchedule("OnOffDeviceEvent", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("OnOffDeviceEvent", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opOnOffDeviceEventIspPart));
             _arrStepSchedule.Add(new StepSchedule("OnOffDeviceEvent", "ComboBox", 1, _listControlDelayVostType,
                                                     "typeDelayControl", "Задержка управления", opOnOffDeviceEventTypeDelayControl));
@@ -624,7 +624,7 @@ namespace UsbPribors
                                                     "nameSchedule", "Название сценария", opRemoveSmokeThroughValveName));
             _arrStepSchedule.Add(new StepSchedule("RemoveSmokeThroughValve", "listCBox", 0, _listControl_DIP_IPR,
                                                     "controlDevice", "Выбор радиоустройств", opRemoveSmokeThroughValveControlDevice));
-            _arrStepSchedule.Add(new StepSchedule("RemoveSmokeThroughValve", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("RemoveSmokeThroughValve", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opRemoveSmokeThroughValveIspDevice));
             #endregion
 
@@ -633,7 +633,7 @@ namespace UsbPribors
                                                     "nameSchedule", "Название сценария", opActionFireResistantValveName));
             _arrStepSchedule.Add(new StepSchedule("ActionFireResistantValve", "listCBox", 0, _listControl_DIP_IPR,
                                                     "controlDevice", "Выбор радиоустройств", opActionFireResistantControlDevice));
-            _arrStepSchedule.Add(new StepSchedule("ActionFireResistantValve", "listCBox", 0, _listТypeRrPart,
+            _arrStepSchedule.Add(new StepSchedule("ActionFireResistantValve", "listCBox", 0, _listTypeRrPart,
                                                     "ispDevice", "Исполнительные радиоустройства", opActionFireResistantIspDevice));
             #endregion
         }

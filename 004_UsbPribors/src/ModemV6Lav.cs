@@ -372,7 +372,7 @@ namespace UsbPribors
                 }
             }
 
-            Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + pribor._kodModema + ")");
+            Func.UpdateDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + pribor._kodModema + ")");
 
             int kol_rule = b[I];
             I++;

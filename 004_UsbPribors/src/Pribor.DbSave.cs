@@ -569,7 +569,7 @@ namespace UsbPribors
                         // Thresholds for a temperature zone are replaced rather than merged: all
                         // rows for the zone are deleted and exactly two are inserted again,
                         // numbered 1 and 2.
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "delete from ПОРОГ where IDZone = " + dvZone[0][0].ToString());
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "delete from ПОРОГ where IDZone = " + dvZone[0][0].ToString());
 
                         RaldadorTemperatureAdaptor lavTemperAdapt = new RaldadorTemperatureAdaptor();
 
@@ -586,13 +586,13 @@ namespace UsbPribors
 
                         // The stored threshold value is the panel temperature plus 273, so a bound
                         // of 60 is written as 333 and a bound of -10 as 263.
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "insert into ПОРОГ(IDZone, Num, [Value], EventUp, RelayUp, EventDown, RelayDown) values (" +
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "insert into ПОРОГ(IDZone, Num, [Value], EventUp, RelayUp, EventDown, RelayDown) values (" +
 
                             dvZone[0][0].ToString() + ", 1, " + (_arrTermo[0]._arrBound[0]._temperature + 273) + ", " + temperEvent1 + ", " + _arrTermo[0]._arrBound[0]._action1 +
 
                             ", " + temperEvent2 + ", " + _arrTermo[0]._arrBound[0]._action2 + ")");
 
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "insert into ПОРОГ(IDZone, Num, [Value], EventUp, RelayUp, EventDown, RelayDown) values (" +
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "insert into ПОРОГ(IDZone, Num, [Value], EventUp, RelayUp, EventDown, RelayDown) values (" +
 
                             dvZone[0][0].ToString() + ", 2, " + (_arrTermo[0]._arrBound[1]._temperature + 273) + ", " + temperEvent3 + ", " + _arrTermo[0]._arrBound[1]._action1 +
 

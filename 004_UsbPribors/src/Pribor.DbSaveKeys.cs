@@ -171,7 +171,7 @@ namespace UsbPribors
                                 idPartitionKey = Convert.ToInt32(dvPart[0][0]);
                                 if (partDel != null)
                                 {
-                                    Func.UpdatеDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + partDel._idObject + ", OnAllow = " + partDel._modeRemotePart + ", НАИМЕНОВАНИЕ = " + (partDel != null && partDel._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partDel._def)) + "' where КОД_РАЗДЕЛА = " + idPartitionKey);
+                                    Func.UpdateDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set КОД_ОБЪЕКТА = " + partDel._idObject + ", OnAllow = " + partDel._modeRemotePart + ", НАИМЕНОВАНИЕ = " + (partDel != null && partDel._def == "" ? "'Раздел № " + key._partition : "'" + sqlText(partDel._def)) + "' where КОД_РАЗДЕЛА = " + idPartitionKey);
                                 }
                             }
                         }
@@ -206,7 +206,7 @@ namespace UsbPribors
                                 {
                                     if (dvPartKey != null && dvPartKey.Count != 0)
                                     {
-                                        Func.UpdatеDb(DBConnectionManager.connIntegr, "update [Р-К] set КОД_РАЗДЕЛА = " + idPartitionKey + " where КОД_ЗАПИСИ = " + Convert.ToInt32(dvPartKey[0][0]));
+                                        Func.UpdateDb(DBConnectionManager.connIntegr, "update [Р-К] set КОД_РАЗДЕЛА = " + idPartitionKey + " where КОД_ЗАПИСИ = " + Convert.ToInt32(dvPartKey[0][0]));
                                     }
                                     else
                                     {
@@ -285,7 +285,7 @@ namespace UsbPribors
                 var arrNoDelete = arrPartNumberDB.Except(arrPartNumberUnion);
                 foreach (int part in arrNoDelete)
                 {
-                    Func.UpdatеDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set УДАЛЕН = true where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_РАЗДЕЛА = " + part);
+                    Func.UpdateDb(DBConnectionManager.connIntegr, "update РАЗДЕЛ set УДАЛЕН = true where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_РАЗДЕЛА = " + part);
                 }
             }
             catch { }

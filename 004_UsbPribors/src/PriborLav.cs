@@ -796,7 +796,7 @@ namespace UsbPribors
 
             // Links of the modem's channels are removed before any channel below is deleted, so a
             // deleted channel leaves no links; links of the kept channels are rebuilt further down.
-            Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
+            Func.UpdateDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
                 "(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + _kodModema + ")");
             // SIM 1 uses offsets 323–324 and SIM 2 uses 580–581. Any value above 255 is cut to its
             // low byte by the cast.
@@ -814,7 +814,7 @@ namespace UsbPribors
             else
             {
                 // With no SIM, any existing SIM 1 channel is deleted; its links are already gone.
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 2 and НОМЕР= 1 and КОД_МОДЕМА=" + _kodModema);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 2 and НОМЕР= 1 and КОД_МОДЕМА=" + _kodModema);
             }
             if (((ModemV6Lav)_arrModem[nummKomm])._countSIM > 1)
             {
@@ -827,7 +827,7 @@ namespace UsbPribors
             }
             else
             {
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 2 and НОМЕР= 2 and КОД_МОДЕМА=" + _kodModema);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 2 and НОМЕР= 2 and КОД_МОДЕМА=" + _kodModema);
             }
 
 
@@ -839,7 +839,7 @@ namespace UsbPribors
             }
             else
             {
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 3 and НОМЕР= 1 and КОД_МОДЕМА=" + _kodModema);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 3 and НОМЕР= 1 and КОД_МОДЕМА=" + _kodModema);
             }
             // An all-zero LAN address means no wired interface, so channel 3/2 is removed.
             // Otherwise, the raw 4 address bytes are stored at 49, 64 and 79.
@@ -850,11 +850,11 @@ namespace UsbPribors
                 Array.Copy(((ModemV6Lav)_arrModem[nummKomm])._maskNet, 0, modemsSettingsV6, 64, 4);
                 Array.Copy(((ModemV6Lav)_arrModem[nummKomm])._gateway, 0, modemsSettingsV6, 79, 4);
                 oldidCanalGprsWireSim = Func.GetChannelID(3, 2, _kodModema);
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "Update КАНАЛ set ТЕЛЕФОН='" + Func.convertIPArrByteToStrint(((ModemV6Lav)_arrModem[nummKomm])._IPAddressLAN) + "' where КОД_КАНАЛА=" + oldidCanalGprsWireSim);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "Update КАНАЛ set ТЕЛЕФОН='" + Func.convertIPArrByteToStrint(((ModemV6Lav)_arrModem[nummKomm])._IPAddressLAN) + "' where КОД_КАНАЛА=" + oldidCanalGprsWireSim);
             }
             else
             {
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 3 and НОМЕР= 2 and КОД_МОДЕМА=" + _kodModema);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "Delete from КАНАЛ where КОД_ТИПА_КАНАЛА = 3 and НОМЕР= 2 and КОД_МОДЕМА=" + _kodModema);
             }
 
 
@@ -883,7 +883,7 @@ namespace UsbPribors
             command.Parameters.Add(Data);
             command.ExecuteNonQuery();
             // All links of this modem are removed, and then they are rebuilt from the rules below.
-            Func.UpdatеDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
+            Func.UpdateDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
                 "(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + _kodModema + ")");
             // k counts every rule, including skipped ones, so a link's ПРИОРИТЕТ is the rule's
             // one-based position in _arrRuleDial.

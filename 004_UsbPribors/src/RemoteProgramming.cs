@@ -205,7 +205,7 @@ namespace UsbPribors
             try
             {
                 int idPribor = pribor.createPriborDB("", dataSettings);
-                Func.UpdatеDb(DBConnectionManager.connIntegr, "update ПРИБОР set ЗАПИСЬ = 0, ВРЕМЯ_ВЫГРУЗКИ = Now, ВРЕМЯ_ПРОГРАММИРОВАНИЯ = Now where КОД_ПРИБОРА = " + pribor._idPribor);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update ПРИБОР set ЗАПИСЬ = 0, ВРЕМЯ_ВЫГРУЗКИ = Now, ВРЕМЯ_ПРОГРАММИРОВАНИЯ = Now where КОД_ПРИБОРА = " + pribor._idPribor);
                 DataView dv = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_БЛОКА, КОД_ОБЪЕКТА from БЛОК where КОД_ПРИБОРА = " + pribor._idPribor);
                 // Event code 22 is used for a newly created panel and 52 for an existing one.
                 int v = isNewPribor ? 22 : 52;
@@ -321,7 +321,7 @@ namespace UsbPribors
             {
                 // Removes earlier command-97 rows for this panel from the send queue before the
                 // new settings go out.
-                Func.UpdatеDb(DBConnectionManager.connArchiv, "delete * from ПЕРЕДАТЬ where КОД_ПРИБОРА = " + pribor._idPribor + " and КОД_КОМАНДЫ = " + 97);
+                Func.UpdateDb(DBConnectionManager.connArchiv, "delete * from ПЕРЕДАТЬ where КОД_ПРИБОРА = " + pribor._idPribor + " and КОД_КОМАНДЫ = " + 97);
                 writeLogFileDll.writeLogFile.write("удалить передать", true);
                 // State 35 is set before convertFieldInByte, so it is part of the bytes that are
                 // sent.

@@ -161,7 +161,7 @@ namespace UsbPribors
                     ID_C = Func.SelectDbInt(DBConnectionManager.connArchiv, "SELECT MAX(ПЕРЕДАТЬ.КОД_ЗАПИСИ) FROM ПЕРЕДАТЬ;", out Value);
                 }
                 // The device's upload time is set even when the insert changed no rows.
-                Func.UpdatеDb(IntegrityDBConnection, "update ПРИБОР set ВРЕМЯ_ВЫГРУЗКИ = Now where КОД_ПРИБОРА = " + Dev_ID);
+                Func.UpdateDb(IntegrityDBConnection, "update ПРИБОР set ВРЕМЯ_ВЫГРУЗКИ = Now where КОД_ПРИБОРА = " + Dev_ID);
                 writeLogFileDll.writeLogFile.write("Запись с кодом " + ID_C + " в таблице", true);
             }
             catch (Exception)

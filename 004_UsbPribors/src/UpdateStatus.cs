@@ -245,14 +245,14 @@ namespace UsbPribors
                     case 1:
                         // Only sites store ObjectState. For devices and blocks, Status7 is
                         // ignored.
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "UPDATE ОБЪЕКТ SET СТАТУС_ОХРАНЫ=" + Status + ", ObjectState='" + Status7 + "' WHERE КОД_ОБЪЕКТА=" + ID);
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "UPDATE ОБЪЕКТ SET СТАТУС_ОХРАНЫ=" + Status + ", ObjectState='" + Status7 + "' WHERE КОД_ОБЪЕКТА=" + ID);
                         break;
 
                     case 2:
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "UPDATE ПРИБОР SET СТАТУС_ОХРАНЫ=" + Status + " WHERE КОД_ПРИБОРА=" + ID);
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "UPDATE ПРИБОР SET СТАТУС_ОХРАНЫ=" + Status + " WHERE КОД_ПРИБОРА=" + ID);
                         break;
                     case 19:
-                        Func.UpdatеDb(DBConnectionManager.connIntegr, "UPDATE БЛОК SET СТАТУС_ОХРАНЫ=" + Status + " WHERE КОД_БЛОКА=" + ID);
+                        Func.UpdateDb(DBConnectionManager.connIntegr, "UPDATE БЛОК SET СТАТУС_ОХРАНЫ=" + Status + " WHERE КОД_БЛОКА=" + ID);
                         break;
 
                     default:

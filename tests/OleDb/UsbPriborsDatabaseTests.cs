@@ -94,7 +94,7 @@ namespace Tests
 
             // очередь передачи: delete * from
             Func.InsertDb(DBConnectionManager.connArchiv, "insert into ПЕРЕДАТЬ(КОД_ПРИБОРА, КОД_КОМАНДЫ) values (" + id + ", 97)");
-            Func.UpdatеDb(DBConnectionManager.connArchiv, "delete * from ПЕРЕДАТЬ where КОД_ПРИБОРА = " + id + " and КОД_КОМАНДЫ = " + 97);
+            Func.UpdateDb(DBConnectionManager.connArchiv, "delete * from ПЕРЕДАТЬ where КОД_ПРИБОРА = " + id + " and КОД_КОМАНДЫ = " + 97);
             Assert.Equal(0, Func.SelectDbInt<int>(DBConnectionManager.connArchiv, "select Count(*) from ПЕРЕДАТЬ", -1, -2));
         }
 

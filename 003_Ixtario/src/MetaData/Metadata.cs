@@ -214,7 +214,7 @@ public static partial class Metadata
                  {
                      cl = NormalizeClassIdString(GetChildrenList((int)row["IDClass"], "0"), false);
                      pl = NormalizeClassIdString(GetParentList((int)row["IDClass"], "0",0), false);
-                     cp = GetСlassPath((int)row["IDClass"],"");
+                     cp = GetClassPath((int)row["IDClass"],"");
                      // The id lists come from NormalizeClassIdString and contain only digits and
                      // commas, so only the path needs its quotes doubled.
                      mdb.ExecuteUpdateCommand("Update [mClass] set ChildrenList='" +cl+"', ParentList='"+pl+"',ClassPath='"+EscapeSql(cp)+"' where IDClass=" + ((int)row["IDClass"]).ToString());
@@ -281,15 +281,15 @@ public static partial class Metadata
           }
  
        // Получить пути класса ==========================================================================================
-        public static string GetСlassPath(int idclass, string СlassPath, int idclass2 = 0) 
+        public static string GetClassPath(int idclass, string ClassPath, int idclass2 = 0) 
         {
              DataTable dt = mdb.SelectTableQuery("Select * from [mClass] where IDClass=" + idclass);
              foreach (DataRow row in dt.Rows)
              {
-                 if (СlassPath.Length > 0) 
-                     СlassPath = "->" + СlassPath;
+                 if (ClassPath.Length > 0) 
+                     ClassPath = "->" + ClassPath;
                  
-                 СlassPath = row["ClassCaption"] + СlassPath;
+                 ClassPath = row["ClassCaption"] + ClassPath;
                  
                  if ((int)row["IDParent"] == 0) 
                         {break;}
@@ -299,10 +299,10 @@ public static partial class Metadata
                  if ((int)row["IDClass"] == idclass2)
                      {break;}
                  
-                 СlassPath = GetСlassPath((int)row["IDParent"], СlassPath, idclass2);
+                 ClassPath = GetClassPath((int)row["IDParent"], ClassPath, idclass2);
              }
                  
-             return СlassPath;
+             return ClassPath;
        }
 
    // Заменяет имя внешнего свойства на выражение ==========================================================================================
