@@ -297,15 +297,15 @@ namespace UsbPribors
                             // any other modem type gets an empty combo box.
                             for (Int32 i = 0; i <= 775; i += 5)
                             {
-                                Int32 sasas = i1 * 5 / 60;
-                                Int32 sasdas = i1 * 5 - sasas * 60;
+                                Int32 hours = i1 * 5 / 60;
+                                Int32 minutes = i1 * 5 - hours * 60;
 
-                                String sasas3 = sasas == 0 ? "" : sasas + " ч.";
-                                String sasasas = sasas3 + sasdas + "мин.";
+                                String hoursText = hours == 0 ? "" : hours + " ч.";
+                                String caption = hoursText + minutes + "мин.";
 
                                 if (_arrModem[indexArr] is ModemGSM)
                                 {
-                                    _arrNV.Add(NVFabric.CreateInt(sasasas, i1, (_arrModem[indexArr] as ModemGSM)._TimeToLive));
+                                    _arrNV.Add(NVFabric.CreateInt(caption, i1, (_arrModem[indexArr] as ModemGSM)._TimeToLive));
                                 }
                                 i1++;
                             }
@@ -430,9 +430,9 @@ namespace UsbPribors
                                 }
                                 else
                                 {
-                                    String sasas = (minCountTM != 0 ? minCountTM + " мин. " : "").ToString();
-                                    int sasdas = i - minCountTM * 60;
-                                    val = sasas + sasdas + " cек.";
+                                    String minutesText = (minCountTM != 0 ? minCountTM + " мин. " : "").ToString();
+                                    int seconds = i - minCountTM * 60;
+                                    val = minutesText + seconds + " cек.";
                                 }
 
                                 _arrNV.Add(NVFabric.CreateInt(val, i / 15, _arrUsers[indexArr]._TimeDialing));

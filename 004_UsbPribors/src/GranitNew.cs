@@ -2034,9 +2034,9 @@ this._arrFieldLine.Add(new arrFieldObj(new typeZonePribor[] { typeZonePribor.Sec
                 }
             }
 
-            byte[] masssssde4 = new byte[1024];
-            Array.Copy(dataPriborSett, 0, masssssde4, 0, 1024);
-            _arrModem[0].convertToField(this, masssssde4);
+            byte[] modemData = new byte[1024];
+            Array.Copy(dataPriborSett, 0, modemData, 0, 1024);
+            _arrModem[0].convertToField(this, modemData);
 
             return dataPriborSett;
         }

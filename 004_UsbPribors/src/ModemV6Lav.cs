@@ -335,10 +335,10 @@ namespace UsbPribors
                     for (count = 1; count <= b[I]; count++)
                         if (b[I + count] != 0) s_ph = s_ph + Convert.ToChar(b[I + count]);
                     s_ph = s_ph.Trim().Remove(0, s_ph.Length - 10);
-                    DataView drqwe = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
-                    if (Func.isNullCount(drqwe))
+                    DataView dvChannel = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
+                    if (Func.isNullCount(dvChannel))
                     {
-                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drqwe[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, 0, drqwe[0]["kodCity"].ToString()));
+                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(dvChannel[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, 0, dvChannel[0]["kodCity"].ToString()));
                     }
                     I = I + count;
                 }
@@ -347,10 +347,10 @@ namespace UsbPribors
                     s_ph += b[I + 1].ToString() + "." + b[I + 2].ToString() + "." + b[I + 3].ToString() + "." + b[I + 4].ToString();
                     byte[] convT = new byte[4] { b[I + 5], b[I + 6], 0x0, 0x0 };
                     _UDPPortRemout = BitConverter.ToInt32(convT, 0);//извлечь порт LAN UDP
-                    DataView drqwe = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
-                    if (Func.isNullCount(drqwe))
+                    DataView dvChannel = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
+                    if (Func.isNullCount(dvChannel))
                     {
-                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drqwe[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, BitConverter.ToInt16(b, I + 5), drqwe[0]["kodCity"].ToString()));
+                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(dvChannel[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, BitConverter.ToInt16(b, I + 5), dvChannel[0]["kodCity"].ToString()));
                     }
 
                     I = I + 7;
@@ -363,10 +363,10 @@ namespace UsbPribors
                     int portAt = I + count + (vers2 ? 1 : 5);
                     byte[] convT = new byte[4] { b[portAt], b[portAt + 1], 0x0, 0x0 };
                     _UDPPortRemout = BitConverter.ToInt32(convT, 0);//извлечь порт LAN UDP
-                    DataView drqwe = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
-                    if (Func.isNullCount(drqwe))
+                    DataView dvChannel = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
+                    if (Func.isNullCount(dvChannel))
                     {
-                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drqwe[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, vers2 ? BitConverter.ToInt16(b, portAt) : 0, drqwe[0]["kodCity"].ToString()));
+                        pribor._arrPhonePCN.Add(new itemPhone(Convert.ToInt32(dvChannel[0]["КОД_КАНАЛА"]), pribor._arrPhonePCN.Count, s_ph, s_ph, vers2 ? BitConverter.ToInt16(b, portAt) : 0, dvChannel[0]["kodCity"].ToString()));
                     }
                     I = I + count + 3;
                 }
