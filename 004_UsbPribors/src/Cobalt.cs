@@ -789,7 +789,7 @@ namespace UsbPribors
                         byteArr[7] = pocketNull[0];
                         byteArr[8] = pocketNull[1];
                         
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -808,7 +808,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -820,7 +820,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -835,7 +835,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -852,7 +852,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -870,7 +870,7 @@ namespace UsbPribors
                                 indexArray = ((packetIndex - 1) * 16);
 
                                 Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                                byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                                byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                                 MetaDataProgramm.wp.AddPocketWrite(byteArr);
                             }
                         }
@@ -895,7 +895,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -915,7 +915,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -935,7 +935,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -960,7 +960,7 @@ namespace UsbPribors
 
                                 Array.Copy(rr._setting, 0, byteArr, 16, 6);
 
-                                byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                                byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                                 MetaDataProgramm.wp.AddPocketWrite(byteArr);
                             }
                         }
@@ -980,7 +980,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -999,7 +999,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1018,7 +1018,7 @@ namespace UsbPribors
                             indexArray = ((packetIndex - 1) * 16);
 
                             Array.Copy(dataSettings, indexArray, byteArr, 6, 16);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1033,14 +1033,14 @@ namespace UsbPribors
                         byteArr[5] = 0;
                         byteArr[6] = 1;
                         
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
 
                         byteArr = createArrByteForPocketsWrite();
                         byteArr[5] = 0;
                         byteArr[6] = 3;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         System.Threading.Thread.Sleep(500);
                         break;
@@ -1059,7 +1059,7 @@ namespace UsbPribors
                         byteArr[20] = (byte)_z;
                         byteArr[21] = (byte)_p;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1072,7 +1072,7 @@ namespace UsbPribors
                         byteArr[5] = 55;
                         byteArr[6] = 0;
                         byteArr[8] = 1;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1085,7 +1085,7 @@ namespace UsbPribors
                         byteArr[5] = 55;
                         byteArr[6] = 0;
                         byteArr[8] = 2;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1098,7 +1098,7 @@ namespace UsbPribors
                         byteArr[5] = 55;
                         byteArr[6] = 0;
                         byteArr[8] = 6;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1111,7 +1111,7 @@ namespace UsbPribors
                         byteArr[5] = 55;
                         byteArr[6] = 0;
                         byteArr[8] = 7;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1131,7 +1131,7 @@ namespace UsbPribors
 
                         byteArr[9] = (byte)_waitNumberDevice;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1144,7 +1144,7 @@ namespace UsbPribors
                         byteArr[6] = 0;
                         byteArr[8] = 4;
                         byteArr[21] = (byte)_waitNumberDevice;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1158,7 +1158,7 @@ namespace UsbPribors
 
                         byteArr[5] = 22;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1180,7 +1180,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         for (int packetIndex = 60; packetIndex <= 67; packetIndex++)
@@ -1188,7 +1188,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1200,7 +1200,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -1214,7 +1214,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -1227,7 +1227,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
 
@@ -1239,7 +1239,7 @@ namespace UsbPribors
                         {
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1251,7 +1251,7 @@ namespace UsbPribors
                         {
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1268,7 +1268,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1284,7 +1284,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1301,7 +1301,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1317,7 +1317,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1333,7 +1333,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1349,7 +1349,7 @@ namespace UsbPribors
                             byteArr[4] = byteNummPacket[0];
                             byteArr[5] = byteNummPacket[1];
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1358,7 +1358,7 @@ namespace UsbPribors
                     {
                         byte[] byteArr = createArrByteForPocketsRead();
                         byteArr[5] = 209;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1369,7 +1369,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1385,7 +1385,7 @@ namespace UsbPribors
                                 byte[] byteArr = createArrByteForPocketsRead();
                                 byteArr[5] = (byte)(packetIndex);
 
-                                byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                                byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                                 MetaDataProgramm.wp.AddPocketWrite(byteArr);
                             }
                         }
@@ -1396,7 +1396,7 @@ namespace UsbPribors
                                 byte[] byteArr = createArrByteForPocketsRead();
                                 byteArr[5] = (byte)(packetIndex);
 
-                                byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                                byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                                 MetaDataProgramm.wp.AddPocketWrite(byteArr);
                             }
                         }
@@ -1410,7 +1410,7 @@ namespace UsbPribors
                             byte[] byteArr = createArrByteForPocketsRead();
                             byteArr[5] = (byte)(packetIndex);
 
-                            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                             MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         }
                         break;
@@ -1424,7 +1424,7 @@ namespace UsbPribors
                         byte[] byteArr = createArrByteForPocketsRead();
                         byteArr[5] = (byte)(55);
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
 
                         break;
@@ -1437,7 +1437,7 @@ namespace UsbPribors
                         byteArr[2] = 63;
                         byteArr[5] = 47;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1449,7 +1449,7 @@ namespace UsbPribors
                         byteArr[2] = 63;
                         byteArr[5] = 45;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1461,7 +1461,7 @@ namespace UsbPribors
                         byteArr[2] = 63;
                         byteArr[5] = 46;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1484,7 +1484,7 @@ namespace UsbPribors
 
                         Array.Copy(byteArr, 0, byteArr2, 6, byteArr.Length);
 
-                        byteArr2[byteArr2.Length - 1] = (byte)Func.calcCheckSumm(byteArr2);
+                        byteArr2[byteArr2.Length - 1] = Func.calcCheckSumm(byteArr2);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr2);
                         break;
 
@@ -1497,7 +1497,7 @@ namespace UsbPribors
                         byteArr[2] = 63;
                         byteArr[5] = 38;
                         byteArr[6] = 0;
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1513,7 +1513,7 @@ namespace UsbPribors
                         byteArr[2] = 63;
                         byteArr[5] = 56;
 
-                        byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+                        byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
                         MetaDataProgramm.wp.AddPocketWrite(byteArr);
                         break;
                     }
@@ -1566,7 +1566,7 @@ namespace UsbPribors
                 byteArr[15] = 0;
             }
 
-            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
             MetaDataProgramm.wp.AddPocketWrite(byteArr);
         }
         /// <summary>
@@ -1588,7 +1588,7 @@ namespace UsbPribors
 
             byteArr[9] = (byte)nummZone;
 
-            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
             MetaDataProgramm.wp.AddPocketWrite(byteArr);
         }
         /// <summary>
@@ -1603,7 +1603,7 @@ namespace UsbPribors
             byteArr[8] = 4;
             // The parameter is not used; the device number always comes from _waitNumberDevice.
             byteArr[21] = (byte)_waitNumberDevice;
-            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
             MetaDataProgramm.wp.AddPocketWrite(byteArr);
         }
         /// <summary>
@@ -1636,7 +1636,7 @@ namespace UsbPribors
                 byteArr[i + 6] = arr[i];
             }
 
-            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
             MetaDataProgramm.wp.AddPocketWrite(byteArr);
         }
         /// <summary>
@@ -1650,7 +1650,7 @@ namespace UsbPribors
             byteArr[2] = 63;
             byteArr[5] = 68;
 
-            byteArr[byteArr.Length - 1] = (byte)Func.calcCheckSumm(byteArr);
+            byteArr[byteArr.Length - 1] = Func.calcCheckSumm(byteArr);
             MetaDataProgramm.wp.AddPocketWrite(byteArr);
         }
         /// <summary>
@@ -1674,7 +1674,7 @@ namespace UsbPribors
 
                 Array.Copy(byteArr, 0, byteArr2, 6, byteArr.Length);
 
-                byteArr2[byteArr2.Length - 1] = (byte)Func.calcCheckSumm(byteArr2);
+                byteArr2[byteArr2.Length - 1] = Func.calcCheckSumm(byteArr2);
                 MetaDataProgramm.wp.AddPocketWrite(byteArr2);
             }
         }
@@ -1694,7 +1694,7 @@ namespace UsbPribors
 
             Array.Copy(byteArr, 0, byteArr2, 6, byteArr.Length);
 
-            byteArr2[byteArr2.Length - 1] = (byte)Func.calcCheckSumm(byteArr2);
+            byteArr2[byteArr2.Length - 1] = Func.calcCheckSumm(byteArr2);
             MetaDataProgramm.wp.AddPocketWrite(byteArr2);
         }
         /// <summary>
@@ -1826,7 +1826,7 @@ namespace UsbPribors
             DataView dvCanal = Func.SelectDb(DBConnectionManager.connIntegr, "Select КОД_КАНАЛА, КОД_ТИПА_КАНАЛА, ТЕЛЕФОН from (ПРИБОР INNER JOIN МОДЕМ ON ПРИБОР.КОД_ПРИБОРА = МОДЕМ.КОД_ПРИБОРА) INNER JOIN КАНАЛ ON МОДЕМ.КОД_МОДЕМА = КАНАЛ.КОД_МОДЕМА where ((КАНАЛ.КОД_МОДЕМА in(Select КОД_МОДЕМА from МОДЕМ where КОД_ТИПА_МОДЕМА in(103)) and КАНАЛ.ССЫЛКА > 0) or (КОД_ТИПА_МОДЕМА=104 and ПРИБОР.КОД_ТП = 109)) and ПРИБОР.СТАТУС_ОХРАНЫ <> 0");
             foreach (DataRowView drv in dvCanal)
             {
-                if (Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == (int)2 || Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == (int)3)
+                if (Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == 2 || Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == 3)
                 {
                     int City = 0;
                     DataView dvCity = Func.SelectDb(DBConnectionManager.connIntegr, "select МОДЕМ.КОД_ГОРОДА as City from МОДЕМ  left join КАНАЛ on МОДЕМ.КОД_МОДЕМА = КАНАЛ.КОД_МОДЕМА where КАНАЛ.КОД_КАНАЛА = " + Convert.ToInt32(drv["КОД_КАНАЛА"]));
@@ -1834,7 +1834,7 @@ namespace UsbPribors
                     {
                         City = Convert.ToInt32(dvCity[0]["City"]);
                     }
-                    _arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drv["КОД_КАНАЛА"]), i, drv["ТЕЛЕФОН"].ToString(), (Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == (int)2 ? "GSM " : "IP ") + drv["ТЕЛЕФОН"].ToString(), 0, City.ToString()));
+                    _arrPhonePCN.Add(new itemPhone(Convert.ToInt32(drv["КОД_КАНАЛА"]), i, drv["ТЕЛЕФОН"].ToString(), (Convert.ToInt32(drv["КОД_ТИПА_КАНАЛА"]) == 2 ? "GSM " : "IP ") + drv["ТЕЛЕФОН"].ToString(), 0, City.ToString()));
                 }
                 i++;
             }

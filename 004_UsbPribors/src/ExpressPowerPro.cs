@@ -776,7 +776,7 @@ namespace UsbPribors
                     pocket = createArrByteForPocketsWrite();
                     pocket[7] = pocketNull[0];
                     pocket[8] = pocketNull[1];
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "genParamm":
@@ -793,7 +793,7 @@ namespace UsbPribors
                             // of the last block sent.
                             address = (i-1) * sizePocket;
                             Array.Copy(dataSettings, address, pocket, 6, 16);
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }
                     }
@@ -805,7 +805,7 @@ namespace UsbPribors
                         pocket[5] = (byte)i;
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -816,7 +816,7 @@ namespace UsbPribors
                         pocket[5] = (byte)i;
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -829,7 +829,7 @@ namespace UsbPribors
                             pocket[5] = (byte)i;
                             address = (i - 1) * sizePocket;
                             Array.Copy(dataSettings, address, pocket, 6, 16);
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }
                     }
@@ -849,7 +849,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1];                       
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -864,7 +864,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1];    
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -879,7 +879,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1]; 
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -898,7 +898,7 @@ namespace UsbPribors
                             pocket[4] = cmdAddress[0];
                             pocket[5] = cmdAddress[1];
                             Array.Copy(rrr._setting, 0, pocket, 16, 6); 
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }                                                
                     }
@@ -914,7 +914,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1];
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -929,7 +929,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1];                       
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -944,7 +944,7 @@ namespace UsbPribors
                         pocket[5] = cmdAddress[1];                       
                         address = (i - 1) * sizePocket;
                         Array.Copy(dataSettings, address, pocket, 6, 16);
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -952,13 +952,13 @@ namespace UsbPribors
                     pocket = createArrByteForPocketsWrite();
                     pocket[5] = 0;
                     pocket[6] = 1;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
 
                     pocket = createArrByteForPocketsWrite();
                     pocket[5] = 0;
                     pocket[6] = 3;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     // The sleep blocks the calling thread for 500 ms after the two closing packets
                     // are queued.
@@ -972,7 +972,7 @@ namespace UsbPribors
                     pocket[19] = (byte)_litera;
                     pocket[20] = (byte)_z;
                     pocket[21] = (byte)_p;                  
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "stateAddDevice":
@@ -980,7 +980,7 @@ namespace UsbPribors
                     pocket[5] = 55;
                     pocket[6] = 0;
                     pocket[8] = 1;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "EndDevice":
@@ -988,7 +988,7 @@ namespace UsbPribors
                     pocket[5] = 55;
                     pocket[6] = 0;
                     pocket[8] = 2;                    
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "modeWriteRR":
@@ -996,7 +996,7 @@ namespace UsbPribors
                     pocket[5] = 55;
                     pocket[6] = 0;
                     pocket[8] = 6;                  
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "modeNoWriteRR":
@@ -1004,7 +1004,7 @@ namespace UsbPribors
                     pocket[5] = 55;
                     pocket[6] = 0;
                     pocket[8] = 7;                  
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "resetDevice":
@@ -1013,7 +1013,7 @@ namespace UsbPribors
                     pocket[6] = 0;
                     pocket[8] = 4;
                     pocket[21] = (byte)_waitNumberDevice;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "writeDateTime":
@@ -1033,7 +1033,7 @@ namespace UsbPribors
                     {
                         pocket[i + 6] = time[i];
                     }
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "clearJournal":
@@ -1042,7 +1042,7 @@ namespace UsbPribors
                     pocket[1] = 255;
                     pocket[2] = 63;
                     pocket[5] = 22;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
             }
@@ -1065,7 +1065,7 @@ namespace UsbPribors
                         {
                             pocket = createArrByteForPocketsRead();
                             pocket[5] = (byte)i;
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }
                     }
@@ -1075,7 +1075,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1084,7 +1084,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1093,7 +1093,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1102,7 +1102,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1111,7 +1111,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1125,7 +1125,7 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1138,7 +1138,7 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1151,7 +1151,7 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1164,7 +1164,7 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1177,7 +1177,7 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1190,14 +1190,14 @@ namespace UsbPribors
                         Array.Reverse(cmdAddress);
                         pocket[4] = cmdAddress[0];
                         pocket[5] = cmdAddress[1];
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
                 case "stateGenParamm":
                     pocket = createArrByteForPocketsRead();
                     pocket[5] = 209;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "stateLineParamm":
@@ -1205,7 +1205,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1218,7 +1218,7 @@ namespace UsbPribors
                         {
                             pocket = createArrByteForPocketsRead();
                             pocket[5] = (byte)i;
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }
                     }
@@ -1228,7 +1228,7 @@ namespace UsbPribors
                         {
                             pocket = createArrByteForPocketsRead();
                             pocket[5] = (byte)i;
-                            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                             MetaDataProgramm.wp.AddPocketWrite(pocket);
                         }
                     } 
@@ -1238,7 +1238,7 @@ namespace UsbPribors
                     {
                         pocket = createArrByteForPocketsRead();
                         pocket[5] = (byte)i;
-                        pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                        pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                         MetaDataProgramm.wp.AddPocketWrite(pocket);
                     }
                     break;
@@ -1248,7 +1248,7 @@ namespace UsbPribors
                     fillQueueWriteEntityResetDev(_waitNumberDevice);
                     pocket = createArrByteForPocketsRead();
                     pocket[5] = 55;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "clearBuffKey":
@@ -1257,7 +1257,7 @@ namespace UsbPribors
                     pocket[1] = 255;
                     pocket[2] = 63;
                     pocket[5] = 47;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "addKey":
@@ -1266,7 +1266,7 @@ namespace UsbPribors
                     pocket[1] = 255;
                     pocket[2] = 63;
                     pocket[5] = 45;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "findKey":
@@ -1275,7 +1275,7 @@ namespace UsbPribors
                     pocket[1] = 255;
                     pocket[2] = 63;
                     pocket[5] = 46;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "Journal":
@@ -1292,7 +1292,7 @@ namespace UsbPribors
                     byte[] indexJournalNewEvent = new byte[4];
                     indexJournalNewEvent = BitConverter.GetBytes(commandRequestDataMemory);
                     Array.Copy(indexJournalNewEvent, 0, pocket, 6, indexJournalNewEvent.Length);
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "LastPocketsJournal":
@@ -1302,7 +1302,7 @@ namespace UsbPribors
                     pocket[2] = 63;
                     pocket[5] = 38;
                     pocket[6] = 0;
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
                 case "getLeftBorderJournal":
@@ -1313,7 +1313,7 @@ namespace UsbPribors
                     pocket[1] = 255;
                     pocket[2] = 63;
                     pocket[5] = 56;                    
-                    pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                    pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                     MetaDataProgramm.wp.AddPocketWrite(pocket);
                     break;
             }
@@ -1362,7 +1362,7 @@ namespace UsbPribors
             {
                 pocket[15] = 0;
             }
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
 
@@ -1385,7 +1385,7 @@ namespace UsbPribors
             Array.Copy(setting, 0, pocket, 9, setting.Length);
 
             pocket[9] = (byte)nummZone;           
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
 
@@ -1402,7 +1402,7 @@ namespace UsbPribors
 
             pocket[8] = 4;
             pocket[21] = (byte)_waitNumberDevice;
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
 
@@ -1435,7 +1435,7 @@ namespace UsbPribors
             {
                 pocket[i + 6] = time[i];
             }
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
 
@@ -1450,7 +1450,7 @@ namespace UsbPribors
             pocket[1] = 255;
             pocket[2] = 63;
             pocket[5] = 68;
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
 
@@ -1472,7 +1472,7 @@ namespace UsbPribors
                 // index, both ends included. If left > right, nothing is queued.
                 indexJournalNewEvent = BitConverter.GetBytes(i);
                 Array.Copy(indexJournalNewEvent, 0, pocket, 6, indexJournalNewEvent.Length); 
-                pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+                pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
                 MetaDataProgramm.wp.AddPocketWrite(pocket);                
             }
         }
@@ -1492,7 +1492,7 @@ namespace UsbPribors
             byte[] cmdAddress = new byte[4];
             cmdAddress = BitConverter.GetBytes(indexNextEventJournal);
             Array.Copy(cmdAddress, 0, pocket, 6, cmdAddress.Length); 
-            pocket[pocket.Length - 1] = (byte)Func.calcCheckSumm(pocket);
+            pocket[pocket.Length - 1] = Func.calcCheckSumm(pocket);
             MetaDataProgramm.wp.AddPocketWrite(pocket);
         }
         #endregion
@@ -2068,7 +2068,7 @@ namespace UsbPribors
             // last.
             Array.Copy(base.arrByteInPriborRaldador(),0, dataPriborSett,592, 4);
                           
-            dataPriborSett[dataPriborSett.Length - 1] = (byte)Func.calcCheckSumm(dataPriborSett);          
+            dataPriborSett[dataPriborSett.Length - 1] = Func.calcCheckSumm(dataPriborSett);          
 
             return dataPriborSett;
         }

@@ -1918,7 +1918,7 @@ namespace UsbPribors
                 index++;
             }
             // Byte 22 is the slot that calcCheckSumm skips, so the checksum covers bytes 0..21.
-            ba[22] = (byte)calcCheckSumm(ba);                   //контр сумм
+            ba[22] = calcCheckSumm(ba);                   //контр сумм
             return ba;
         }
 

@@ -566,7 +566,7 @@ namespace UsbPribors
                {
                     byte[] arrayByte = createArrByteForPocketsRead();
                     arrayByte[5] = (byte)registersForFindOutState.commState;
-                    arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                    arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                     MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                }
           }
@@ -684,7 +684,7 @@ namespace UsbPribors
                          // 7..8.
                          arrayByteBegin[7] = pocketNull[0];
                          arrayByteBegin[8] = pocketNull[1];
-                         arrayByteBegin[arrayByteBegin.Length - 1] = (byte)Func.calcCheckSumm(arrayByteBegin);
+                         arrayByteBegin[arrayByteBegin.Length - 1] = Func.calcCheckSumm(arrayByteBegin);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteBegin);
                          break;
                     case "genParamm":
@@ -694,7 +694,7 @@ namespace UsbPribors
                          arrayByte[5] = 0xc9;
                          k = 0xC80;
                          Array.Copy(dataSettings, k, arrayByte, 6, 16);
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "LineParamm":
@@ -706,7 +706,7 @@ namespace UsbPribors
                               arrayByte1[5] = (byte)i;
                               k = ((i - 1) * 16);
                               Array.Copy(dataSettings, k, arrayByte1, 6, 16);
-                              arrayByte1[arrayByte1.Length - 1] = (byte)Func.calcCheckSumm(arrayByte1);
+                              arrayByte1[arrayByte1.Length - 1] = Func.calcCheckSumm(arrayByte1);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte1);
                          }
                          break;
@@ -719,7 +719,7 @@ namespace UsbPribors
                               arrayByte1[5] = (byte)i;
                               k = ((i - 1) * 16);
                               Array.Copy(dataSettings, k, arrayByte1, 6, 16);
-                              arrayByte1[arrayByte1.Length - 1] = (byte)Func.calcCheckSumm(arrayByte1);
+                              arrayByte1[arrayByte1.Length - 1] = Func.calcCheckSumm(arrayByte1);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte1);
                          }
                          break;
@@ -734,7 +734,7 @@ namespace UsbPribors
                                    arrayByte1[5] = (byte)i;
                                    k = ((i - 1) * 16);
                                    Array.Copy(dataSettings, k, arrayByte1, 6, 16);
-                                   arrayByte1[arrayByte1.Length - 1] = (byte)Func.calcCheckSumm(arrayByte1);
+                                   arrayByte1[arrayByte1.Length - 1] = Func.calcCheckSumm(arrayByte1);
                                    MetaDataProgramm.wp.AddPocketWrite(arrayByte1);
                               }
                          }
@@ -757,7 +757,7 @@ namespace UsbPribors
                               // (block-1)*16. Example: block 39 starts at 38*16 = 0x260.
                               k = ((i - 1) * 16);
                               Array.Copy(dataSettings, k, arrayByte1, 6, 16);
-                              arrayByte1[arrayByte1.Length - 1] = (byte)Func.calcCheckSumm(arrayByte1);
+                              arrayByte1[arrayByte1.Length - 1] = Func.calcCheckSumm(arrayByte1);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte1);
                          }
                          break;
@@ -767,13 +767,13 @@ namespace UsbPribors
                          byte[] arrayByte2 = createArrByteForPocketsWrite();
                          arrayByte2[5] = 0x00;
                          arrayByte2[6] = (byte)bufferCommandWrite.changeState;
-                         arrayByte2[arrayByte2.Length - 1] = (byte)Func.calcCheckSumm(arrayByte2);
+                         arrayByte2[arrayByte2.Length - 1] = Func.calcCheckSumm(arrayByte2);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte2);
 
                          byte[] arrayByte3 = createArrByteForPocketsWrite();
                          arrayByte3[5] = 0x00;
                          arrayByte3[6] = (byte)bufferCommandWrite.commitBlockParamm;
-                         arrayByte3[arrayByte3.Length - 1] = (byte)Func.calcCheckSumm(arrayByte3);
+                         arrayByte3[arrayByte3.Length - 1] = Func.calcCheckSumm(arrayByte3);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte3);
                          System.Threading.Thread.Sleep(500);
                          break;
@@ -788,7 +788,7 @@ namespace UsbPribors
                          arrayByteSett[19] = (byte)_litera;
                          arrayByteSett[20] = (byte)_z;
                          arrayByteSett[21] = (byte)_p;
-                         arrayByteSett[arrayByteSett.Length - 1] = (byte)Func.calcCheckSumm(arrayByteSett);
+                         arrayByteSett[arrayByteSett.Length - 1] = Func.calcCheckSumm(arrayByteSett);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteSett);
                          break;
                     case "stateAddDevice":
@@ -796,7 +796,7 @@ namespace UsbPribors
                          arrayByteState[5] = (byte)registersForRadioDevices.CommandRegistr;
                          arrayByteState[6] = 00;
                          arrayByteState[8] = 1;
-                         arrayByteState[arrayByteState.Length - 1] = (byte)Func.calcCheckSumm(arrayByteState);
+                         arrayByteState[arrayByteState.Length - 1] = Func.calcCheckSumm(arrayByteState);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteState);
                          break;
                     case "EndDevice":
@@ -804,7 +804,7 @@ namespace UsbPribors
                          arrayByteEnd[5] = (byte)registersForRadioDevices.CommandRegistr;
                          arrayByteEnd[6] = 00;
                          arrayByteEnd[8] = 2;
-                         arrayByteEnd[arrayByteEnd.Length - 1] = (byte)Func.calcCheckSumm(arrayByteEnd);
+                         arrayByteEnd[arrayByteEnd.Length - 1] = Func.calcCheckSumm(arrayByteEnd);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteEnd);
                          break;
                     case "resetDevice":
@@ -813,7 +813,7 @@ namespace UsbPribors
                          arrayByteReset[6] = 00;
                          arrayByteReset[8] = (byte)commandsForRadioDevices.setResetBuff;
                          arrayByteReset[21] = (byte)(_waitNumberDevice);
-                         arrayByteReset[arrayByteReset.Length - 1] = (byte)Func.calcCheckSumm(arrayByteReset);
+                         arrayByteReset[arrayByteReset.Length - 1] = Func.calcCheckSumm(arrayByteReset);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteReset);
                          break;
                     case "modeWriteRR":
@@ -821,7 +821,7 @@ namespace UsbPribors
                          arrayByteModeWrite[5] = (byte)registersForRadioDevices.CommandRegistr;
                          arrayByteModeWrite[6] = 00;
                          arrayByteModeWrite[8] = 6;
-                         arrayByteModeWrite[arrayByteModeWrite.Length - 1] = (byte)Func.calcCheckSumm(arrayByteModeWrite);
+                         arrayByteModeWrite[arrayByteModeWrite.Length - 1] = Func.calcCheckSumm(arrayByteModeWrite);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteModeWrite);
                          break;
                     case "modeNoWriteRR":
@@ -829,7 +829,7 @@ namespace UsbPribors
                          arrayByteModeNoWrite[5] = (byte)registersForRadioDevices.CommandRegistr;
                          arrayByteModeNoWrite[6] = 00;
                          arrayByteModeNoWrite[8] = 7;
-                         arrayByteModeNoWrite[arrayByteModeNoWrite.Length - 1] = (byte)Func.calcCheckSumm(arrayByteModeNoWrite);
+                         arrayByteModeNoWrite[arrayByteModeNoWrite.Length - 1] = Func.calcCheckSumm(arrayByteModeNoWrite);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByteModeNoWrite);
                          break;
                }
@@ -856,7 +856,7 @@ namespace UsbPribors
                     }
                }
                arrayByte[15] = (byte)nummZone;
-               arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+               arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                MetaDataProgramm.wp.AddPocketWrite(arrayByte);
           }
           public override void fillQueueWriteEntityDelDev(int nummZone)
@@ -870,7 +870,7 @@ namespace UsbPribors
                Func.fillArrayByte(mass, 0xFF);
                Array.Copy(mass, 0, arrayByte, 9, mass.Length);
                arrayByte[9] = (byte)(nummZone);
-               arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+               arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                MetaDataProgramm.wp.AddPocketWrite(arrayByte);
           }
           /// <summary>
@@ -885,7 +885,7 @@ namespace UsbPribors
                arrayByte[8] = (byte)commandsForRadioDevices.setResetBuff;
                // The `_waitNumberDevice` field is sent, not the `waitNumberDevicee` parameter.
                arrayByte[21] = (byte)(_waitNumberDevice);
-               arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+               arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                MetaDataProgramm.wp.AddPocketWrite(arrayByte);
           }
           public override void fillQueueWriteEntityWriteDateTime(int sec, int min, int hour, int day, int mount, int year, DayOfWeek dow)
@@ -909,7 +909,7 @@ namespace UsbPribors
                     arrayByte[12] = 7;
                else
                     arrayByte[12] = (byte)dow;
-               arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+               arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                MetaDataProgramm.wp.AddPocketWrite(arrayByte);
           }
           /// <summary>
@@ -934,7 +934,7 @@ namespace UsbPribors
                     // 00.
                     wb = System.BitConverter.GetBytes(x);
                     Array.Copy(wb, 0, arrayByte, 6, wb.Length);
-                    arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                    arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                     MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                }
           }
@@ -952,7 +952,7 @@ namespace UsbPribors
                byte[] wb = new byte[4];
                wb = System.BitConverter.GetBytes(indexNextEventJournal);
                Array.Copy(wb, 0, arrayByte, 6, wb.Length);
-               arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+               arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                MetaDataProgramm.wp.AddPocketWrite(arrayByte);
           }
           public override void fillQueueReadEntity(string viewAction)
@@ -963,7 +963,7 @@ namespace UsbPribors
                     case "genParamm":
                          arrayByte = createArrByteForPocketsRead();
                          arrayByte[5] = 0xc9;
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "LineParamm":
@@ -971,7 +971,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -980,7 +980,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -989,7 +989,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -1002,14 +1002,14 @@ namespace UsbPribors
                               Array.Reverse(wb);
                               arrayByte[4] = wb[0];
                               arrayByte[5] = wb[1];
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
                     case "stateGenParamm":
                          arrayByte = createArrByteForPocketsRead();
                          arrayByte[5] = (byte)registersForFindOutState.settings;
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "stateLineParamm":
@@ -1017,7 +1017,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -1026,7 +1026,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -1035,7 +1035,7 @@ namespace UsbPribors
                          {
                               arrayByte = createArrByteForPocketsRead();
                               arrayByte[5] = (byte)i;
-                              arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                              arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                               MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          }
                          break;
@@ -1045,17 +1045,17 @@ namespace UsbPribors
                          fillQueueWriteEntityResetDev(_waitNumberDevice);//Сбрасываем состояние режима обучения устройства
                          arrayByte = createArrByteForPocketsRead();
                          arrayByte[5] = (byte)registersForFindOutState.Training;
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "changeKommRR":
                          arrayByte = createArrByteForPocketsRead();
                          arrayByte[5] = (byte)registersForFindOutState.commState;
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          arrayByte = createArrByteForPocketsRead();
                          arrayByte[5] = (byte)registersForFindOutState.stateChangeBuffer;
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "clearBuffKey":    //ком. очистки буфера ключа
@@ -1064,7 +1064,7 @@ namespace UsbPribors
                          arrayByte[1] = 255;
                          arrayByte[2] = 63;
                          arrayByte[5] = 47; //0x2F
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                     case "addKey":
@@ -1073,7 +1073,7 @@ namespace UsbPribors
                          arrayByte[1] = 255;
                          arrayByte[2] = 63;
                          arrayByte[5] = 45; //0x2D
-                         arrayByte[arrayByte.Length - 1] = (byte)Func.calcCheckSumm(arrayByte);
+                         arrayByte[arrayByte.Length - 1] = Func.calcCheckSumm(arrayByte);
                          MetaDataProgramm.wp.AddPocketWrite(arrayByte);
                          break;
                }
@@ -1538,7 +1538,7 @@ namespace UsbPribors
                }
                // The last byte of the whole image holds its checksum, so it has to be computed
                // after every block above has been placed.
-               dataPriborSett[dataPriborSett.Length - 1] = (byte)Func.calcCheckSumm(dataPriborSett);
+               dataPriborSett[dataPriborSett.Length - 1] = Func.calcCheckSumm(dataPriborSett);
                return dataPriborSett;
           }
 

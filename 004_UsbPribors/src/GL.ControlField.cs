@@ -391,7 +391,7 @@ namespace UsbPribors
                             for (int i = 5; i <= 255; ++i)
                             {
                                 v = (i / 60);
-                                String s = (v == 0 ? "" : v + " ч. ").ToString();
+                                String s = v == 0 ? "" : v + " ч. ";
                                 n = i - v * 60;
                                 String c = s + n + " мин.";
                                 _arrNV.Add(NVFabric.CreateInt(c, i, (_arrModem[indexArr] as ModemGSM)._KontrAfterFailure));
@@ -426,11 +426,11 @@ namespace UsbPribors
                                 if (i % 60 == 0)
                                 {
                                     minCountTM++;
-                                    val = (minCountTM + " мин. ").ToString();
+                                    val = minCountTM + " мин. ";
                                 }
                                 else
                                 {
-                                    String minutesText = (minCountTM != 0 ? minCountTM + " мин. " : "").ToString();
+                                    String minutesText = minCountTM != 0 ? minCountTM + " мин. " : "";
                                     int seconds = i - minCountTM * 60;
                                     val = minutesText + seconds + " cек.";
                                 }

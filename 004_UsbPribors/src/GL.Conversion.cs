@@ -633,7 +633,7 @@ namespace UsbPribors
 
             // The checksum is written last, after all other bytes are in place, into the final
             // byte of the image.
-            dataPriborSett[dataPriborSett.Length - 1] = (byte)Func.calcCheckSumm(dataPriborSett);
+            dataPriborSett[dataPriborSett.Length - 1] = Func.calcCheckSumm(dataPriborSett);
             return dataPriborSett;
         }
 

@@ -21,7 +21,7 @@ namespace UsbPribors
                 case "genParamm": queryStringBytes = createArrByteForPocketsRead();
                     // The checksum goes in the last byte and must be computed after every other
                     // byte is set, or the packet carries a stale sum.
-                    queryStringBytes[5] = 0xfd; ; queryStringBytes[queryStringBytes.Length - 1] =(byte)Func.calcCheckSumm(queryStringBytes); MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
+                    queryStringBytes[5] = 0xfd; ; queryStringBytes[queryStringBytes.Length - 1] =Func.calcCheckSumm(queryStringBytes); MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
                 case "LineParamm": jointPocketsRead(193, 202); break;
                 case "backupRR": jointPocketsRead(2000, 2063); break;
                 case "KeyParamm": jointPocketsRead(65, 144); break;
@@ -34,7 +34,7 @@ namespace UsbPribors
                                 {
                                     queryStringBytes = createArrByteForPocketsRead();
                                     queryStringBytes[5] = (byte)i;
-                                    queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                                    queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
                                 }
                         break;
@@ -48,7 +48,7 @@ namespace UsbPribors
 
                 case "stateGenParamm": queryStringBytes = createArrByteForPocketsRead();
                     queryStringBytes[5] = 0xd1;
-                    queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                    queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
                 case "stateLineParamm": jointPocketsRead(210, 214); break;
                 case "stateKommGSMParamm":
@@ -66,16 +66,16 @@ namespace UsbPribors
                 case "trainingDevice": fillQueueWriteEntityResetDev(_waitNumberDevice); //сбрасываем процессоры устройств
                     queryStringBytes = createArrByteForPocketsRead();
                     queryStringBytes[5] = 0x37;
-                    queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                    queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);                   
                     break;
                 // A 7-byte packet: byte 0 holds the total length, bytes 1-2 are fixed header
                 // values, byte 5 is the command and byte 6 the checksum.
-                case "clearBuffKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2F; queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                case "clearBuffKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2F; queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
-                case "addKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2D; queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                case "addKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2D; queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
-                case "findKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2e; queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                case "findKey": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x2e; queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
 
                 case "Journal": break;
@@ -85,15 +85,15 @@ namespace UsbPribors
                     // BitConverter writes the index in machine byte order, little-endian on
                     // Windows, so 7000 becomes 58 1B 00 00 and fills bytes 6-9 exactly.
                     indexBytes = new byte[4]; indexBytes = BitConverter.GetBytes(indexTempLeftEventJournal); Array.Copy(indexBytes, 0, queryStringBytes, 6, indexBytes.Length);
-                    queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes); MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
+                    queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes); MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
 
                     // An 8-byte packet with byte 6 set explicitly to zero as its single parameter.
-                    case "LastPocketsJournal":   queryStringBytes = new byte[8]; queryStringBytes[0] = 8; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x26; queryStringBytes[6] = 0x00;  queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                    case "LastPocketsJournal":   queryStringBytes = new byte[8]; queryStringBytes[0] = 8; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x26; queryStringBytes[6] = 0x00;  queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
 
                 case "getLeftBorderJournal":   break;
 
-                case "getPassPanel": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x38; queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                case "getPassPanel": queryStringBytes = new byte[7]; queryStringBytes[0] = 7; queryStringBytes[1] = 0xff; queryStringBytes[2] = 0x3F; queryStringBytes[5] = 0x38; queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                     MetaDataProgramm.wp.AddPocketWrite(queryStringBytes); break;
 
             }
@@ -133,7 +133,7 @@ namespace UsbPribors
             // A key fob is written with zone 0 unless its fob type is KS_459R, which overrides the
             // zone chosen above.
             if (typeDevice == (int)Func.TypeDevices.RK && typeBrelok != (int)Func.TypeBrelok.KS_459R) queryStringBytes[15] = 0;
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
         }
 
@@ -153,7 +153,7 @@ namespace UsbPribors
             // zone byte.
             Array.Copy(fillBytes, 0, queryStringBytes, 9, fillBytes.Length);
             queryStringBytes[9] = (byte)(nummZone);
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);            
         }
         
@@ -170,7 +170,7 @@ namespace UsbPribors
 
             queryStringBytes[21] = (byte)_waitNumberDevice;
 
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
 
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);           
         }            
@@ -188,7 +188,7 @@ namespace UsbPribors
             // Sunday 7.
             if (dow == DayOfWeek.Sunday)
                 queryStringBytes[12] = 7; else queryStringBytes[12] = (byte)(int)(dow);
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
         }
 
@@ -198,7 +198,7 @@ namespace UsbPribors
         public override void fillQueueReadEntityDateTime()
         {
             byte[] queryStringBytes = new byte[7] { 7, 0xff, 0x3F, 0, 0, 0x34, 0x00 };
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
         }
 
@@ -217,7 +217,7 @@ namespace UsbPribors
                 byte[] indexBytes = new byte[4];
                 indexBytes = BitConverter.GetBytes(i);
                 Array.Copy(indexBytes, 0, queryStringBytes, 6, indexBytes.Length);
-                queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+                queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
                 MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
             }
         }
@@ -232,7 +232,7 @@ namespace UsbPribors
             byte[] indexBytes = new byte[4];
             indexBytes = BitConverter.GetBytes(indexNextEventJournal);
             Array.Copy(indexBytes, 0, queryStringBytes, 6, indexBytes.Length);
-            queryStringBytes[queryStringBytes.Length - 1] = (byte)Func.calcCheckSumm(queryStringBytes);
+            queryStringBytes[queryStringBytes.Length - 1] = Func.calcCheckSumm(queryStringBytes);
             MetaDataProgramm.wp.AddPocketWrite(queryStringBytes);
         }
 

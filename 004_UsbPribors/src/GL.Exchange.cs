@@ -379,7 +379,7 @@ namespace UsbPribors
                     Array.Copy(dataSettings, sourceIndex, buffer, 6, num * 0x10);
                     // The checksum is computed with the last byte still zero and then stored in
                     // it, so it must be the final step after all other bytes are filled.
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     // The next packet starts at the last block of the previous one, not after it,
                     // so one block is sent twice at each seam. Because of this, with max - min + 1
@@ -402,7 +402,7 @@ namespace UsbPribors
                     buffer2[5] = buffer3[1];
                     int num4 = (i - 1) * 0x10;
                     Array.Copy(dataSettings, num4, buffer2, 6, 0x10);
-                    buffer2[buffer2.Length - 1] = (byte) Func.calcCheckSumm(buffer2);
+                    buffer2[buffer2.Length - 1] = Func.calcCheckSumm(buffer2);
                     MetaDataProgramm.wp.AddPocketWrite(buffer2);
                 }
             }
@@ -429,7 +429,7 @@ namespace UsbPribors
                     Array.Reverse(result);
                     sourceArray[4] = result[0];
                     sourceArray[5] = result[1];
-                    sourceArray[sourceArray.Length - 1] = (byte) Func.calcCheckSumm(sourceArray);
+                    sourceArray[sourceArray.Length - 1] = Func.calcCheckSumm(sourceArray);
                     MetaDataProgramm.wp.AddPocketWrite(sourceArray);
                     // Steps by num - 1 like the write path, so maxCountPock of 1 would loop
                     // forever here too.
@@ -447,7 +447,7 @@ namespace UsbPribors
                     Array.Reverse(buffer3);
                     buffer2[4] = buffer3[0];
                     buffer2[5] = buffer3[1];
-                    buffer2[buffer2.Length - 1] = (byte) Func.calcCheckSumm(buffer2);
+                    buffer2[buffer2.Length - 1] = Func.calcCheckSumm(buffer2);
                     MetaDataProgramm.wp.AddPocketWrite(buffer2);
                 }
             }
@@ -591,7 +591,7 @@ namespace UsbPribors
                     buffer = this.createArrByteForPocketsWrite();
                     buffer[7] = pocketNull[0];
                     buffer[8] = pocketNull[1];
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -602,7 +602,7 @@ namespace UsbPribors
                     buffer[5] = 0xfd;
                     num = 0xfc0;
                     Array.Copy(dataSettings, num, buffer, 6, 0x10);
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -660,7 +660,7 @@ namespace UsbPribors
                             // The six setting bytes are placed at offset 0x10 in the packet, after
                             // ten zero bytes at the start of the data area, not at offset 6.
                             Array.Copy(rr._setting, 0, buffer, 0x10, 6);
-                            buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                            buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                             MetaDataProgramm.wp.AddPocketWrite(buffer);
                         }
                     }
@@ -684,12 +684,12 @@ namespace UsbPribors
                     buffer = this.createArrByteForPocketsWrite();
                     buffer[5] = 0;
                     buffer[6] = 1;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     buffer = this.createArrByteForPocketsWrite();
                     buffer[5] = 0;
                     buffer[6] = 3;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -703,7 +703,7 @@ namespace UsbPribors
                     buffer[0x13] = (byte) base._litera;
                     buffer[20] = (byte) base._z;
                     buffer[0x15] = (byte) base._p;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -712,7 +712,7 @@ namespace UsbPribors
                     buffer[5] = 0x37;
                     buffer[6] = 0;
                     buffer[8] = 1;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -721,7 +721,7 @@ namespace UsbPribors
                     buffer[5] = 0x37;
                     buffer[6] = 0;
                     buffer[8] = 2;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -730,7 +730,7 @@ namespace UsbPribors
                     buffer[5] = 0x37;
                     buffer[6] = 0;
                     buffer[8] = 6;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -739,7 +739,7 @@ namespace UsbPribors
                     buffer[5] = 0x37;
                     buffer[6] = 0;
                     buffer[8] = 7;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
 
@@ -759,7 +759,7 @@ namespace UsbPribors
                     buffer[1] = 0xff;
                     buffer[2] = 0x3f;
                     buffer[5] = 0x16;
-                    buffer[buffer.Length - 1] = (byte) Func.calcCheckSumm(buffer);
+                    buffer[buffer.Length - 1] = Func.calcCheckSumm(buffer);
                     MetaDataProgramm.wp.AddPocketWrite(buffer);
                     break;
             }

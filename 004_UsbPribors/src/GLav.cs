@@ -567,7 +567,7 @@ namespace UsbPribors
                 arrByte[5] = (byte)(214);
                 // The checksum must be computed after all other bytes are set; every queue builder
                 // follows this order.
-                arrByte[arrByte.Length - 1] = (byte)Func.calcCheckSumm(arrByte);
+                arrByte[arrByte.Length - 1] = Func.calcCheckSumm(arrByte);
                 MetaDataProgramm.wp.AddPocketWrite(arrByte);
             }
         }
@@ -632,7 +632,7 @@ namespace UsbPribors
                     arr = createArrByteForPocketsWrite();
                     arr[7] = pocketNull[0];
                     arr[8] = pocketNull[1];
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 //Общие параметры
@@ -643,7 +643,7 @@ namespace UsbPribors
                     // covers 0xC80..0xC8F.
                     h = 3200;
                     Array.Copy(dataSettings, h, arr, 6, 16);
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 //зоны
@@ -656,7 +656,7 @@ namespace UsbPribors
                         // (0xC00), which is where the zone records start.
                         h = (n - 1) * 16;
                         Array.Copy(dataSettings, h, arr, 6, 16);
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -670,7 +670,7 @@ namespace UsbPribors
                         // (0x400..0xBFF).
                         h = (p - 1) * 16;
                         Array.Copy(dataSettings, h, arr, 6, 16);
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -681,7 +681,7 @@ namespace UsbPribors
                     // 1 data; communicator 2 uses block 54 in the same way.
                     arr[5] = 27;
                     arr[arr.Length - 2] = 0x55;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     if (_listKomm[0].name == "GT")
                     {
@@ -691,7 +691,7 @@ namespace UsbPribors
                             arr[5] = (byte)l;
                             h = (l - 1) * 16;
                             Array.Copy(dataSettings, h, arr, 6, 16);
-                            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                             MetaDataProgramm.wp.AddPocketWrite(arr);
                         }
                     }
@@ -705,19 +705,19 @@ namespace UsbPribors
                             arr[5] = (byte)k;
                             h = (k - 1) * 16;
                             Array.Copy(dataSettings, h, arr, 6, 16);
-                            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                             MetaDataProgramm.wp.AddPocketWrite(arr);
                         }
                     }
                     arr = createArrByteForPocketsWrite();
                     arr[5] = 27;
                     arr[arr.Length - 2] = 0x33;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     arr = createArrByteForPocketsWrite();
                     arr[5] = 27;
                     arr[arr.Length - 2] = 0x44;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 //Связь 2
@@ -725,7 +725,7 @@ namespace UsbPribors
                     arr = createArrByteForPocketsWrite();
                     arr[5] = 54;
                     arr[arr.Length - 2] = 0x55;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     if (_listKomm[1].name == "GT")
                     {
@@ -735,7 +735,7 @@ namespace UsbPribors
                             arr[5] = (byte)r;
                             h = (r - 1) * 16;
                             Array.Copy(dataSettings, h, arr, 6, 16);
-                            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                             MetaDataProgramm.wp.AddPocketWrite(arr);
                         }
                     }
@@ -747,19 +747,19 @@ namespace UsbPribors
                             arr[5] = (byte)q;
                             h = (q - 1) * 16;
                             Array.Copy(dataSettings, h, arr, 6, 16);
-                            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                             MetaDataProgramm.wp.AddPocketWrite(arr);
                         }
                     }
                     arr = createArrByteForPocketsWrite();
                     arr[5] = 54;
                     arr[arr.Length - 2] = 0x33;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     arr = createArrByteForPocketsWrite();
                     arr[5] = 54;
                     arr[arr.Length - 2] = 0x44;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 //имена зон
@@ -777,7 +777,7 @@ namespace UsbPribors
 
                         h = (q - 1) * 16;
                         Array.Copy(dataSettings, h, arr, 6, 16);
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -786,12 +786,12 @@ namespace UsbPribors
                     arr = createArrByteForPocketsWrite();
                     arr[5] = (0);
                     arr[6] = 1;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     arr = createArrByteForPocketsWrite();
                     arr[5] = (0);
                     arr[6] = 3;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     // Pauses the calling thread for half a second after the final commands are
                     // queued.
@@ -813,7 +813,7 @@ namespace UsbPribors
                     arr[19] = (byte)_litera;
                     arr[20] = (byte)_z;
                     arr[21] = (byte)_p;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "stateAddDevice":
@@ -821,7 +821,7 @@ namespace UsbPribors
                     arr[5] = 55;
                     arr[6] = 0;
                     arr[8] = 1;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "EndDevice":
@@ -829,7 +829,7 @@ namespace UsbPribors
                     arr[5] = 55;
                     arr[6] = 0;
                     arr[8] = 2;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "resetDevice":
@@ -840,7 +840,7 @@ namespace UsbPribors
                     arr[5] = 55;
                     arr[6] = 0;
                     arr[8] = 6;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "modeNoWriteRR":
@@ -848,7 +848,7 @@ namespace UsbPribors
                     arr[5] = 55;
                     arr[6] = 0;
                     arr[8] = 7;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
             }
@@ -868,7 +868,7 @@ namespace UsbPribors
             else if (typeDevice == 21)
                 Array.Copy(_settDev._settDev, 0, arr, 16, 6);    //серийник
             arr[15] = (byte)nummZone;
-            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
             MetaDataProgramm.wp.AddPocketWrite(arr);
         }
 
@@ -885,7 +885,7 @@ namespace UsbPribors
             Func.fillArrayByte(arr1, 255);
             Array.Copy(arr1, 0, arr, 9, arr1.Length);
             arr[9] = (byte)nummZone;
-            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
             MetaDataProgramm.wp.AddPocketWrite(arr);
         }
 
@@ -898,7 +898,7 @@ namespace UsbPribors
             arr[8] = 4;
             // Uses the _waitNumberDevice field; the argument is not read.
             arr[21] = (byte)_waitNumberDevice;
-            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
             MetaDataProgramm.wp.AddPocketWrite(arr);
         }
 
@@ -923,7 +923,7 @@ namespace UsbPribors
                 arr[12] = 7;
             else
                 arr[12] = (byte)(int)dow;
-            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
             MetaDataProgramm.wp.AddPocketWrite(arr);
         }
 
@@ -945,7 +945,7 @@ namespace UsbPribors
                 // nothing is queued.
                 intByte = BitConverter.GetBytes(i);
                 Array.Copy(intByte, 0, arr, 6, intByte.Length);
-                arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                 MetaDataProgramm.wp.AddPocketWrite(arr);
             }
         }
@@ -960,7 +960,7 @@ namespace UsbPribors
             byte[] intByte = new byte[4];
             intByte = BitConverter.GetBytes(indexNextEventJournal);
             Array.Copy(intByte, 0, arr, 6, intByte.Length);
-            arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+            arr[arr.Length - 1] = Func.calcCheckSumm(arr);
             MetaDataProgramm.wp.AddPocketWrite(arr);
         }
 
@@ -978,7 +978,7 @@ namespace UsbPribors
                 case "genParamm":
                     arr = createArrByteForPocketsRead();
                     arr[5] = 201;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
 
@@ -989,7 +989,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)n;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1000,7 +1000,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)p;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1011,7 +1011,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)k;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1022,7 +1022,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)l;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1038,7 +1038,7 @@ namespace UsbPribors
                         Array.Reverse(arrB);
                         arr[4] = arrB[0];
                         arr[5] = arrB[1];
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1047,7 +1047,7 @@ namespace UsbPribors
                 case "stateGenParamm":
                     arr = createArrByteForPocketsRead();
                     arr[5] = 209;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "stateLineParamm":
@@ -1055,7 +1055,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)r;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1064,7 +1064,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)t;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1075,7 +1075,7 @@ namespace UsbPribors
                     {
                         arr = createArrByteForPocketsRead();
                         arr[5] = (byte)x;
-                        arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                        arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                         MetaDataProgramm.wp.AddPocketWrite(arr);
                     }
                     break;
@@ -1085,17 +1085,17 @@ namespace UsbPribors
                     fillQueueWriteEntityResetDev(_waitNumberDevice);
                     arr = createArrByteForPocketsRead();
                     arr[5] = 55;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "changeKommRR":
                     arr = createArrByteForPocketsRead();
                     arr[5] = 214;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     arr = createArrByteForPocketsRead();
                     arr[5] = 216;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 #region Уасбак функционал
@@ -1105,7 +1105,7 @@ namespace UsbPribors
                     arr[1] = 0xFF;
                     arr[2] = 0x3F;
                     arr[5] = 47;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 case "addKey":
@@ -1114,7 +1114,7 @@ namespace UsbPribors
                     arr[1] = 0xFF;
                     arr[2] = 0x3D;
                     arr[5] = 228;
-                    arr[arr.Length - 1] = (byte)Func.calcCheckSumm(arr);                    
+                    arr[arr.Length - 1] = Func.calcCheckSumm(arr);                    
                     MetaDataProgramm.wp.AddPocketWrite(arr);
                     break;
                 #endregion
@@ -1897,7 +1897,7 @@ namespace UsbPribors
             }
             // The last byte of the settings image is its checksum and must be set after every
             // other write.
-            dataPriborSett[dataPriborSett.Length - 1] = (byte)Func.calcCheckSumm(dataPriborSett);
+            dataPriborSett[dataPriborSett.Length - 1] = Func.calcCheckSumm(dataPriborSett);
             return dataPriborSett;
         }
 

@@ -205,7 +205,6 @@ namespace dllWorkPort {
             if(workTest != null) {
                 workTest(this, this.isConnect);
             }
-            bool iS = false;
             // Clearing the queue first drops any user packets that are still pending before the
             // handshake packets are re-added. The method always returns false.
             queue.Clear();
@@ -217,7 +216,7 @@ namespace dllWorkPort {
                 AddPocketWrite(pos);
             }
             isNextCommand = true;
-            return iS;
+            return false;
             #endregion
         }
 
@@ -284,8 +283,7 @@ namespace dllWorkPort {
                             // was initialised with.
                             BaudRate = 115200;
                             Thread.Sleep(5);
-                            var ts = new string[] { };
-                            ts = SerialPort.GetPortNames();
+                            var ts = SerialPort.GetPortNames();
                             foreach(string y in ts) {
                                 PortEnabled ep = listPorts.Find(r => r._namePort == y);
                                 if(ep == null) {
@@ -354,7 +352,7 @@ namespace dllWorkPort {
                 return;
             }
             if(sPort.IsOpen) {
-                Byte[] bMass = new Byte[200];
+                Byte[] bMass;
                 Byte[] arr = new Byte[_arrConnect[0].Length];
                 Array.Copy(_arrConnect[0], 0, arr, 0, _arrConnect[0].Length);
                 if(validProgramm.isValidPort(sPort.PortName)) {
@@ -387,9 +385,9 @@ namespace dllWorkPort {
                             // header and checksum included. For example, a first byte of 0x84
                             // gives 0x84 & 0x7F = 4 bytes. A first byte of 0x80 or 0x00 gives a
                             // length of zero, and tempPock[0] then throws on the empty array.
-                            countByte = (Int32.Parse(b.ToString()) & mask);
+                            countByte = b & mask;
                             tempPock = new Byte[countByte];
-                            tempPock[0] = Byte.Parse(b.ToString());
+                            tempPock[0] = b;
                         } else {
                             tempPock[indD] = b;
                         }
@@ -630,7 +628,7 @@ namespace dllWorkPort {
 
         private bool checkLoadByte(Byte[] barr) {
             foreach(Byte r in barr) {
-                if(r != 0x44) { return false; ; }
+                if(r != 0x44) { return false; }
             }
             return true;
         }
@@ -688,11 +686,11 @@ namespace dllWorkPort {
                     // bits. While the buffer holds fewer bytes than that, nothing is taken out.
                     // After more than five such calls in a row, counterRepeatPock clears the
                     // buffer so a bad length byte cannot stall it forever.
-                    if((Int32.Parse(bufferPock[0].ToString()) & mask) <= bufferPock.Length) {
+                    if((bufferPock[0] & mask) <= bufferPock.Length) {
                         Console.WriteLine("0");
                         s1 = bufferPock.Length;
                         counterRepeatPock = 0;
-                        int bytePock = Int32.Parse(bufferPock[0].ToString()) & mask;
+                        int bytePock = bufferPock[0] & mask;
                         Byte[] buf2 = new Byte[bytePock];
                         Console.WriteLine("1");
                         if(bufferPock.Length >= bytePock) {
@@ -715,7 +713,7 @@ namespace dllWorkPort {
                             if(!isNextCycle) {
                                 for(int g = 0; g < bufferPock.Length; g++) {
                                     Console.WriteLine("3");
-                                    Int32 byteBP = Int32.Parse(bufferPock[t2].ToString()) & mask;
+                                    Int32 byteBP = bufferPock[t2] & mask;
                                     Array.Copy(bufferPock, t2, buf2, 0, byteBP);
                                     SettingPribors.Func.calcCheckSumm(buf2);
                                     Console.WriteLine("4");
@@ -755,7 +753,7 @@ namespace dllWorkPort {
                             }
                             return _p;
                         }
-                        return _p = new Byte[] { };
+                        return new Byte[] { };
                     } else {
                         if(counterRepeatPock > 5) {
                             counterRepeatPock = 0;
@@ -775,7 +773,7 @@ namespace dllWorkPort {
         /// empty at this point.
         /// </summary>
         private void AnalizPocket(Byte[] bt) {
-            if((Byte)SettingPribors.Func.calcCheckSumm(bt) == bt[bt.Length - 1]) {
+            if(SettingPribors.Func.calcCheckSumm(bt) == bt[bt.Length - 1]) {
                 if(GetPocket != null) {
                     GetPocket(this, bt, isConnect);
                 }
