@@ -109,7 +109,7 @@ namespace PanelStub
                 if (eq > 0)
                     opt[args[i].Substring(0, eq)] = args[i].Substring(eq + 1);
             }
-            Device device = args[0] == "GranitL1" ? (Device)new Concentrator() : new Panel(args[0], opt);
+            Device device = args[0] == "GranitL1" ? new Concentrator() : new Panel(args[0], opt);
 
             string link = Path.GetFullPath(args[1]);
             ProcessStartInfo si = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + link + " STDIO");

@@ -76,7 +76,7 @@ namespace Tests
             SqlServerDatabase db = EntityModelTests.Db();
             int last = Prepare(db);
             StringBuilder output = new StringBuilder();
-            Process server = Server(StartTests.Settings(out int port), output);
+            Process server = Server(StartTests.Settings(out _), output);
             string[] receipts;
             try
             {
@@ -95,7 +95,7 @@ namespace Tests
         public void ServerTracesLinkExchangeToCsv()
         {
             SqlServerDatabase db = EntityModelTests.Db();
-            string ini = StartTests.Settings(out int port);
+            string ini = StartTests.Settings(out _);
             Process server = Server(ini, new StringBuilder());
             try { Communicator(db, Alarm); }
             finally { Stop(server); }
@@ -115,7 +115,7 @@ namespace Tests
         {
             SqlServerDatabase db = EntityModelTests.Db();
             int last = Prepare(db);
-            string ini = StartTests.Settings(out int port);
+            string ini = StartTests.Settings(out _);
             ProcessStartInfo si = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PanelStub.exe") + " GranitL1 " + Path.Combine(Path.GetDirectoryName(ini), "COM3"));
             si.UseShellExecute = false;
             si.RedirectStandardInput = true;

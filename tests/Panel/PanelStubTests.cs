@@ -82,7 +82,7 @@ namespace Tests
                 MetaDataProgramm.versHW1 = pocketNull[12];
                 MetaDataProgramm.versHW2 = pocketNull[15];
                 int zones = pocketNull[11], serial = BitConverter.ToInt32(pocketNull, 6);
-                Pribor pr = pocketNull[10] == 4 ? new GL(serial, zones, -1) : (Pribor)new Cobalt(serial, zones, -1);
+                Pribor pr = pocketNull[10] == 4 ? new GL(serial, zones, -1) : new Cobalt(serial, zones, -1);
                 string komm = pocketNull[16] == 1 ? "GT" : pocketNull[16] == 2 ? "GE" : "no";
                 pr._listKomm.Add(new NN(komm, komm));
                 pr._listKomm.Add(new NN("no", "no"));

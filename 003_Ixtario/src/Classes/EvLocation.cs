@@ -125,7 +125,7 @@ namespace Ixtario.Classes
         {
             // Reads the stored row value, not a value assigned since loading.
             get { return Longitude; }
-            set { Longitude = (float)value; }
+            set { Longitude = value; }
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Ixtario.Classes
         public float _Latitude
         {
             get { return Latitude; }
-            set { Latitude = (float)value; }
+            set { Latitude = value; }
         }
         
         /// <summary>

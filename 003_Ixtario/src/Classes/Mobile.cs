@@ -71,7 +71,7 @@ namespace Ixtario.Classes
             get { return Longitude; }
             set
             {
-                Longitude = (float)value;              
+                Longitude = value;              
             }
         }
         public float _Latitude
@@ -79,7 +79,7 @@ namespace Ixtario.Classes
             get { return Latitude; }
             set
             {
-                Latitude = (float)value;              
+                Latitude = value;              
             }
         }
         public override int WriteToDatabase()

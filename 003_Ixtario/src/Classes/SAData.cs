@@ -52,7 +52,7 @@ namespace Ixtario.Classes
         public override short _Number
         {
             get { return (short)(row["Number"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckAccessPointNumber](" + param + ")"); if (res > 0) Number = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckAccessPointNumber](" + param + ")"); if (res > 0) Number = value; }
         }
         public override int WriteToDatabase()
         {
@@ -67,7 +67,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -103,17 +103,17 @@ namespace Ixtario.Classes
         public override short _Number
         {
             get { return (short)(row["Number"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPartStubNumber](" + param + ")"); if (res > 0) Number = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPartStubNumber](" + param + ")"); if (res > 0) Number = value; }
         }
         public override int _IDDevice
         {
             get { return (int)(row["IDDevice"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPartStubIDDevice](" + param + ")"); if (res > 0) IDDevice = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPartStubIDDevice](" + param + ")"); if (res > 0) IDDevice = value; }
         }
         public int _IDObject
         {
             get { return (int)(row["IDObject"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPartStubIDObject](" + param + ")"); if (res > 0) IDObject = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPartStubIDObject](" + param + ")"); if (res > 0) IDObject = value; }
         }
         public Object _Parent_Object
         {
@@ -133,7 +133,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -165,7 +165,7 @@ namespace Ixtario.Classes
         public override short _Number
         {
             get { return (short)(row["Number"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckReactionAriaNumber](" + param + ")"); if (res > 0) Number = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckReactionAriaNumber](" + param + ")"); if (res > 0) Number = value; }
         }
         public override int WriteToDatabase()
         {
@@ -180,7 +180,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -214,7 +214,7 @@ namespace Ixtario.Classes
         public int _IDLine
         {
             get { return (int)(row["IDLine"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckSensorIDLine](" + param + ")"); if (res > 0) IDLine = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckSensorIDLine](" + param + ")"); if (res > 0) IDLine = value; }
         }
         public Stub _Parent_Stub
         {
@@ -259,7 +259,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -303,12 +303,12 @@ namespace Ixtario.Classes
         public string _Login
         {
             get { return (string)(row["Login"]); }
-            set { string param = ID + ", " + "'" + SqlText.Escape(value) + "'"; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPersonaLogin](" + param + ")"); if (res > 0) Login = value; }
+            set { string param = ID + ", " + "'" + SqlText.Escape(value) + "'"; int res = db.ExecuteProcedure("Select [dbo].[CheckPersonaLogin](" + param + ")"); if (res > 0) Login = value; }
         }
         public int _IDDepartment
         {
             get { return (int)(row["IDDepartment"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPersonaIDDepartment](" + param + ")"); if (res > 0) IDDepartment = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPersonaIDDepartment](" + param + ")"); if (res > 0) IDDepartment = value; }
         }
         public Department _Parent_Department
         {
@@ -318,7 +318,7 @@ namespace Ixtario.Classes
         public int _IDPost
         {
             get { return (int)(row["IDPost"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPersonaIDPost](" + param + ")"); if (res > 0) IDPost = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPersonaIDPost](" + param + ")"); if (res > 0) IDPost = value; }
         }
         public Post _Parent_Post
         {
@@ -387,7 +387,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -461,7 +461,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -506,7 +506,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -551,7 +551,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }
@@ -585,7 +585,7 @@ namespace Ixtario.Classes
         public int _IDDepartment
         {
             get { return (int)(row["IDDepartment"]); }
-            set { string param = ID + ", " + value; int res = (int)db.ExecuteProcedure("Select [dbo].[CheckPostIDDepartment](" + param + ")"); if (res > 0) IDDepartment = value; }
+            set { string param = ID + ", " + value; int res = db.ExecuteProcedure("Select [dbo].[CheckPostIDDepartment](" + param + ")"); if (res > 0) IDDepartment = value; }
         }
         public Department _Parent_Department
         {
@@ -610,7 +610,7 @@ namespace Ixtario.Classes
             {
                 proc = "Update" + proc;
             }
-            id = (int)db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
+            id = db.ExecuteProcedure("Declare @id int; Execute @id = [dbo].[" + proc + "] " + param + "; Select @id");
             return id;
         }
     }

@@ -30,13 +30,11 @@ namespace Ixtario.Monitoring
 			{
 				foreach (Category cat in catlist.CatList)
 				{
-					Category cat1 = (Category)cat;
-					cat1.WriteCategory(ldb, idserver);
+					cat.WriteCategory(ldb, idserver);
 				}
 				foreach (Category cat in catlist.CatList)
 				{
-					Category cat1 = (Category)cat;
-					cat1.WriteRelations(ldb, idserver);
+					cat.WriteRelations(ldb, idserver);
 				}
 			}
 			//Добавление списка объектов в локальную базу из полученного бинарного атрибута
@@ -44,7 +42,7 @@ namespace Ixtario.Monitoring
 			{
 				foreach (Object obj in objlist.ObjList)
 				{
-					ObjectReceived((Object)obj, idserver, objlist.Parent);
+					ObjectReceived(obj, idserver, objlist.Parent);
 				}
 			}
 			//Добавление полученного объекта в локальную базу
@@ -92,7 +90,7 @@ namespace Ixtario.Monitoring
 				object obj = new object();
 				try
 				{
-					obj = (object)bf.Deserialize(ms);
+					obj = bf.Deserialize(ms);
 				}
 				catch (Exception E)
 				{
@@ -412,7 +410,7 @@ namespace Ixtario.Monitoring
 
 			public bool IsSynchronized(int ClientIndex)
 			{
-				if ((this.Mask & (UInt64)Math.Pow(2, ClientIndex)) == (UInt64)0)
+				if ((this.Mask & (UInt64)Math.Pow(2, ClientIndex)) == 0)
 				{
 					return false;
 				}

@@ -989,7 +989,7 @@ namespace Ixtario.Tasks
                         return receipt;
 
                     // Выясняем идентификатор события концентратора
-                    source = Connection.SelectTableQuery("SELECT IDEvent, Status FROM mEvent WHERE Granit=" + (int)(data[4] & 0x7f) + ";");
+                    source = Connection.SelectTableQuery("SELECT IDEvent, Status FROM mEvent WHERE Granit=" + (data[4] & 0x7f) + ";");
                     try
                     {
                         if (source.Rows.Count != 0)
@@ -1255,7 +1255,7 @@ namespace Ixtario.Tasks
                                     if (rec.Log.IDEvent == EventEnum.EvStubOn)
                                         receipt = TypeOfReceipt.SuperPositive;
 
-                                    if (!GetPartitionByNumber(ref rec.Sender.UDevice.UBlock.UPart, (byte)data[2], rec.Sender.UDevice.IDDevice))
+                                    if (!GetPartitionByNumber(ref rec.Sender.UDevice.UBlock.UPart, data[2], rec.Sender.UDevice.IDDevice))
                                         return receipt;
 
                                     Zone = BitConverter.ToInt16(data, 4);
@@ -1326,7 +1326,7 @@ namespace Ixtario.Tasks
                                     }
 
 
-                                    if (!GetZoneByNumber(ref rec.Sender.UDevice.UBlock, (byte)data[2], rec.Sender.UDevice.IDDevice))
+                                    if (!GetZoneByNumber(ref rec.Sender.UDevice.UBlock, data[2], rec.Sender.UDevice.IDDevice))
                                         return receipt;
 
                                     break;
@@ -1347,7 +1347,7 @@ namespace Ixtario.Tasks
                                     if (data[2] < 200)
                                     {
 
-                                        if (!GetBlockByAddress(ref rec.Sender.UDevice.UBlock, (byte)data[2], rec.Sender.UDevice.IDDevice))
+                                        if (!GetBlockByAddress(ref rec.Sender.UDevice.UBlock, data[2], rec.Sender.UDevice.IDDevice))
                                             return receipt;
 
                                         int x1 = (rec.Log.IDEvent == EventEnum.EvDevFault ? 0 : 1);
@@ -1534,7 +1534,7 @@ namespace Ixtario.Tasks
 
                             rec.Sender.UDevice.IDS = data[data.Length - 1];
 
-                            if (!GetBlockByAddress(ref rec.Sender.UDevice.UBlock, (byte)data[4], rec.Sender.UDevice.IDDevice))
+                            if (!GetBlockByAddress(ref rec.Sender.UDevice.UBlock, data[4], rec.Sender.UDevice.IDDevice))
                                 return receipt;
 
                             DataReceived = OnDataReceived;
@@ -1637,7 +1637,7 @@ namespace Ixtario.Tasks
                             GetBlockByAddress(ref rec.Sender.UDevice.UBlock, 0, rec.Sender.UDevice.IDDevice);
                             try
                             {
-                                rec.Log.FactEventTime = new DateTime((int)data[10], (int)data[11], (int)data[12], (int)data[13], (int)data[14], (int)data[15]);
+                                rec.Log.FactEventTime = new DateTime(data[10], data[11], data[12], data[13], data[14], data[15]);
                             }
                             catch
                             {
@@ -1699,7 +1699,7 @@ namespace Ixtario.Tasks
                                                     isChange = true;
                                                 if (data[6] < 3)
                                                 {
-                                                    GetZoneByNumber(ref rec.Sender.UDevice.UBlock, (byte)data[6], rec.Sender.UDevice.IDDevice);
+                                                    GetZoneByNumber(ref rec.Sender.UDevice.UBlock, data[6], rec.Sender.UDevice.IDDevice);
                                                     isChange = false;
                                                 }
                                                 break;
@@ -1835,7 +1835,7 @@ namespace Ixtario.Tasks
 
                                 case EventEnum.EvAccessAlarm:
 
-                                    baEvent = new System.Collections.BitArray(new byte[] { (byte)(data[6]) });
+                                    baEvent = new System.Collections.BitArray(new byte[] { data[6] });
 
                                     for (int i = 0; i < 4; i++)
                                         if (baEvent[i])

@@ -66,7 +66,7 @@ namespace Tests
         public void ServerStartsTasksAndShutsThemDownAtEndOfInput()
         {
             StringBuilder output = new StringBuilder();
-            string ini = Settings(out int port);
+            string ini = Settings(out _);
             Process server = Server(ini, output);
             Assert.Contains("WebServer 0 запущена", output.ToString());
             Assert.Contains("MailServer 0 запущена", output.ToString());
@@ -145,7 +145,7 @@ namespace Tests
         public void ClientExampleStoresCategoriesAndObjectsInLocalDatabase()
         {
             StringBuilder output = new StringBuilder(), clientOutput = new StringBuilder();
-            string ini = Settings(out int port);
+            string ini = Settings(out _);
             Process server = Server(ini, output);
             try
             {
