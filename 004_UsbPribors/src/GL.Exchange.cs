@@ -131,7 +131,7 @@ namespace UsbPribors
             {
                 // Bytes 13 and 14 of pocketNull both equal to 1 select the normal configuration
                 // menu.
-                if ((pocketNull[13] == 1) && (pocketNull[14] == 1))
+                if (((modeWorkPribor)pocketNull[13] == modeWorkPribor.General) && (pocketNull[14] == 1))
                 {
                     if (AutoUpdate == isAutoUpdate.OFF)
                     {
@@ -201,9 +201,9 @@ namespace UsbPribors
                     buttState.Visible = false;
                     buttJournal.Visible = false;
                     buttSchedule.Visible = false;
-                    // Byte 13 equal to 0x7a with byte 14 equal to 1 shows only the settings
+                    // Byte 13 equal to Loader with byte 14 equal to 1 shows only the settings
                     // button, and only with auto-update off.
-                    if ((pocketNull[13] == 0x7a) && (pocketNull[14] == 1))
+                    if (((modeWorkPribor)pocketNull[13] == modeWorkPribor.Loader) && (pocketNull[14] == 1))
                     {
                         if (AutoUpdate == isAutoUpdate.OFF)
                         {
