@@ -1,7 +1,7 @@
 // Заглушка System.Data.SqlClient (SQL Server): SqlConnection, SqlCommand, SqlParameter и
 // SqlDataAdapter только с теми членами, которые вызывает Ixtario. Запросы уходят в PostgreSQL через Npgsql;
 // формы T-SQL, которые посылает код, переписываются в PostgreSQL (TSql ниже). Схема базы:
-// 003_Ixtario/sql/ixtario.sql.
+// Ixtario/sql/ixtario.sql.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;

@@ -14,7 +14,7 @@ using SqlParameter = ixtario::System.Data.SqlClient.SqlParameter;
 namespace Tests
 {
     // Модули связи в сервере, запущенном как в README (StartTests), на начальных данных
-    // 003_Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP модулю
+    // Ixtario/sql/ixtario-links.sql: коммуникатор (stubs/Communicator) шлёт покеты по UDP модулю
     // ПЦО 300, концентратор (stubs/PanelStub) - на COM3 модуля 330; события пишутся в базу Ixtario
     public class LinkModuleTests
     {

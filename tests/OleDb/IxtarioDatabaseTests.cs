@@ -10,12 +10,12 @@ using IxParameter = ixtario::System.Data.OleDb.OleDbParameter;
 namespace Tests
 {
     // Локальная база клиента мониторинга Ixtario (AccessDatabase) на заглушке OleDb (SQLite):
-    // база создаётся командой README из 003_Ixtario/sql/Local.sql
+    // база создаётся командой README из Ixtario/sql/Local.sql
     public class IxtarioDatabaseTests
     {
         static string LocalPath()
         {
-            return Path.Combine(UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Local.sql", "Monitoring.ldb"), "Monitoring.ldb");
+            return Path.Combine(UsbPriborsDatabaseTests.CreateDatabases("Ixtario/sql/Local.sql", "Monitoring.ldb"), "Monitoring.ldb");
         }
 
         static AccessDatabase LocalDatabase()

@@ -10,7 +10,7 @@ using UsbConnection = usb::System.Data.OleDb.OleDbConnection;
 namespace Tests
 {
     // Базы Access/Jet программы UsbPribors на заглушке OleDb (SQLite): базы создаются командой
-    // README из схем 004_UsbPribors/sql, соединения - как в RemoteProgramming
+    // README из схем UsbPribors/sql, соединения - как в RemoteProgramming
     public class UsbPriborsDatabaseTests
     {
         /// <summary>
@@ -40,7 +40,7 @@ namespace Tests
 
         static string Databases()
         {
-            return CreateDatabases("004_UsbPribors/sql/Integrity.sql", "Integrity.sar", "004_UsbPribors/sql/Archive.sql", "Archive.sar");
+            return CreateDatabases("UsbPribors/sql/Integrity.sql", "Integrity.sar", "UsbPribors/sql/Archive.sql", "Archive.sar");
         }
 
         [Fact]

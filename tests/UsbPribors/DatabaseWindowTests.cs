@@ -23,9 +23,9 @@ namespace Tests
         /// <summary> Базы со схемой и начальными данными, открытые как в Program.Main (Program.openDB) </summary>
         static string Databases()
         {
-            string dir = UsbPriborsDatabaseTests.CreateDatabases("004_UsbPribors/sql/Integrity.sql", "Integrity.sar", "004_UsbPribors/sql/Integrity-seed.sql", "Integrity.sar",
-                "004_UsbPribors/sql/Archive.sql", "Archive.sar", "004_UsbPribors/sql/Graphical.sql", "Graphical.sar");
-            File.Copy(Path.Combine(Root(), "004_UsbPribors/sql/install.xml"), Path.Combine(dir, "install.xml"));
+            string dir = UsbPriborsDatabaseTests.CreateDatabases("UsbPribors/sql/Integrity.sql", "Integrity.sar", "UsbPribors/sql/Integrity-seed.sql", "Integrity.sar",
+                "UsbPribors/sql/Archive.sql", "Archive.sar", "UsbPribors/sql/Graphical.sql", "Graphical.sar");
+            File.Copy(Path.Combine(Root(), "UsbPribors/sql/install.xml"), Path.Combine(dir, "install.xml"));
             typeof(FormMain).Assembly.GetType("UsbPribors.Program").GetMethod("openDB").Invoke(null, new object[] { dir });
             return dir;
         }

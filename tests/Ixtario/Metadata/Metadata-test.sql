@@ -1,6 +1,6 @@
--- Метаданные для тестов MetadataTests (загружаются после 003_Ixtario/sql/Metadata.sql): классы сервера
+-- Метаданные для тестов MetadataTests (загружаются после Ixtario/sql/Metadata.sql): классы сервера
 -- Entity (1000) -> City (1010), Location (1050) с теми же IDClass, таблицами и полями, что в базе
--- сервера (003_Ixtario/sql/ixtario.sql); списки предков и потомков - как их пишет SetClassAttributes.
+-- сервера (Ixtario/sql/ixtario.sql); списки предков и потомков - как их пишет SetClassAttributes.
 INSERT INTO mClass (IDClass, IDParent, IDEntity, IDTable, ClassType, ClassName, ClassCaption, ClassDescription, ClassLevel, ChildrenList, ParentList, ClassPath) VALUES
 (1000, 0, 1000, 1, 1, 'Entity', 'Сущность', 'Корень иерархии', 0, '1010,1050', '0', 'Сущность'),
 (1010, 1000, 1000, 3, 2, 'City', 'Город', '', 1, '0', '1000', 'Сущность->Город'),

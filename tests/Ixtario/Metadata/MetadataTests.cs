@@ -15,7 +15,7 @@ namespace Tests
     {
         static void OpenMetadata()
         {
-            string dir = UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Metadata.sql", "Metadata.mdb",
+            string dir = UsbPriborsDatabaseTests.CreateDatabases("Ixtario/sql/Metadata.sql", "Metadata.mdb",
                 "tests/Ixtario/Metadata/Metadata-test.sql", "Metadata.mdb");
             Metadata.mdb = new AccessDatabase(System.IO.Path.Combine(dir, "Metadata.mdb"));
             // пулы экземпляров (по ID) - из прежней базы

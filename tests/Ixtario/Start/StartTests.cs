@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests
 {
     // Запуск сервера Ixtario так, как его запускает README: mono Ixtario.exe [client] <файл настроек>,
-    // на базе Ixtario (PostgreSQL) с начальными данными 003_Ixtario/sql/ixtario-seed.sql (.ci/run)
+    // на базе Ixtario (PostgreSQL) с начальными данными Ixtario/sql/ixtario-seed.sql (.ci/run)
     public class StartTests
     {
         static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ixtario.exe");
@@ -27,8 +27,8 @@ namespace Tests
         /// </summary>
         internal static string Settings(out int port)
         {
-            string dir = UsbPriborsDatabaseTests.CreateDatabases("003_Ixtario/sql/Metadata.sql", "Metadata.mdb",
-                "003_Ixtario/sql/Metadata-seed.sql", "Metadata.mdb", "003_Ixtario/sql/Local.sql", "Monitoring.ldb");
+            string dir = UsbPriborsDatabaseTests.CreateDatabases("Ixtario/sql/Metadata.sql", "Metadata.mdb",
+                "Ixtario/sql/Metadata-seed.sql", "Metadata.mdb", "Ixtario/sql/Local.sql", "Monitoring.ldb");
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             port = ((IPEndPoint)l.LocalEndpoint).Port;

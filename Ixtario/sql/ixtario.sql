@@ -2,7 +2,7 @@
 -- таблицы, которые читает и пишет код, представления q<Класс> (конструкторы классов,
 -- модули связи, Monitoring), процедуры Insert/Update/Delete<Класс> (WriteToDatabase) и
 -- Insert<Событие> (LinkModule) - функции, возвращающие ID записи, - и функции проверки
--- Check<Класс><Реквизит> (1 - значение принято, 0 - нет). Загрузка: README, раздел 003.
+-- Check<Класс><Реквизит> (1 - значение принято, 0 - нет). Загрузка: README, раздел «Сервер Ixtario».
 
 -- tinyint SQL Server (заглушка отдаёт numeric(3) как byte)
 CREATE DOMAIN tinyint AS numeric(3) CHECK (VALUE BETWEEN 0 AND 255);
