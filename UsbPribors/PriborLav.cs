@@ -794,8 +794,8 @@ namespace UsbPribors
 
             }
 
-            // Links of the modem's channels are removed before any channel below is deleted, so a
-            // deleted channel leaves no links; links of the kept channels are rebuilt further down.
+            // All links of this modem are removed before any channel below is deleted, so a
+            // deleted channel leaves no links; links are then rebuilt from the rules below.
             Func.UpdateDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
                 "(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + _kodModema + ")");
             // SIM 1 uses offsets 323–324 and SIM 2 uses 580–581. Any value above 255 is cut to its
@@ -882,9 +882,6 @@ namespace UsbPribors
             OleDbParameter Data = new OleDbParameter("@Data", modemsSettingsV6);
             command.Parameters.Add(Data);
             command.ExecuteNonQuery();
-            // All links of this modem are removed, and then they are rebuilt from the rules below.
-            Func.UpdateDb(DBConnectionManager.connIntegr, "Delete * from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ИСТОЧНИКА in" +
-                "(Select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА=" + _kodModema + ")");
             // k counts every rule, including skipped ones, so a link's ПРИОРИТЕТ is the rule's
             // one-based position in _arrRuleDial.
             int k = 0;
