@@ -81,18 +81,6 @@ namespace UsbPribors
             return rez;
         }
 
-        //загрузить данные из документа
-        static public void loadXMLDataToFile()
-        {
-            try
-            {
-                // A load failure is swallowed and the previous xdoc is kept, which at start-up is
-                // an empty document.
-                XMLSettings.xdoc = XDocument.Load(MetaDataProgramm.dirAppData + @"\sett.xml");
-            }
-            catch
-            { }
-        }
         //сохранить данные в документ
         static public void saveXMLDataToFile()
         {
