@@ -220,7 +220,7 @@ namespace Ixtario
 
         static SqlServerDatabase OpenDatabase()
         {
-            return new SqlServerDatabase(settings["Server"], settings["Database"], false);
+            return new SqlServerDatabase(settings["Server"], settings["Database"], false, settings["User"], settings["Password"]);
         }
 
         static string FilePath(string name)

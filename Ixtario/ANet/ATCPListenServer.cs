@@ -177,37 +177,40 @@ namespace Ixtario.ANet
         /// <param name="ar">Состояние</param>
         protected override void ReadCallBack(IAsyncResult ar)
         {
-            // The state is stored in a shared field, so concurrent reads on several connections
-            // overwrite each other's state.
-            tempState = (ReadWriteState)ar.AsyncState;//Получаем временное хранилище состояния
-            int ReadBytes = 0;//Инициализируем количество считанных байт
-            // A failed EndRead is handled like a closed connection: zero bytes, no processing.
-            try { ReadBytes = tempState.WorkingStream.EndRead(ar); lastPocketTime = DateTime.Now; }//Закончено чтение
-            catch { }
-            if (ReadBytes > 0)//Если были считаны какие-либо данные
+            // The state and the packet buffers are shared fields, so reads on several connections
+            // are handled one at a time.
+            lock (pockets)
             {
-                // One read may hold several whole packets, so the loop keeps extracting until no
-                // complete packet is left.
-                while(true)
+                tempState = (ReadWriteState)ar.AsyncState;//Получаем временное хранилище состояния
+                int ReadBytes = 0;//Инициализируем количество считанных байт
+                // A failed EndRead is handled like a closed connection: zero bytes, no processing.
+                try { ReadBytes = tempState.WorkingStream.EndRead(ar); lastPocketTime = DateTime.Now; }//Закончено чтение
+                catch { }
+                if (ReadBytes > 0)//Если были считаны какие-либо данные
                 {
-                    tempState.CountReadBytes = ReadBytes;//Запоминаем количество считанных байт
-                    pockets.Add(tempState.ReadBuffer);//Добавляем новый пакет
-                    ReadBytes = 0;//Обнуление количества считанных байт
-                    pocket = GetPocket();
-                    if (pocket.Length > 0)//Если в списке есть сведения
+                    // One read may hold several whole packets, so the loop keeps extracting until no
+                    // complete packet is left.
+                    while(true)
                     {
-                        FillPocket(pocket);
-                        // A packet is handled only once the bytes gathered equal the declared
-                        // length and both are positive; otherwise the loop waits for more data.
-                        if ((pocketLength == pocketSeek) && (pocketLength > 0) && (pocketSeek > 0))//Если эти списки содержат полезные сведения
+                        tempState.CountReadBytes = ReadBytes;//Запоминаем количество считанных байт
+                        pockets.Add(tempState.ReadBuffer);//Добавляем новый пакет
+                        ReadBytes = 0;//Обнуление количества считанных байт
+                        pocket = GetPocket();
+                        if (pocket.Length > 0)//Если в списке есть сведения
                         {
-                            remoteSock = tempState.RemoteSock;
-                            DataProcessing(pocket, tempState.RemoteSock, tempState.WorkingStream);
-                            pocketSeek = 0; pocketLength = 0; pocket = null;
+                            FillPocket(pocket);
+                            // A packet is handled only once the bytes gathered equal the declared
+                            // length and both are positive; otherwise the loop waits for more data.
+                            if ((pocketLength == pocketSeek) && (pocketLength > 0) && (pocketSeek > 0))//Если эти списки содержат полезные сведения
+                            {
+                                remoteSock = tempState.RemoteSock;
+                                DataProcessing(pocket, tempState.RemoteSock, tempState.WorkingStream);
+                                pocketSeek = 0; pocketLength = 0; pocket = null;
+                            }
+                            else break;
                         }
                         else break;
                     }
-                    else break;
                 }
             }
         }

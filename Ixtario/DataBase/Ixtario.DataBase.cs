@@ -66,7 +66,8 @@ namespace Ixtario.DataBase
         /// Сменить пароль базы, положенной в папку path. На Mirror базах.
         /// </summary>
         /// <param name="path"></param>
-        private void ChangeDatabasePassword(string path)
+        /// <param name="password">Нынешний пароль базы</param>
+        private void ChangeDatabasePassword(string path, string password)
         {
             ASCIIEncoding encoding = new ASCIIEncoding();
 
@@ -76,10 +77,10 @@ namespace Ixtario.DataBase
             builder = builder.Append(charArray);
 
 
-            DBConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + "; User ID=admin; Jet OLEDB:Database Password='DB_PASSWORD'; Mode=Share Exclusive;");
+            DBConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + "; User ID=admin; Jet OLEDB:Database Password='" + password + "'; Mode=Share Exclusive;");
 
 
-            using (OleDbCommand comm = new OleDbCommand("ALTER DATABASE PASSWORD [] [DB_PASSWORD]", DBConnection))
+            using (OleDbCommand comm = new OleDbCommand("ALTER DATABASE PASSWORD [] [" + password + "]", DBConnection))
             {
                 DBConnection.Open();
                 try
@@ -388,17 +389,17 @@ namespace Ixtario.DataBase
        public SqlConnection DBConnection;
 
         /// <summary>
-        /// Подключение к базе данных SQL Server
+        /// Подключение к базе данных SQL Server (проверка подлинности Windows)
         /// </summary>
         /// <param name="servername">Имя сервера, на котором располагается база данных</param>
       
         public SqlServerDatabase(String servername="(local)")
         {
-            OpenConnection("Data Source="+servername+";Persist Security Info=True;User ID=sa;Password=SQL_PASSWORD;Connect Timeout=10;Encrypt=False");
+            OpenConnection("Data Source="+servername+";Persist Security Info=True;Integrated Security=True;Connect Timeout=10;Encrypt=False");
         }
 
         
-        public SqlServerDatabase(string server, string dbname, bool integratedsecurity, string user = "sa", string password = "SQL_PASSWORD", int timeout=10,bool persisit=true,bool encrypt=false)
+        public SqlServerDatabase(string server, string dbname, bool integratedsecurity, string user, string password, int timeout=10,bool persisit=true,bool encrypt=false)
         {
             string conString = "Data Source="+server+"; ";
 

@@ -85,15 +85,15 @@ namespace Ixtario.MetaData
         public Context(Context parent, int insclsid, string insclscap, int insid, string inscap)
         {
             Parent = parent;
-            AbsClsID = parent.AbsClsID;
-            AbsClsCap = parent.AbsClsCap;
-            AbsClsName = parent.AbsClsName;
             InsClsID = insclsid;
             InsClsCap = insclscap;
             InsID = insid;
             InsCap = inscap;
             if (parent != null)
             {
+                AbsClsID = parent.AbsClsID;
+                AbsClsCap = parent.AbsClsCap;
+                AbsClsName = parent.AbsClsName;
                 MbrID = parent.MbrID;
                 MbrName = parent.MbrName;
             }

@@ -199,15 +199,18 @@ namespace Ixtario.Tasks
                 int socketIndex = socket.IndexOf(udp);
                 if (socketIndex != -1)
                 {
-                    PocketProcessing(readbuffer, readbuffer.Length, socketIndex, point);
+                    // буфер покетов общий у всех сокетов модуля: приёмы разбираются по одному
+                    lock (lstBuf) PocketProcessing(readbuffer, readbuffer.Length, socketIndex, point);
                     socket[socketIndex].BeginReceive(new AsyncCallback(ReceiveCallback), socket[socketIndex]);
                     time -= DateTime.Now.Ticks;
                 }
             }
             catch
             {
-                if (!isNeedShutdown)
-                    Start();
+                // перезапуск - по ошибке сокета модуля, а не сокета, закрытого прошлым перезапуском
+                lock (lstBuf)
+                    if (!isNeedShutdown && socket.Contains(udp))
+                        Start();
             }
         }
         /// <summary>
@@ -392,7 +395,7 @@ namespace Ixtario.Tasks
             modems[rec.Sender.UDevice.UModule.IDModule].IDK = rec.Sender.UDevice.UModule.IDK;
             Array.Copy(BitConverter.GetBytes(modems[rec.Sender.UDevice.UModule.IDModule].IDK), 0, pocket, 4, 2); // Кодпакета
             if (rec.Recepient.UDevice.UModule.PageCryption > 0)
-                PocketEncryption(pocket, 3, pocket.Length - 4, pocket.GetUpperBound(0) - 2,
+                PocketEncryption(ref pocket, 3, pocket.Length - 4, pocket.GetUpperBound(0) - 2,
                rec.Recepient.UDevice.UModule.PageCryption, EntityEnum.CommIP);
             pocket[pocket.GetUpperBound(0)] = CRC(pocket, 0, pocket.Length - 1); // CRC
             socket[socketIndex].Send(pocket, pocket.Length, new IPEndPoint(IPAddress.Parse(rec.Sender.UDevice.UModule.UChannel.Address), 
@@ -411,7 +414,7 @@ namespace Ixtario.Tasks
             if (commandBuffer.Count != 0)
             {
                 byte[] pocket = new byte[24 + commandBuffer[0].Data.Length];
-                BitConverter.GetBytes(commandBuffer[0].Data.Length).CopyTo(pocket, 1);
+                BitConverter.GetBytes((ushort)pocket.Length).CopyTo(pocket, 1);
                 pocket[3] = (byte)(commandBuffer[0].IDCommand == 1000 ? 0x08 : 0x02);
                 pocket[17] = 0x04;
                 BitConverter.GetBytes(commandBuffer[0].ID).CopyTo(pocket, 18);
@@ -421,7 +424,7 @@ namespace Ixtario.Tasks
                 BitConverter.GetBytes(commandBuffer[0].Source.ModuleIdentificator).CopyTo(pocket, 6);
                 BitConverter.GetBytes(modems[commandBuffer[0].Destination.IDModule].IDK).CopyTo(pocket, 4);
                 if (commandBuffer[0].Destination.EncryptionPage > 0)
-                    PocketEncryption(pocket, 3, pocket.GetUpperBound(0) - 2, pocket.GetUpperBound(0) - 2,
+                    PocketEncryption(ref pocket, 3, pocket.GetUpperBound(0) - 2, pocket.GetUpperBound(0) - 2,
                     commandBuffer[0].Destination.EncryptionPage, commandBuffer[0].Destination.ModuleClass);
                 pocket[pocket.GetUpperBound(0)] = CRC(pocket, 0, pocket.Length - 1);
                 foreach (UdpClient udp in socket)

@@ -2938,17 +2938,18 @@ namespace Ixtario.Tasks
 
         }
 
-        internal bool PocketEncryption(byte[] pocket, int startIndex, int length, int keyIndex, byte numberPage, EntityEnum typeP)
+        internal bool PocketEncryption(ref byte[] pocket, int startIndex, int length, int keyIndex, byte numberPage, EntityEnum typeP)
         {
             if (numberPage < CryptPages.Count)
             {
                 int ptr = 0;
 
                 ptr = NextSecureRandom(0, 99);
+                byte key = (byte)ptr;
                 if (typeP == EntityEnum.CommIP)
                 {
                     Array.Resize(ref pocket, pocket.Length + 2);
-                    pocket[keyIndex + 2] = (byte)ptr;
+                    keyIndex += 2;
                     length += 2;
                     BitConverter.GetBytes((ushort)pocket.Length).CopyTo(pocket, 1);
                     pocket[0] = numberPage;
@@ -2956,7 +2957,7 @@ namespace Ixtario.Tasks
                 else
                 {
                     Array.Resize(ref pocket, pocket.Length + 1);
-                    pocket[keyIndex + 1] = (byte)ptr;
+                    keyIndex += 1;
                     length += 1;
                     BitConverter.GetBytes((ushort)pocket.Length).CopyTo(pocket, 0);
                     pocket[2] = numberPage;
@@ -2969,6 +2970,8 @@ namespace Ixtario.Tasks
                     if (ptr >= 100)
                         ptr = 0;
                 }
+                // ключ - после первого прохода, как его читает PocketDecryption
+                pocket[keyIndex] = key;
 
                 ptr = 100;
                 for (int i = startIndex; i < startIndex + length; i++)

@@ -387,7 +387,7 @@ namespace Ixtario.Tasks
             {
                 byte[] pocket = new byte[RecData.Length + 33];
                 if (commandBuffer[0].Destination.EncryptionPage > 0)
-                    PocketEncryption(pocket, 25, pocket.GetUpperBound(0) - 24, pocket.GetUpperBound(0) - 1, commandBuffer[0].Destination.EncryptionPage,
+                    PocketEncryption(ref pocket, 25, pocket.GetUpperBound(0) - 24, pocket.GetUpperBound(0) - 1, commandBuffer[0].Destination.EncryptionPage,
                         EntityEnum.CommTel);
                 pocket[pocket.GetUpperBound(0)] = CalculateCRC(pocket);
                 port.Write(pocket, 0, pocket.Length);
@@ -428,7 +428,7 @@ namespace Ixtario.Tasks
             switch (status)
             {
                 case 0:
-                    strClass = "," + 1360 + "," + 1350;
+                    strClass = "0," + 1360 + "," + 1350;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 181 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");
@@ -436,30 +436,30 @@ namespace Ixtario.Tasks
 
                 case 1:
                     if (rec.UDevice.UModule.IDClass == EntityEnum.CommGT1 || rec.UDevice.UModule.IDClass == EntityEnum.CommGT2)
-                        strClass = "," + 1350;
+                        strClass = "0," + 1350;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 181 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");
 
-                    strClass = "," + 1360;
+                    strClass = "0," + 1360;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 182 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");
                     break;
                 case 2:
 
-                    strClass = "," + 1360;
+                    strClass = "0," + 1360;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 181 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");
 
-                    strClass = "," + 1350;
+                    strClass = "0," + 1350;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 182 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");
                     break;
                 case 3:
-                    strClass = "," + 1360 + "," + 1350;
+                    strClass = "0," + 1360 + "," + 1350;
                     Connection.ExecuteUpdateCommand("UPDATE Entity SET Condition=" + 182 + ", ConditionTime='" +
                         rec.UDevice.UModule.UChannel.StateTime + "' WHERE ID IN (SELECT ID FROM qChannel WHERE IDModule=" +
                         rec.UDevice.UModule.IDModule + " AND IDClass IN (" + strClass + "));");

@@ -9,8 +9,9 @@
 // (mEvent.Granit); Карат, Кварц, Гранит-24 - 0x92, код (mEvent.Karat), 2 зона или раздел, 4-5 ключ, 6 IDS;
 // Курс - 1 код (mEvent.Kurs), 4 = 0x92, 6 маска зон, 10-15 время.
 // Запуск: mono Communicator.exe <адрес>:<порт> <идентификатор> [page=N key=<hex страницы>] <данные hex>...
-// Данные с приставкой bad: уходят с неверной CRC. Вывод: ">> hex" - покет, "<< hex" - квитанция,
-// "no receipt"; код выхода 0, если квитанция пришла на каждый верный покет и ни на один неверный.
+// Данные с приставкой bad: уходят с неверной CRC. Вывод: ">> hex" - покет, "<< hex" - квитанция
+// (шифрованная - расшифрованной, байт 0 - её страница), "no receipt"; код выхода 0, если квитанция
+// пришла на каждый верный покет и ни на один неверный.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -56,7 +57,7 @@ namespace Communicator
                             pocket[pocket.Length - 1] ^= 0xFF;
                         udp.Send(pocket, pocket.Length, server);
                         Console.WriteLine(">> " + BitConverter.ToString(pocket));
-                        receipt = Receive(udp, bad ? 1000 : 5000);
+                        receipt = Receive(udp, bad ? 1000 : 5000, key);
                         // синхронизация: модуль связи назначил новый код пакета - покет уходит снова
                         if (receipt != null && receipt[3] == 5)
                             idk = BitConverter.ToUInt16(receipt, 4);
@@ -93,7 +94,7 @@ namespace Communicator
         }
 
         /// <summary> Квитанция с верной CRC или null по истечении времени </summary>
-        static byte[] Receive(UdpClient udp, int timeout)
+        static byte[] Receive(UdpClient udp, int timeout, byte[] key)
         {
             udp.Client.ReceiveTimeout = timeout;
             try
@@ -104,6 +105,15 @@ namespace Communicator
                     byte[] r = udp.Receive(ref from);
                     if (r.Length >= 19 && Crc(r, r.Length - 1) == r[r.Length - 1])
                     {
+                        // шифр квитанции (LinkModule.PocketEncryption): байты с 3-го до CRC, ключ за данными
+                        if (r[0] != 0 && key != null)
+                        {
+                            for (int i = 3; i < r.Length - 1; i++)
+                                r[i] ^= key[100 + (i - 3) % 28];
+                            int k = r[r.Length - 3];
+                            for (int i = 3; i < r.Length - 1; i++)
+                                r[i] ^= key[(k + i - 3) % 100];
+                        }
                         Console.WriteLine("<< " + BitConverter.ToString(r));
                         return r;
                     }

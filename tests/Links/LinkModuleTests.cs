@@ -85,8 +85,8 @@ namespace Tests
             }
             finally { Stop(server); }
 
-            // квитанции: положительная на тревогу, "сверхположительная" на постановку
-            Assert.Equal(new[] { "A5", "B5" }, receipts.Select(r => r.Split('-')[18]).ToArray());
+            // квитанции, шифрованные страницей коммуникатора (байт 0): положительная на тревогу, "сверхположительная" на постановку
+            Assert.Equal(new[] { "01 A5", "01 B5" }, receipts.Select(r => r.Substring(3, 2) + " " + r.Split('-')[18]).ToArray());
             AssertAlarmAndRestore(db, last);
         }
 
@@ -137,6 +137,10 @@ namespace Tests
                     Assert.True(wait("<< ", 1));
                     stub.StandardInput.WriteLine("event 1 2 " + Restore);
                     Assert.True(wait("<< ", 2));
+                    // состояние модуля (тип AA) 3: каналы модема-получателя 1 (канал ГТС 332) неисправны
+                    db.SelectTableQuery("UPDATE Entity SET Condition=180 WHERE ID=332");
+                    stub.StandardInput.WriteLine("frame 0002AA000003");
+                    Assert.True(SpinWait.SpinUntil(() => Convert.ToInt32(db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID=332").Rows[0][0]) == 182, 20000));
                 }
                 finally
                 {

@@ -10,7 +10,7 @@ namespace Tests
     public class EntityModelTests
     {
         // база Ixtario на PostgreSQL (README, .ci/run)
-        internal static SqlServerDatabase Db() { return new SqlServerDatabase("127.0.0.1", "Ixtario", false); }
+        internal static SqlServerDatabase Db() { return new SqlServerDatabase("127.0.0.1", "Ixtario", false, "sa", "SQL_PASSWORD"); }
 
         static readonly DateTime Created = new DateTime(2024, 12, 25, 10, 11, 12), Changed = new DateTime(2025, 1, 2, 3, 4, 5);
 
