@@ -242,11 +242,10 @@ namespace UsbPribors
                         }
 
                         DataView dvb = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ОБЪЕКТА from БЛОК where УДАЛЕН = false and КОД_ПРИБОРА = " + _idPribor);
-                        // This loop walks dvc, not dvb, and keeps the site id of dvc's first row.
-                        // If dvc is empty, _nummObj is left unchanged.
-                        foreach (DataRowView drv in dvc)
+                        // The device's site is the block's. If dvb is empty, _nummObj is left unchanged.
+                        foreach (DataRowView drv in dvb)
                         {
-                            _nummObj = Convert.ToInt32(dvc[0]["КОД_ОБЪЕКТА"]);
+                            _nummObj = Convert.ToInt32(dvb[0]["КОД_ОБЪЕКТА"]);
                         }
 
                     }
@@ -378,7 +377,7 @@ namespace UsbPribors
                     }
                     indm++;
                 }
-                else
+                if (((ModemGSM)_arrModem[0])._countSIM != 2)
                 {
                     DataView dv2 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА = " + codeM + " and НОМЕР= 2");
                     if (dv2 != null && dv2.Count != 0)

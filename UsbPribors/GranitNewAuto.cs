@@ -153,11 +153,10 @@ namespace UsbPribors
                             }
                             k++;
                         }
-                        else
+                        if (((ModemGSM)_arrModem[0])._countSIM != 2)
                         {
-                            // When the count is not 1, any channel 2 is deleted here; with a count
-                            // of 2 the next block writes it again, so only channel 2 is rebuilt
-                            // and channel 1 is left as it is.
+                            // With fewer than two SIMs a channel 2 left from a two-SIM setup is
+                            // deleted; with two the next block writes both channels.
                             System.Data.DataView dvchannel1 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА = " + nummModem + " and НОМЕР= " + 2);
                             if (dvchannel1 != null && dvchannel1.Count > 0)
                             {

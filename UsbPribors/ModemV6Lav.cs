@@ -360,7 +360,7 @@ namespace UsbPribors
                     count = 0;
                     for (count = 1; count < b[I] - 2; count++)
                         s_ph = s_ph + Convert.ToChar(b[I + count]);
-                    int portAt = I + count + (vers2 ? 1 : 5);
+                    int portAt = I + count + 1;
                     byte[] convT = new byte[4] { b[portAt], b[portAt + 1], 0x0, 0x0 };
                     _UDPPortRemout = BitConverter.ToInt32(convT, 0);//извлечь порт LAN UDP
                     DataView dvChannel = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, МОДЕМ.КОД_ГОРОДА as kodCity from КАНАЛ left join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where ТЕЛЕФОН = '" + s_ph.Replace("'", "''") + "'");
@@ -542,7 +542,7 @@ namespace UsbPribors
                     count = 0;
                     for (count = 1; count < b[I] - 2; count++)
                         s_ph = s_ph + Convert.ToChar(b[I + count]);
-                    byte[] convT = new byte[4] { b[I + count + 5], b[I + count + 6], 0x0, 0x0 };
+                    byte[] convT = new byte[4] { b[I + count + 1], b[I + count + 2], 0x0, 0x0 };
                     _UDPPortRemout = BitConverter.ToInt32(convT, 0);//извлечь порт LAN UDP
                     pribor._arrPhonePCN.Add(new itemPhone(pribor._arrPhonePCN.Count, pribor._arrPhonePCN.Count, s_ph, s_ph, 0, ""));
                     I = I + count + 3;

@@ -140,7 +140,7 @@ namespace UsbPribors
                 "from ЗОНА where КОД_ПРИБОРА = " + _idPribor);
             foreach (DataRowView dataRowView in dataView4)
             {
-                byte[] buffer = (byte[])dataRowView["ДАННЫЕ"];
+                byte[] buffer = dataRowView["ДАННЫЕ"] as byte[];
                 // If the zone data is too short or null, the exception is swallowed. The zone then
                 // keeps only the fields assigned before the failure.
                 try
@@ -271,9 +271,6 @@ namespace UsbPribors
                     item_3._idPerson = Convert.ToInt32(dataView5[0]["КОД_ПЕРСОНАЛА"]);
                     DataView dataView6 = Func.SelectDb(DBConnectionManager.connIntegr, "select НОМЕР_РАЗДЕЛА from [Р-К] inner join РАЗДЕЛ on [Р-К].КОД_РАЗДЕЛА = РАЗДЕЛ.КОД_РАЗДЕЛА where [Р-К].КОД_КЛЮЧА = " + dataView5[0]["КОД_КЛЮЧА"].ToString());
                     item_3._partition = dataView6.Count == 0 ? 0 : Convert.ToInt32(dataView6[0]["НОМЕР_РАЗДЕЛА"]);
-                    // This overwrites the _typeKey set by the switch above with the raw identifier
-                    // type code.
-                    item_3._typeKey = Convert.ToInt32(dataView5[0]["КОД_ТИПА_ИДЕНТИФИКАТОРА"]);
                     item_3._def = dataView5[0]["ХАРАКТЕРИСТИКА"].ToString();
                 }
                 ++index2;

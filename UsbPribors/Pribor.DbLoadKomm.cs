@@ -27,7 +27,7 @@ namespace UsbPribors
                 " where КОД_ПРИБОРА = " + _idPribor + " and НОМЕР_МОДЕМА = " + (nummKomm + 1));
 
                 // A МОДЕМ row must exist for this device and slot. Otherwise indexing row 0
-                // throws, and the catch below leaves _arrModem unchanged.
+                // throws, and the catch below passes the error on to the caller.
                 byte[] _data = (byte[])_commP[0]["ДАННЫЕ"];
 
                 System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
@@ -131,8 +131,8 @@ namespace UsbPribors
                         for (int i = 0; i < _commandLinks.Count; i++)
                         {
                             // Each link's receiving channel is looked up by its own code. A
-                            // missing КАНАЛ row makes _commandCanal[0] throw, and the surrounding
-                            // catch ends the whole fill.
+                            // missing КАНАЛ row makes _commandCanal[0] throw, which ends the whole
+                            // fill.
                             DataView _commandCanal = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА, КОД_ТИПА_КАНАЛА, ТЕЛЕФОН, НОМЕР, СОЕДИНЕНИЕ, ЛОГИН, ПАРОЛЬ from КАНАЛ " +
                             "where КОД_КАНАЛА = " + _commandLinks[i]["КОД_КАНАЛА_ПОЛУЧАТЕЛЯ"].ToString());
                             modemNumm _numbDial = new modemNumm();
@@ -235,7 +235,8 @@ namespace UsbPribors
                         break;
                 }
             }
-            catch { }
+            // модуль, не прочитанный из базы, - ошибка загрузки прибора, а не успех
+            catch { throw; }
         }
 
         /// <summary>
@@ -299,7 +300,7 @@ namespace UsbPribors
                         if (!string.IsNullOrEmpty(((ModemV6Lav)_arrModem[nummKomm])._accessPointName2)) ((ModemV6Lav)_arrModem[nummKomm])._GprsEnabled = ((ModemV6Lav)_arrModem[nummKomm])._GprsEnabled << 1; else ((ModemV6Lav)_arrModem[nummKomm])._GprsEnabled = ((ModemV6Lav)_arrModem[nummKomm])._GprsEnabled;
                     }
                     _command = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_ТИПА_КАНАЛА, ТЕЛЕФОН, НОМЕР, СОЕДИНЕНИЕ, ЛОГИН, ПАРОЛЬ, WanAddress, WanPort, BalanceString from КАНАЛ " +
-                       "where КОД_МОДЕМА = " + _commP[0]["КОД_МОДЕМА"].ToString() + " and КОД_ТИПА_КАНАЛА = 3 and НОМЕР = 2");
+                       "where КОД_МОДЕМА = " + _commP[0]["КОД_МОДЕМА"].ToString() + " and КОД_ТИПА_КАНАЛА = 3 and НОМЕР = 1");
                     if ((_command != null) && (_command.Count != 0))
                     {
                         ((ModemV6Lav)_arrModem[nummKomm])._accessPointNameWiFi =_command[0]["СОЕДИНЕНИЕ"].ToString();

@@ -423,8 +423,8 @@ namespace UsbPribors
                 }
                 command.ExecuteNonQuery();
                 int nnumm = 1;
-                // With one SIM, channel 1 gets SIM 1; with any other count a stale channel 2 is
-                // deleted first.
+                // With one SIM, channel 1 gets SIM 1; with fewer than two SIMs a stale channel 2
+                // is deleted.
                 if (((ModemGSM)_arrModem[0])._countSIM == 1)
                 {
                     DataView dvCanal = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА = " + id + " and НОМЕР= " + nnumm);
@@ -438,7 +438,7 @@ namespace UsbPribors
                     }
                     nnumm++;
                 }
-                else
+                if (((ModemGSM)_arrModem[0])._countSIM != 2)
                 {
                     DataView dvCanal = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА = " + id + " and НОМЕР= 2");
                     if (dvCanal != null && dvCanal.Count != 0)

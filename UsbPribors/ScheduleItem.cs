@@ -278,7 +278,7 @@ namespace UsbPribors
             byte[] arr = new byte[16];
             byte[] barr = Func.fillArrayByte(arr, 255);
             byte[] b1 = new byte[16];
-            byte[] bf1 = new byte[16];
+            byte[] bf1 = b1;
             if (!Func.comparArr(b, barr))
                 for (int i = 0; i < b.Length; i++)
                 {

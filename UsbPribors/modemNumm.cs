@@ -39,12 +39,12 @@ namespace UsbPribors
             }
             set
             {
-                // Setter: database 2 gives 255 and database 3 gives 2. Other values leave
-                // `idCanalDB` unchanged, and `idCanal` is never changed.
+                // Setter: database 2 gives device 255 and database 3 gives device 2. Other values
+                // leave `idCanal` unchanged.
                 switch (value)
                 {
-                    case 2: idCanalDB = 255; break; //2-PSTN стационарный = 255
-                    case 3: idCanalDB = 2; break;//3-IP
+                    case 2: idCanal = 255; break; //2-PSTN стационарный = 255
+                    case 3: idCanal = 2; break;//3-IP
                     default: break;
                 }
             }

@@ -60,13 +60,14 @@ namespace UsbPribors
 
         public ruleDial() { }
         /// <summary>
-        /// Sets only the phone id, interface and time; every other property keeps its default.
+        /// Sets only the phone id, interface, time and city; every other property keeps its default.
         /// </summary>
         public ruleDial(int idPhonePcn, int typeInterfice, int timeSet, string city)
         {
             _idPhonePcn = idPhonePcn;
             _typeInterfice = typeInterfice;
             _timeSet = timeSet;
+            _city = city;
         }
         public ruleDial(string textChannel, int idPhonePcn, int typeInterfice, int timeSet, int kodPhone, int kodInterfice, string city, string nummPhone)
         {

@@ -85,6 +85,50 @@ namespace Tests
             return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
         }
 
+        /// <summary> Прибор, собранный как в FormMain.loadPriborDB, с кодом в базе и коммуникатором </summary>
+        static Pribor Panel(Type type, int idPribor, string komm)
+        {
+            Pribor pr = (Pribor)Activator.CreateInstance(type, 0, 8, idPribor);
+            pr._listKomm.Add(new NN(komm, komm));
+            pr._listKomm.Add(new NN("no", "no"));
+            pr.initPribor();
+            return pr;
+        }
+
+        [Fact]
+        public void ModemSavedAgainWithOneSimKeepsOnlyFirstChannel()
+        {
+            Databases();
+            Func.InsertDb(DBConnectionManager.connIntegr, "insert into ГОРОД(НАИМЕНОВАНИЕ, [Default]) values ('Москва', true)");
+            // модем GSM типа 8: GAuto (createPriborDB) и GL (PriborAuto)
+            Pribor[] panels = { Panel(typeof(GAuto), 11, "GT"), Panel(typeof(GL), 12, "GT") };
+            Action<Pribor>[] write = { p => p.kommAutoWriteDB(), p => ((PriborAuto)p).kommWriteDB(0) };
+            for (int i = 0; i < panels.Length; i++)
+            {
+                foreach (int sims in new[] { 2, 1 })
+                {
+                    ((ModemGSM)panels[i]._arrModem[0])._countSIM = sims;
+                    write[i](panels[i]);
+                }
+                Assert.Equal(1, Count("select Count(*) from КАНАЛ inner join МОДЕМ on КАНАЛ.КОД_МОДЕМА = МОДЕМ.КОД_МОДЕМА where КОД_ПРИБОРА = " + panels[i]._idPribor));
+            }
+        }
+
+        [Fact]
+        public void CommunicatorIsLoadedFromItsOwnRows()
+        {
+            Databases();
+            // коммуникатор GE: канал LAN (тип 3, номер 2), канала Wi-Fi (тип 3, номер 1) нет
+            Pribor ge = Panel(typeof(GL), 21, "GE");
+            Func.InsertDb(DBConnectionManager.connIntegr, "insert into МОДЕМ(КОД_МОДЕМА, КОД_ПРИБОРА, КОД_ТИПА_МОДЕМА, НОМЕР_МОДЕМА, ДАННЫЕ) values (21, 21, 6, 1, zeroblob(600))");
+            Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛ(КОД_МОДЕМА, КОД_ТИПА_КАНАЛА, НОМЕР, ТЕЛЕФОН) values (21, 3, 2, '10.0.0.5')");
+            ge.fillFieldKommInDBGE(0);
+            Assert.Equal(new[] { 0, 1 }, ((ModemV6Lav)ge._arrModem[0])._kommGEMaskChannel.Skip(2).Take(2));
+            // модуль прибора Lav без строки МОДЕМ: прибор не загружен
+            Pribor lav = Panel(typeof(GLav), 22, "GT");
+            Assert.ThrowsAny<Exception>(() => lav.fillFieldKommInDBLav(0));
+        }
+
         [Fact]
         public void PanelSavedFromWindowIsInDatabaseTables()
         {
@@ -121,6 +165,11 @@ namespace Tests
                 string[] saved = GeneralValues();
                 Assert.Contains("Автовозврат для охранных зон=Да", saved);
                 Assert.Contains("Номер объекта=101", saved);
+                int typeKey = form.pribor._arrKey[0]._typeKey;
+                // блок прибора - на объекте 2, разделы - на объекте 1; у зоны 1 нет данных
+                Func.InsertDb(DBConnectionManager.connIntegr, "insert into ОБЪЕКТ(КОД_ОБЪЕКТА, НОМЕР_ОБЪЕКТА, НАИМЕНОВАНИЕ, КОД_ПРЕДПРИЯТИЯ) values (2, 102, 'Офис', 1)");
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update БЛОК set КОД_ОБЪЕКТА = 2 where КОД_ПРИБОРА = " + id);
+                Func.UpdateDb(DBConnectionManager.connIntegr, "update ЗОНА set ДАННЫЕ = null where НОМЕР_ЗОНЫ = 1 and КОД_ПРИБОРА = " + id);
                 Dispose();
                 stand = null;
                 // запуск "edit <код прибора>" без прибора на связи
@@ -130,7 +179,14 @@ namespace Tests
                 form.Show();
                 Assert.IsType<Cobalt>(form.pribor);
                 Assert.Equal("Кобальт № 00-01-23-45 (из базы, код " + id + ")", form.labelPribor.Text);
-                Assert.Equal(saved, GeneralValues());
+                // объект прибора - объект его блока
+                Assert.Equal(saved.Select(v => v.Replace("Номер объекта=101", "Номер объекта=102")), GeneralValues());
+                Assert.Equal(typeKey, form.pribor._arrKey[0]._typeKey);
+                // прибор на связи вытесняет прибор из базы: код и объект - из базы (linkPriborDB)
+                Dispose();
+                Start("Cobalt", "/dev/ttyUSB112", CobaltImage());
+                Assert.True(Wait(() => form.pribor._idPribor == id && !form.labelPribor.Text.Contains("из базы"), 30));
+                Assert.Equal(2, form.pribor._nummObj);
             }
             finally
             {

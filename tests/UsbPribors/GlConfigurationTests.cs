@@ -53,5 +53,26 @@ namespace Tests
             pr.arrPriborInByteKey(key, pr._arrKey[1]);
             Assert.Equal(1, pr._arrKey[1]._tma);
         }
+
+        [Fact]
+        public void GeCommunicatorReadsAddressByNameWithItsPort()
+        {
+            Pribor pr = new GL(0, 40, -1);
+            pr._listKomm.Add(new NN("GE", "GE"));
+            pr._listKomm.Add(new NN("no", "no"));
+            pr.initPribor();
+            // блок коммуникатора (без базы): с 36 - пустые ({1, 0}) APN, логины, пароли, USSD и Wi-Fi;
+            // с 56 - адрес по имени (длина + 3, имя, 0, порт) и пять пустых адресов
+            byte[] b = new byte[425];
+            for (int i = 36; i < 56; i += 2) b[i] = 1;
+            b[56] = 9 + 3;
+            Func.ToAsciiArray("pcn.local").CopyTo(b, 57);
+            BitConverter.GetBytes((ushort)5100).CopyTo(b, 67);
+            for (int i = 69; i < 79; i += 2) b[i] = 1;
+            ModemV6Lav modem = (ModemV6Lav)pr._arrModem[0];
+            modem.arrPriborInByteKommGENoDB(pr, b);
+            Assert.Equal("pcn.local", pr._arrPhonePCN[0]._nummPhone);
+            Assert.Equal(5100, modem._UDPPortRemout);
+        }
     }
 }

@@ -23,11 +23,11 @@ namespace Tests
         [Fact]
         public void SchedulesShowPanelAndWriteChanges()
         {
-            // сценарий 1 "Полив": включен, пн 8:00-18:00; сценарий 2 "Свет": вт 8:00 - ср 18:00, тип 8;
+            // сценарий 1 "Полив по графику" (16 знаков, без нуля в конце): включен, пн 8:00-18:00; сценарий 2 "Свет": вт 8:00 - ср 18:00, тип 8;
             // праздник 25.12.23
             string file = Path.GetTempFileName();
             byte[] stored = new byte[1256 * 16];
-            Func.ToAsciiArray("Полив").CopyTo(stored, 16048);
+            Func.ToAsciiArray("Полив по графику").CopyTo(stored, 16048);
             Func.ToAsciiArray("Свет").CopyTo(stored, 16064);
             stored[19040] = 2;
             Minutes(stored, 19040 + 1 + 2, 480);
@@ -42,7 +42,7 @@ namespace Tests
             Read();
             form.selectMenu("sl");
             DataGridView schedules = Grid("DGVSchedule");
-            Assert.Equal(new object[] { "Полив", "Включен", "" }, schedules.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value ?? ""));
+            Assert.Equal(new object[] { "Полив по графику", "Включен", "" }, schedules.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value ?? ""));
             Assert.Equal(new object[] { "Свет", "Отключен", "8. Автоматизация охраны периметра" }, schedules.Rows[1].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value));
             Assert.Equal(new object[] { "Понедельник", "8:0", "Понедельник", "18:0" }, Grid("DGVDateTimeSchedule").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
             Assert.Equal("25.12.2023", Grid("DGVHoliday").Rows[0].Cells[1].Value);
