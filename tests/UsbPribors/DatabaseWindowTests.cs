@@ -86,7 +86,7 @@ namespace Tests
         }
 
         /// <summary> Прибор, собранный как в FormMain.loadPriborDB, с кодом в базе и коммуникатором </summary>
-        static Pribor Panel(Type type, int idPribor, string komm)
+        internal static Pribor Panel(Type type, int idPribor, string komm)
         {
             Pribor pr = (Pribor)Activator.CreateInstance(type, 0, 8, idPribor);
             pr._listKomm.Add(new NN(komm, komm));

@@ -57,10 +57,7 @@ namespace Tests
         [Fact]
         public void GeCommunicatorReadsAddressByNameWithItsPort()
         {
-            Pribor pr = new GL(0, 40, -1);
-            pr._listKomm.Add(new NN("GE", "GE"));
-            pr._listKomm.Add(new NN("no", "no"));
-            pr.initPribor();
+            Pribor pr = StartWindowTests.Panel(typeof(GL), -1, "GE");
             // блок коммуникатора (без базы): с 36 - пустые ({1, 0}) APN, логины, пароли, USSD и Wi-Fi;
             // с 56 - адрес по имени (длина + 3, имя, 0, порт) и пять пустых адресов
             byte[] b = new byte[425];
