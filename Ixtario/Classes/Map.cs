@@ -49,8 +49,7 @@ namespace Ixtario.Classes
 	
         public byte[] _Data
         {
-            // Reads the content as loaded, not the value assigned through the setter.
-            get { return (byte[])row["Data"]; }
+            get { return Data; }
             set
             {
                 // Name and Data are set with no database check.

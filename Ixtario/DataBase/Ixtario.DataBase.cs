@@ -321,7 +321,8 @@ namespace Ixtario.DataBase
             {
                 if (comm.ExecuteNonQuery() > 0)
                 {
-                    res = SelectScalarValue("Select max(" + SourcePK + ") from " + SourceTable + ";");
+                    // ключ строки, добавленной этим соединением, а не наибольший в таблице
+                    res = SelectScalarValue("Select @@IDENTITY");
                 }
 
                 this.WriteLog("ExecuteInsertCommand", start);
@@ -425,10 +426,9 @@ namespace Ixtario.DataBase
 
                 return true;
             }
+            // сервер недоступен или вход не удался: ошибка - вызывающему, объекта с мёртвым соединением нет
             catch (Exception ex)
-            { Console.WriteLine("Ошибка в SqlServerDatabase:" + ex.Message);}
-
-            return false;
+            { Console.WriteLine("Ошибка в SqlServerDatabase:" + ex.Message); throw; }
         }
 
         /// <summary>
@@ -584,8 +584,8 @@ namespace Ixtario.DataBase
         /// Insert-выражения
         /// </summary>
         /// <param name="SqlQuery">Sql-выражение для Insert-а</param>
-        /// <param name="SourceTable">таблица для поиска нового первичного ключа</param>
-        /// <param name="SourcePK">имя первичного ключа добавленной таблицы</param>
+        /// <param name="SourceTable">таблица добавленной строки</param>
+        /// <param name="SourcePK">имя первичного ключа добавленной таблицы; ключ - @@IDENTITY соединения</param>
         /// <returns></returns>
         public int ExecuteInsertCommand(string SqlQuery, string SourceTable, string SourcePK)
         {
@@ -597,7 +597,8 @@ namespace Ixtario.DataBase
             { 
                 if (comm.ExecuteNonQuery() > 0)
                 {
-                    res = SelectScalarValue("Select max(" + SourcePK + ") from " + SourceTable + ";");
+                    // ключ строки, добавленной этим соединением, а не наибольший в таблице
+                    res = SelectScalarValue("Select Cast(@@IDENTITY as int)");
                 }
             }
             catch { return -1; }

@@ -163,13 +163,12 @@ public static partial class Metadata
          if (!withoutparent) cdia = idclass.ToString() + ", " + cdia;
          string x = withoutabstract ? " ClassType>1 and " : "";
          int min = mdb.SelectScalarValue("Select Min(IDClass) from mClass where " + x + " IDClass in(" + cdia + ")");
-         // The range holds only if descendant ids are contiguous; any other class whose id falls
-         // between min and max is matched as well.
          int max = mdb.SelectScalarValue("Select Max(IDClass) from mClass where " + x + " IDClass in(" + cdia + ")");
          // If no class qualifies, both aggregates give the same value and the fragment becomes an
-         // equality on it.
+         // equality on it. Otherwise the classes themselves are listed: their ids need not be
+         // contiguous, and another class may lie between min and max.
          if (min == max) return " = " + min.ToString();
-         return " between " + min.ToString() + " and " + max.ToString();
+         return " in (" + NormalizeClassIdString(cdia, withoutabstract) + ")";
          }
 
      //Устанавливает атрибут уровня класса ================================================================================

@@ -128,6 +128,8 @@ namespace Ixtario.Tasks
             {
                 if (disposing)
                 {
+                    // как в Shutdown: ошибки приёма закрытых сокетов не перезапускают модуль
+                    isNeedShutdown = true;
                     foreach (UdpClient udp in socket)
                         udp.Close();
                     socket.Clear();

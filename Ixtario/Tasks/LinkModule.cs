@@ -2796,8 +2796,9 @@ namespace Ixtario.Tasks
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Console.WriteLine("Ошибка в EventWrite:" + ex.Message);
                 return false;
             }
         }

@@ -272,8 +272,8 @@ namespace Ixtario.Tasks
                                     lstBuf[j].CopyTo(dataByte, reststart);
                                 reststart += lstBuf[j].Length;
                             }
-                            // Закончили копировать, можно определять длину пакета
-                            length = BitConverter.ToInt32(dataByte, 0);
+                            // Закончили копировать, можно определять длину пакета: два первых байта, старший первым
+                            length = (dataByte[0] & 127) << 8 | dataByte[1];
                             break;
                         }
                     }

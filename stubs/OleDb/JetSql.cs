@@ -21,6 +21,7 @@ namespace System.Data.OleDb
         public static string ToSqlite(string sql, out int count)
         {
             List<string> kept = new List<string>();   // строки, даты и [имена] не переписываются
+            sql = Regex.Replace(sql, @"@@IDENTITY\b", "last_insert_rowid()", I);   // ключ последней вставки соединения
             StringBuilder t = new StringBuilder();
             count = 0;
             for (int i = 0; i < sql.Length; i++)

@@ -154,6 +154,8 @@ namespace System.Data.SqlClient
 
         public static string Rewrite(string sql, NpgsqlConnection connection)
         {
+            // @@IDENTITY - последнее значение ключа, выданное в этом сеансе
+            sql = Regex.Replace(sql, @"@@IDENTITY\b", "lastval()", RegexOptions.IgnoreCase);
             Match m = execute.Match(sql);
             bool call = m.Success;
             if (call) sql = "Select " + m.Groups[2].Value + "(" + m.Groups[3].Value + ")";

@@ -140,7 +140,13 @@ namespace Tests
                     // состояние модуля (тип AA) 3: каналы модема-получателя 1 (канал ГТС 332) неисправны
                     db.SelectTableQuery("UPDATE Entity SET Condition=180 WHERE ID=332");
                     stub.StandardInput.WriteLine("frame 0002AA000003");
-                    Assert.True(SpinWait.SpinUntil(() => Convert.ToInt32(db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID=332").Rows[0][0]) == 182, 20000));
+                    Func<int, bool> condition = c => SpinWait.SpinUntil(() => Convert.ToInt32(db.SelectTableQuery("SELECT Condition FROM Entity WHERE ID=332").Rows[0][0]) == c, 20000);
+                    Assert.True(condition(182));
+                    // состояние 0 (исправны, 181) и первый байт следующего покета; его остаток (состояние 3) - отдельно
+                    stub.StandardInput.WriteLine("send 80090002AA0000005380");
+                    Assert.True(condition(181));
+                    stub.StandardInput.WriteLine("send 090002AA000003E3");
+                    Assert.True(condition(182));
                 }
                 finally
                 {

@@ -73,6 +73,9 @@ namespace Tests
             Part part = new Part { db = db };
             part._Number = 6;
             Assert.Equal((short)6, part._Number);
+            Map map = new Map { db = db };
+            map._Data = new byte[] { 1, 2 };
+            Assert.Equal(new byte[] { 1, 2 }, map._Data);
         }
     }
 }

@@ -43,6 +43,7 @@ namespace Tests
             Assert.False(db.ExecuteDdlQuery("CREATE TABLE GuardSession (ID int)"));
             Assert.ThrowsAny<Exception>(() => db.ExecuteUpdateCommand("UPDATE NoSuchTable SET A=1"));
             Assert.Equal(1, db.SelectScalarValue("SELECT COUNT(*) FROM mClass WHERE IDClass=1000"));
+            Assert.ThrowsAny<Exception>(() => new SqlServerDatabase("127.0.0.1", "Ixtario", false, "sa", "wrong"));
         }
     }
 }

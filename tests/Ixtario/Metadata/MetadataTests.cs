@@ -75,6 +75,9 @@ namespace Tests
             Assert.Equal(new[] { "1010,1050,1051", "1051" }, new[] { 1000, 1050 }.Select(c => new ClassData(c).ChildrenList));
             Assert.True(IsChild(Metadata.mdb, 1000, id));
             Assert.False(IsChild(Metadata.mdb, 1010, id));
+            // допустимые классы ссылки на Entity - её потомки, а не все классы между ними
+            Metadata.mdb.ExecuteUpdateCommand("Insert into mClass (IDClass, ClassType, ClassName, ChildrenList) values (1030, 2, 'Map', '0')");
+            Assert.Equal(3, Metadata.mdb.SelectScalarValue("Select count(*) from mClass where IDClass" + GetChildrenDiapason(1000)));
             // свойства и содержимое - от Location и Entity
             flat.CreateMemContentsList();
             Assert.Equal(new[] { "ID", "IDClass", "Caption", "State", "Street", "House", "IDCity" }, flat.MemContents.Select(c => c._MemberName));
