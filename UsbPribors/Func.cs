@@ -406,10 +406,9 @@ namespace UsbPribors
                     OleDbCommand command = new OleDbCommand(query, conn);
                     command.ExecuteNonQuery();
                     
-                    // The new key is taken as the current maximum of the key column. This assumes
-                    // the inserted row received the highest key and that no other insert happened
-                    // in between.
-                    DataView dv = SelectDb(conn, "select Max(" + nameFieldPK + ") from " + nameTable);
+                    // The new key is the one this connection's insert received, not the current
+                    // maximum of the key column, which may be another writer's row.
+                    DataView dv = SelectDb(conn, "select @@IDENTITY");
                     retCode = Convert.ToInt32(dv[0][0]);
                 }
 

@@ -600,7 +600,7 @@ namespace UsbPribors
             b[8] = 1;//тип подключения к срвереру услуг 1-по дозвону, 0-непрерывное
 
             b[9] = (byte)_countSIM;
-            b[10] = (byte)_timeSwitchSIM;
+            b[10] = (byte)(_timeSwitchSIM > 0x7F ? _timeSwitchSIM / 60 | 0x80 : _timeSwitchSIM);//больше 127 - в минутах
             b[11] = (byte)_intervalTestMessage;//тестовый интервал отправки сообщений
             b[12] = (byte)_periodRepeatMessage;//период повторной отправки
             b[13] = (byte)_intervalCheckCSDSim1; //интервал проверки CSD канала Sim1 мс.
@@ -775,7 +775,7 @@ namespace UsbPribors
             b[8] = (byte)((pages == 0) ? 0x00 : 0xFF);
 
             b[9] = (byte)_countSIM;
-            b[10] = (byte)_timeSwitchSIM;
+            b[10] = (byte)(_timeSwitchSIM > 0x7F ? _timeSwitchSIM / 60 | 0x80 : _timeSwitchSIM);//больше 127 - в минутах
             b[11] = (byte)_intervalTestMessage;//тестовый интервал отправки сообщений
             b[12] = (byte)_periodRepeatMessage;//период повторной отправки
             b[13] = (byte)_intervalCheckCSDSim1; //интервал проверки CSD канала Sim1 мс.
@@ -968,7 +968,7 @@ namespace UsbPribors
             b[8] = (byte)((pages == 0) ? 0x00 : 0xFF);
 
             b[9] = (byte)_countSIM;
-            b[10] = (byte)_timeSwitchSIM;
+            b[10] = (byte)(_timeSwitchSIM > 0x7F ? _timeSwitchSIM / 60 | 0x80 : _timeSwitchSIM);//больше 127 - в минутах
             b[11] = (byte)_intervalTestMessage;//тестовый интервал отправки сообщений
             b[12] = (byte)_periodRepeatMessage;//период повторной отправки
             b[13] = (byte)_intervalCheckCSDSim1; //интервал проверки CSD канала Sim1 мс.
@@ -1316,7 +1316,7 @@ namespace UsbPribors
             b[8] = 1;//тип подключения к срвереру услуг 1-по дозвону, 0-непрерывное
 
             b[9] = (byte)_countSIM;
-            b[10] = (byte)_timeSwitchSIM;
+            b[10] = (byte)(_timeSwitchSIM > 0x7F ? _timeSwitchSIM / 60 | 0x80 : _timeSwitchSIM);//больше 127 - в минутах
             b[11] = (byte)_intervalTestMessage;//тестовый интервал отправки сообщений
             b[12] = (byte)_periodRepeatMessage;//период повторной отправки
             b[13] = (byte)_intervalCheckCSDSim1; //интервал проверки CSD канала Sim1 мс.

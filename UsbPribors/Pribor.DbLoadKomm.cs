@@ -206,8 +206,9 @@ namespace UsbPribors
                         DataView _command3 = Func.SelectDb(DBConnectionManager.connIntegr, "select КОД_КАНАЛА from КАНАЛ where КОД_МОДЕМА = " + idmodem);
                         int idch = 0;
                         // If the type-3 modem already has a channel, its address is updated to the
-                        // LAN address. Otherwise a channel is inserted, and its new key becomes
-                        // idch.
+                        // LAN address; its link, read above, stays. Otherwise a channel is inserted,
+                        // its new key becomes idch, and it gets a link to the destination, with
+                        // priority 1 and the UDP port.
                         if (_command3 != null && _command3.Count!=0)
                         {
                             idch = Convert.ToInt32(_command3[0][0]);
@@ -217,10 +218,8 @@ namespace UsbPribors
                         else
                         {
                              idch = Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛ(КОД_МОДЕМА, КОД_ТИПА_КАНАЛА, ТЕЛЕФОН, НОМЕР) values (" + idmodem + ", 3" + ", '" + Func.convertIPArrByteToStrint(((ModemIP)_arrModem[nummKomm])._IPAddressLAN) + "', 1)", "КАНАЛ", "КОД_КАНАЛА");
+                             Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛЫ_МОДЕМА(КОД_КАНАЛА_ИСТОЧНИКА, КОД_КАНАЛА_ПОЛУЧАТЕЛЯ, ПРИОРИТЕТ, ПОРТ) values (" + idch.ToString() + ", " + ((ModemIP)_arrModem[nummKomm])._idDestination + ", 1, " + ((ModemIP)_arrModem[nummKomm])._UDPPort + ")");
                         }
-                        // A link row is inserted on every call, from idch to the destination, with
-                        // priority 1 and the UDP port.
-                        Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛЫ_МОДЕМА(КОД_КАНАЛА_ИСТОЧНИКА, КОД_КАНАЛА_ПОЛУЧАТЕЛЯ, ПРИОРИТЕТ, ПОРТ) values (" + idch.ToString() + ", " + ((ModemIP)_arrModem[nummKomm])._idDestination + ", 1, " + ((ModemIP)_arrModem[nummKomm])._UDPPort + ")");
 
                         // A journal entry is written only when a type-3 modem was found.
                         if (idmodem != -1)

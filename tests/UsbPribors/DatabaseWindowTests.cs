@@ -127,6 +127,14 @@ namespace Tests
             // модуль прибора Lav без строки МОДЕМ: прибор не загружен
             Pribor lav = Panel(typeof(GLav), 22, "GT");
             Assert.ThrowsAny<Exception>(() => lav.fillFieldKommInDBLav(0));
+            // модуль Ethernet прибора Lav (МОДЕМ тип 3) со связью с ПЦО, загруженный дважды: связь одна
+            Pribor eth = Panel(typeof(GLav), 23, "GT");
+            Func.InsertDb(DBConnectionManager.connIntegr, "insert into КАНАЛ(КОД_КАНАЛА, КОД_ТИПА_КАНАЛА, ТЕЛЕФОН) values (230, 3, '10.0.0.1')");
+            eth._arrModem[0] = new ModemIP(2) { _IPAddressLAN = new byte[] { 10, 0, 0, 23 }, _idDestination = 230 };
+            eth.kommInDBUpdate(0);
+            eth.fillFieldKommInDBLav(0);
+            eth.fillFieldKommInDBLav(0);
+            Assert.Equal(1, Count("select Count(*) from КАНАЛЫ_МОДЕМА where КОД_КАНАЛА_ПОЛУЧАТЕЛЯ = 230"));
         }
 
         [Fact]

@@ -66,10 +66,12 @@ namespace Tests
             Func.ToAsciiArray("pcn.local").CopyTo(b, 57);
             BitConverter.GetBytes((ushort)5100).CopyTo(b, 67);
             for (int i = 69; i < 79; i += 2) b[i] = 1;
+            b[10] = 0x85;                                        // смена SIM через 5 минут
             ModemV6Lav modem = (ModemV6Lav)pr._arrModem[0];
             modem.arrPriborInByteKommGENoDB(pr, b);
             Assert.Equal("pcn.local", pr._arrPhonePCN[0]._nummPhone);
             Assert.Equal(5100, modem._UDPPortRemout);
+            Assert.Equal(0x85, modem.arrByteInPriborKommGENoDb(pr)[10]);
         }
     }
 }
